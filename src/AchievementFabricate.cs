@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class AchievementFabricate : Achievement
+{
+	public AchievementFabricate(string name, string descriptionFormat, int typeParam, int[] amountParamArray, MoneyType[] moneyTypeArray, int[] bonusAmountArray) : base(name, descriptionFormat, typeParam, amountParamArray, moneyTypeArray, bonusAmountArray)
+	{
+	}
+
+	public override bool CheckComplete()
+	{
+		return this.Level <= 2 && GlobalData.achievementManager != null && GlobalData.achievementManager.GetCraftItemCount(this.typeParam) >= this.amountParamArray[this.Level];
+	}
+
+	public override float GetProgress()
+	{
+		if(this.Level <= 2 && GlobalData.achievementManager != null)
+		{
+			return Mathf.Min(1f, (float)GlobalData.achievementManager.GetCraftItemCount(this.typeParam) / (float)this.amountParamArray[this.Level]);
+		}
+		return 0f;
+	}
+
+	public override string GetProgressStr()
+	{
+		if(this.Level > 2 || GlobalData.achievementManager == null)
+		{
+			return string.Empty;
+		}
+		this.progressString.Length = 0;
+		this.progressString.Append(GlobalData.achievementManager.GetCraftItemCount(this.typeParam).ToString());
+		this.progressString.Append("/");
+		this.progressString.Append(this.amountParamArray[this.Level]);
+		return this.progressString.ToString();
+	}
+}

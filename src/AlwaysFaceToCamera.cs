@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AlwaysFaceToCamera : MonoBehaviour
+{
+	public Transform cameraTr;
+	
+	public bool onlyAroundYAxis;
+
+	private void Update()
+	{
+		if(!this.onlyAroundYAxis)
+		{
+			base.transform.LookAt(this.cameraTr);
+		}
+		else
+		{
+			Vector3 vector = this.cameraTr.position - base.transform.position;
+			vector.y = 0f;
+			base.transform.rotation = Quaternion.LookRotation(vector);
+		}
+	}
+}

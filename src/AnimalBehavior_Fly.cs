@@ -1,0 +1,99 @@
+using BehaviorTree;
+using UnityEngine;
+
+public class AnimalBehavior_Fly : BevNodeTerminal
+{
+	private const int MAX_XZ_DISTANCE = 40;
+
+	private Vector3 direction;
+
+	private float flyTime;
+
+	private Vector2 flyTimeRange;
+
+	private FlyType flyType;
+
+	private Vector2 heightRange;
+
+	private float timeFlag;
+	private float velocityY;
+
+	public AnimalBehavior_Fly(BevNode _o_ParentNode, FlyType _flyType, Vector2 _flyTimeRange, Vector2 _heightRange) : base(_o_ParentNode)
+	{
+		this.flyTimeRange = _flyTimeRange;
+		this.heightRange = _heightRange;
+		this.flyType = _flyType;
+	}
+
+	protected override void _DoEnter(object input)
+	{
+		BevInputData bevInputData = (BevInputData)input;
+		if(bevInputData != null)
+		{
+			if(this.flyType == FlyType.Fly)
+			{
+				bevInputData.entity.animationController.PlayAnimFly();
+			}
+			else if(this.flyType == FlyType.Glide)
+			{
+				bevInputData.entity.animationController.PlayAnimGlide();
+			}
+			this.flyTime = UnityEngine.Random.Range(this.flyTimeRange.x, this.flyTimeRange.y);
+			this.timeFlag = 0f;
+			Vector3 vector = bevInputData.entityPlayer.pos - bevInputData.entity.pos;
+			if(Mathf.Max(Mathf.Abs(vector.x), Mathf.Abs(vector.z)) > 40f)
+			{
+				vector.y = 0f;
+				vector.Normalize();
+				Vector2 insideUnitCircle = UnityEngine.Random.insideUnitCircle;
+				Vector2 normalized = insideUnitCircle.normalized * 0.3f;
+				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
+			}
+			else
+			{
+				vector = bevInputData.entity.transform.forward;
+				vector.y = 0f;
+				vector.Normalize();
+				Vector2 normalized = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
+				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
+			}
+
+			float num = Mathf.Clamp01((bevInputData.entity.pos.y - this.heightRange.x) / (this.heightRange.y - this.heightRange.x));
+			this.velocityY = Mathf.Lerp((float)UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-5, 0), num);
+			bevInputData.curState = "fly";
+		}
+	}
+
+	protected override bool _DoEvaluate(object input)
+	{
+		return true;
+	}
+
+	protected override BevRunningStatus _DoExecute(object input, object output)
+	{
+		BevInputData bevInputData = (BevInputData)input;
+		if(bevInputData == null)
+		{
+			return BevRunningStatus.k_BRS_Finish;
+		}
+		float deltaTime = bevInputData.deltaTime;
+		EntityLiving entity = bevInputData.entity;
+		entity.velocity.x = bevInputData.entity.transform.forward.x * bevInputData.entity.moveSpeed;
+		entity.velocity.y = this.velocityY;
+		entity.velocity.z = bevInputData.entity.transform.forward.z * bevInputData.entity.moveSpeed;
+		if(this.flyType == FlyType.Fly)
+		{
+			entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(this.direction), deltaTime * entity.rotateSpeed);
+		}
+		else if(this.flyType == FlyType.Glide)
+		{
+			entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(this.direction), deltaTime * entity.rotateSpeed * 0.1f);
+		}
+		this.timeFlag += deltaTime;
+		if(this.timeFlag > this.flyTime)
+		{
+			return BevRunningStatus.k_BRS_Finish;
+		}
+		return BevRunningStatus.k_BRS_Executing;
+	}
+}

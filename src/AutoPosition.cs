@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// 自动位置, 用于右上角的地图及设置按钮
+/// </summary>
+public class AutoPosition : MonoBehaviour
+{
+    public UIRoot uiRoot;
+
+    void Start()
+    {
+        float num = ((float)uiRoot.manualHeight) / 0x2d0;
+        base.transform.localPosition = new Vector3(115f, base.transform.localPosition.y * num, base.transform.localPosition.z);
+    }
+}

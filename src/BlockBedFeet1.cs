@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class BlockBedFeet1 : Block
+{
+    private float[] bedAABBOffset;
+    public BlockBedFeet1(BlockType type)
+        : base(type)
+    {
+        float[] array = new float[6];
+        array[3] = 1f;
+        array[4] = 0.6f;
+        array[5] = 1f;
+        this.bedAABBOffset = array;
+    }
+
+    public BlockBedFeet1(BlockType type, DiggingType material)
+        : base(type, material)
+    {
+        float[] array = new float[6];
+        array[3] = 1f;
+        array[4] = 0.6f;
+        array[5] = 1f;
+        this.bedAABBOffset = array;
+    }
+
+
+    public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
+    {
+        return direction == BlockFromDirection.Down && attachBlock.IsSolid22();
+    }
+    public override DiggingConvertType ConvertAfterDiggingAround(BlockFromDirection direction, int metaData)
+    {
+        if ((metaData == 1 && direction == BlockFromDirection.Back) || (metaData == 2 && direction == BlockFromDirection.Forward) || (metaData == 3 && direction == BlockFromDirection.Left) || (metaData == 4 && direction == BlockFromDirection.Right))
+        {
+            return DiggingConvertType.Air;
+        }
+        return DiggingConvertType.None;
+    }
+    public override void GenBlockMesh(MeshGenerator meshGenerator, Map map, int blockX, int blockY, int blockZ, Chunk chunk, int x, int y, int z, byte blockLight)
+    {
+        meshGenerator.AddBed(chunk, type, blockX, blockY, blockZ, x, y, z, blockLight);
+    }
+    public override float[] GetAABBOffset(int metaData)
+    {
+        return this.bedAABBOffset;
+    }
+    //*** 2015.11.16 on hit
+    public override bool OnHit(AABB hitAABB)
+    {
+        MonoInstance<World>.instance.SkipNight();
+        return true;
+    }
+}

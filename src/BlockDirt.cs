@@ -1,0 +1,36 @@
+public class BlockDirt : Block
+{
+	public BlockDirt(BlockType type) : base(type)
+	{
+	}
+	public BlockDirt(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+	public override bool NeedRandomUpdate()
+	{
+		return true;
+	}
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
+	{
+		int worldX = (chunk.chunkX << 4) + x;
+		int worldY = y;
+		int worldZ = (chunk.chunkZ << 4) + z;
+		if (y < 127 && (byte)chunk.GetBlockType(x, y + 1, z) == 0)
+		{
+			Vector3i vector3i = new Vector3i(worldX, worldY, worldZ);
+			for (int i = 0; i < Block.directions.Length; i++)
+			{
+				Vector3i vector3i2 = vector3i + Block.directions[i];
+				if (world.obleTro_Map.IsBlockExist(vector3i2.x, vector3i2.y, vector3i2.z))
+				{
+					if (world.obleTro_Map.GetBlockType(vector3i2.x, vector3i2.y, vector3i2.z) == BlockType.GrassLand)
+					{
+						chunk.SetBlockType(x, y, z, BlockType.GrassLand);
+						chunk.markedUpdate = true;
+						break;
+					}
+				}
+			}
+		}
+	}
+}

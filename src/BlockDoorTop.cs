@@ -1,0 +1,109 @@
+using UnityEngine;
+public class BlockDoorTop : Block
+{
+	private static float[][] doorAABBOffset;
+	public static int[] indexTransform;
+	public BlockDoorTop(BlockType type) : base(type)
+	{
+	}
+	public BlockDoorTop(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+	static BlockDoorTop()
+	{
+		float[][] offsets = new float[5][];
+		float[] offset0;
+		offset0 = new float [6];
+		offset0 [3] = 1;
+		offset0 [4] = 1;
+		offset0 [5] = 1;
+		offsets[0] = offset0;
+		offsets[1] = new float[]
+		{
+			0,
+			0,
+			0.9f,
+			1,
+			1,
+			1
+		};
+		float[] offset2;
+		offset2 = new float [6];
+		offset2 [3] = 1;
+		offset2 [4] = 1;
+		offset2 [5] = 0.1f;
+		offsets[2] = offset2;
+		offsets[3] = new float[]
+		{
+			0.9f,
+			0,
+			0,
+			1,
+			1,
+			1
+		};
+		float[] offset4;
+		offset4 = new float [6];
+		offset4 [3] = 0.1f;
+		offset4 [4] = 1;
+		offset4 [5] = 1;
+		offsets[4] = offset4;
+		BlockDoorTop.doorAABBOffset = offsets;
+		BlockDoorTop.indexTransform = new int[]
+		{
+			0,
+			7,
+			8,
+			6,
+			5,
+			4,
+			3,
+			1,
+			2
+		};
+	}
+	public override DiggingConvertType ConvertAfterDiggingAround(BlockFromDirection direction, int metaData) {
+		if (direction == BlockFromDirection.Down)
+		{
+			return DiggingConvertType.Air;
+		}
+		return DiggingConvertType.None;
+	}
+	public override void GenBlockMesh(MeshGenerator meshGenerator, Map map, int blockX, int blockY, int blockZ, Chunk chunk, int x, int y, int z, byte blockLight)
+	{
+		meshGenerator.AddDoor(chunk, this.type, blockX, blockY, blockZ, x, y, z, blockLight);
+	}
+	public override float[] GetAABBOffset(int metaData)
+	{
+		if (metaData > 4)
+		{
+			metaData -= 4;
+		}
+		if (metaData >= 0 && metaData < BlockDoorTop.doorAABBOffset.Length)
+		{
+			return BlockDoorTop.doorAABBOffset[metaData];
+		}
+		return null;
+	}
+	public override int GetDropItem(int metaData)
+	{
+		return -1;
+	}
+	public override bool OnHit(AABB hitAABB)
+	{
+		MonoInstance<AudioManager>.instance.PlayDoor();
+		Vector3i vector3i = (Vector3i)hitAABB.getPos();
+		vector3i += MonoInstance<World>.instance.centerAxis;
+		int chunkX = vector3i.x >> 4;
+		int chunkZ = vector3i.z >> 4;
+		int localX = vector3i.x & 15;
+		int localY = vector3i.y;
+		int localZ = vector3i.z & 15;
+		Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(chunkX, chunkZ);
+		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
+		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockDoorTop.indexTransform[blockMetaData]);
+		chunk.SetBlockMetaData(localX, localY - 1, localZ, (byte)BlockDoorTop.indexTransform[blockMetaData]);
+		chunk.markedUpdate = true;
+		return true;
+	}
+}

@@ -1,0 +1,61 @@
+public class BlockFarmLand : Block
+{
+	public BlockFarmLand(BlockType type) : base(type)
+	{
+	}
+	public BlockFarmLand(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+	public override int GetDropItem(int metaData)
+	{
+		return 1;
+	}
+	public override bool NeedRandomUpdate()
+	{
+		return true;
+	}
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
+	{
+		int worldX = (chunk.chunkX << 4) + x;
+		int worldY = y;
+		int worldZ = (chunk.chunkZ << 4) + z;
+		int blockMetaData = (int)chunk.GetBlockMetaData(x, y, z);
+		bool flag = false;
+		for (int i = -3; i <= 3; i++)
+		{
+			for (int j = -3; j <= 3; j++)
+			{
+				int nearX = worldX + i;
+				int nearZ = worldZ + j;
+				if (world.obleTro_Map.IsBlockExist(nearX, y, nearZ) && blockMetaData == 0 && world.obleTro_Map.GetBlock(nearX, worldY, nearZ).IsWater())
+				{
+					world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, 1);
+					flag = true;
+					break;
+				}
+			}
+			if (flag)
+			{
+				break;
+			}
+		}
+		if (!flag && blockMetaData == 1)
+		{
+			flag = true;
+			blockMetaData = 0;
+		}
+		else if (!flag && blockMetaData == 0 && y >= 127)
+		{
+			BlockType blockType = chunk.GetBlockType(x, y + 1, z);
+			if (blockType != BlockType.Wheat && blockType != BlockType.Sugarbeet)
+			{
+				flag = true;
+				chunk.SetBlockType(x, y, z, BlockType.Dirt);
+			}
+		}
+		if (flag)
+		{
+			chunk.markedUpdate = true;
+		}
+	}
+}

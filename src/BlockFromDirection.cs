@@ -1,0 +1,9 @@
+public enum BlockFromDirection : int
+{
+	Up,
+	Down,
+	Left,
+	Forward,
+	Right,
+	Back
+}

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BlockFurnance : Block
+{
+	private bool isOven;
+
+	public BlockFurnance(BlockType type) : base(type)
+	{
+		isOven = false;
+	}
+
+	public BlockFurnance(BlockType type, Block.DiggingType material) : base(type, material)
+	{
+		isOven = false;
+	}
+
+	public BlockFurnance(BlockType type, Block.DiggingType material, bool isOven) : base(type, material)
+	{
+		this.isOven = isOven;
+	}
+
+	public override bool NeedUpdate()
+	{
+		return true;
+	}
+
+	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
+	{
+		if (!world.isInBossStage)
+		{
+			world.itemConverterCtrl.Register(new Vector3i(worldX, worldY, worldZ));
+		}
+	}
+
+	public override void OnBlockDestroy(World world, int worldX, int worldY, int worldZ)
+	{
+		if (!world.isInBossStage)
+		{
+			ItemTimedConverter itemConverterByPos = world.itemConverterCtrl.GetItemConverterByPos(new Vector3i(worldX, worldY, worldZ));
+			if (itemConverterByPos != null)
+			{
+				List<CompoundBundle> currentCompounds = itemConverterByPos.GetCurrentCompounds();
+				for (int i = 0; i < currentCompounds.Count; i++)
+				{
+					CompoundBundle compoundBundle = currentCompounds[i];
+					if (compoundBundle.finished > 0)
+					{
+						MonoInstance<FallObjectController>.instance.CreateFallObject(PhysicsHelper.GetBlockAABB(worldX, worldY, worldZ), compoundBundle.compound.itemTo, compoundBundle.finished);
+					}
+					for (int j = 0; j < compoundBundle.compound.itemFromList.Length; j++)
+					{
+						MonoInstance<FallObjectController>.instance.CreateFallObject(PhysicsHelper.GetBlockAABB(worldX, worldY, worldZ), compoundBundle.compound.itemFromList[j], compoundBundle.compound.itemNeedCountList[j] * (compoundBundle.count - compoundBundle.finished));
+					}
+				}
+				if (itemConverterByPos.energyCount > 0)
+				{
+					MonoInstance<FallObjectController>.instance.CreateFallObject(PhysicsHelper.GetBlockAABB(worldX, worldY, worldZ), itemConverterByPos.energyItemId, itemConverterByPos.energyCount);
+				}
+			}
+			world.itemConverterCtrl.Unregister(new Vector3i(worldX, worldY, worldZ));
+		}
+	}
+
+	public override bool OnHit(AABB hitAABB)
+	{
+		if (!MonoInstance<World>.instance.isTutorial || !MonoInstance<TutorialManager>.instance.forbidFurnance)
+		{
+			MonoInstance<AudioManager>.instance.PlayBlockInterface();
+			MonoInstance<GameSceneController>.instance.ShowFurnanceInterface(hitAABB, isOven);
+		}
+		return true;
+	}
+
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
+	{
+		UpdateTick(world, chunk, x, y, z, 1);
+	}
+
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z, int passedTicks)
+	{
+		int num = (chunk.chunkX << 4) + x;
+		int num2 = y;
+		int num3 = (chunk.chunkZ << 4) + z;
+		Vector3i vector3i = new Vector3i(num, num2, num3);
+		ItemTimedConverter itemConverterByPos = MonoInstance<World>.instance.itemConverterCtrl.GetItemConverterByPos(vector3i);
+		if (itemConverterByPos == null)
+		{
+			return;
+		}
+		switch (itemConverterByPos.UpdateTick(passedTicks))
+		{
+		case ItemTimedConverter.ConverterProcessingType.Start:
+		{
+			world.lightProcessor.RecalculateBlockLightAround(num, num2, num3, 15);
+			chunk.markedUpdate = true;
+			for (int k = 0; k < Vector2i.AllDirections.Length; k++)
+			{
+				try
+				{
+					int num14 = chunk.chunkX + Vector2i.AllDirections[k].x;
+					int num15 = chunk.chunkZ + Vector2i.AllDirections[k].z;
+					if (world.obleTro_Map.IsChunkExist(num14, num15))
+					{
+						Chunk chunk2 = world.obleTro_Map.GetChunk(num14, num15);
+						if (chunk2.isLightDirt)
+						{
+							chunk2.markedUpdate = true;
+						}
+					}
+				}
+				catch
+				{
+				}
+			}
+			break;
+		}
+		case ItemTimedConverter.ConverterProcessingType.End:
+		{
+			world.lightProcessor.RecalculateBlockLightAround(num, num2, num3, 0);
+			chunk.markedUpdate = true;
+			for (int l = 0; l < Vector2i.AllDirections.Length; l++)
+			{
+				try
+				{
+					int num5 = chunk.chunkX + Vector2i.AllDirections[l].x;
+					int num6 = chunk.chunkZ + Vector2i.AllDirections[l].z;
+					if (world.obleTro_Map.IsChunkExist(num5, num6))
+					{
+						Chunk chunk3 = world.obleTro_Map.GetChunk(num5, num6);
+						if (chunk3.isLightDirt)
+						{
+							chunk3.markedUpdate = true;
+						}
+					}
+				}
+				catch
+				{
+				}
+			}
+			break;
+		}
+		}
+	}
+}

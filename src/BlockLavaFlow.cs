@@ -1,0 +1,148 @@
+using UnityEngine;
+
+public class BlockLavaFlow : BlockLavaStill
+{
+	public BlockLavaFlow(BlockType type) : base(type)
+	{
+	}
+
+	public BlockLavaFlow(BlockType type, Block.DiggingType material) : base(type, material)
+	{
+	}
+
+	public override void GenBlockMesh(MeshGenerator meshGenerator, Map map, int blockX, int blockY, int blockZ, Chunk chunk, int x, int y, int z, byte blockLight)
+	{
+		meshGenerator.AddLavaFlow(chunk, blockX, blockY, blockZ, x, y, z, blockLight);
+	}
+
+	public override int GetDropItem(int metaData)
+	{
+		return -1;
+	}
+
+	public Vector3 GetFlowDirection(Map map, int worldX, int worldY, int worldZ)
+	{
+		Vector3 b = Vector3.zero;
+		int blockMetaData = map.GetBlockMetaData(worldX, worldY, worldZ);
+		if (map.IsBlockExist(worldX, worldY + 1, worldZ))
+		{
+			switch (map.GetBlockType(worldX, worldY + 1, worldZ))
+			{
+			case BlockType.LavaStill:
+			case BlockType.LavaFlow:
+				return new Vector3(0f, -1f, 0f);
+			}
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			int num = worldX;
+			int num2 = worldZ;
+			switch (i)
+			{
+			case 0:
+				num = worldX - 1;
+				break;
+			case 1:
+				num2 = worldZ - 1;
+				break;
+			case 2:
+				num++;
+				break;
+			case 3:
+				num2++;
+				break;
+			}
+			if (!map.IsBlockExist(num, worldY, num2))
+			{
+				continue;
+			}
+			switch (map.GetBlockType(num, worldY, num2))
+			{
+			case BlockType.LavaStill:
+			case BlockType.LavaFlow:
+			{
+				int blockMetaData2 = map.GetBlockMetaData(num, worldY, num2);
+				int num3 = 0;
+				num3 = blockMetaData2 - blockMetaData;
+				b += new Vector3((num - worldX) * num3, 0f, (num2 - worldZ) * num3);
+				break;
+			}
+			}
+		}
+		b.Normalize();
+		return b;
+	}
+
+	protected OccupyType IsBlockLavaCanFlowTo(Map map, Vector3i pos)
+	{
+		if (!map.IsBlockExist(pos.x, pos.y, pos.z))
+		{
+			return OccupyType.Forbid;
+		}
+		Block block = map.GetBlock(pos.x, pos.y, pos.z);
+		if (block.IsSolid22())
+		{
+			return OccupyType.Forbid;
+		}
+		if (block.type == BlockType.LavaStill)
+		{
+			return OccupyType.None;
+		}
+		if (block.type != BlockType.WaterFlow && block.type != BlockType.WaterStill && block.type != BlockType.Water)
+		{
+			return OccupyType.Override;
+		}
+		return OccupyType.Stone;
+	}
+
+	public override bool NeedUpdate()
+	{
+		return true;
+	}
+
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
+	{
+		int num = (chunk.chunkX << 4) + x;
+		int num2 = y;
+		int num3 = (chunk.chunkZ << 4) + z;
+		Vector3i pos = new Vector3i(num, num2, num3);
+		int blockMetaData = chunk.GetBlockMetaData(x, y, z);
+		OccupyType occupyType = IsBlockLavaCanFlowTo(world.obleTro_Map, pos + Vector3i.Down);
+		switch (occupyType)
+		{
+		case OccupyType.Override:
+			if (chunk.GetBlockMetaData(x, y - 1, z) < maxDecay)
+			{
+				chunk.SetBlockType(x, y - 1, z, BlockType.LavaFlow);
+				chunk.SetBlockMetaData(x, y - 1, z, maxDecay);
+				chunk.markedUpdate = true;
+			}
+			break;
+		case OccupyType.Stone:
+			chunk.SetBlockType(x, y - 1, z, BlockType.Stone);
+			chunk.markedUpdate = true;
+			break;
+		case OccupyType.Forbid:
+			if (blockMetaData >= 2)
+			{
+				for (int i = 0; i < directions.Length; i++)
+				{
+					Vector3i vector3i = pos + directions[i];
+					switch (IsBlockLavaCanOccupy(world.obleTro_Map, vector3i, blockMetaData - 1))
+					{
+					case OccupyType.Stone:
+						world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
+						world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+						break;
+					case OccupyType.Override:
+						world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
+						world.obleTro_Map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, blockMetaData - 1);
+						world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+						break;
+					}
+				}
+			}
+			break;
+		}
+	}
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+
+public class BlockLavaStill : Block
+{
+	protected enum OccupyType
+	{
+		None,
+		Forbid,
+		Override,
+		Stone
+	}
+
+	public int maxDecay;
+
+	public BlockLavaStill(BlockType type) : base(type)
+	{
+		maxDecay = 5;
+	}
+
+	public BlockLavaStill(BlockType type, DiggingType material) : base(type, material)
+	{
+		maxDecay = 5;
+	}
+
+	public override void GenBlockMesh(MeshGenerator meshGenerator, Map map, int blockX, int blockY, int blockZ, Chunk chunk, int x, int y, int z, byte blockLight)
+	{
+		meshGenerator.AddLavaStill(chunk, blockX, blockY, blockZ, x, y, z, blockLight);
+	}
+
+	public override int GetDropItem(int metaData)
+	{
+		return -1;
+	}
+
+	protected OccupyType IsBlockLavaCanOccupy(Map map, Vector3i pos, int metaData)
+	{
+		if (!map.IsBlockExist(pos.x, pos.y, pos.z))
+		{
+			return OccupyType.Forbid;
+		}
+		Block block = map.GetBlock(pos.x, pos.y, pos.z);
+		if (block.type == BlockType.LavaFlow)
+		{
+			if (map.GetBlockMetaData(pos.x, pos.y, pos.z) < metaData)
+			{
+				return OccupyType.Override;
+			}
+			return OccupyType.Forbid;
+		}
+		if (block.IsSolid22())
+		{
+			return OccupyType.Forbid;
+		}
+		if (block.type == BlockType.LavaStill)
+		{
+			return OccupyType.None;
+		}
+		if (block.type != BlockType.WaterFlow && block.type != BlockType.WaterStill && block.type != BlockType.Water)
+		{
+			return OccupyType.Override;
+		}
+		return OccupyType.Stone;
+	}
+
+	public override bool NeedUpdate()
+	{
+		return true;
+	}
+
+	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
+	{
+		world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, maxDecay);
+	}
+
+	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
+	{
+		int num = (chunk.chunkX << 4) + x;
+		int y2 = y;
+		int num2 = (chunk.chunkZ << 4) + z;
+		Vector3i pos = new Vector3i(num, y2, num2);
+		OccupyType occupyType = IsBlockLavaCanOccupy(world.obleTro_Map, pos + Vector3i.Down, maxDecay);
+		switch (occupyType)
+		{
+		case OccupyType.Override:
+			chunk.SetBlockType(x, y - 1, z, BlockType.LavaFlow);
+			chunk.SetBlockMetaData(x, y - 1, z, maxDecay);
+			chunk.markedUpdate = true;
+			break;
+		case OccupyType.Stone:
+			chunk.SetBlockType(x, y - 1, z, BlockType.Stone);
+			chunk.markedUpdate = true;
+			break;
+		case OccupyType.Forbid:
+		{
+			for (int i = 0; i < directions.Length; i++)
+			{
+				Vector3i vector3i = pos + directions[i];
+				switch (IsBlockLavaCanOccupy(world.obleTro_Map, vector3i, maxDecay - 1))
+				{
+				case OccupyType.Stone:
+					world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
+					world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					break;
+				case OccupyType.Override:
+					world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
+					world.obleTro_Map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, maxDecay - 1);
+					world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					break;
+				}
+			}
+			break;
+		}
+		}
+	}
+}

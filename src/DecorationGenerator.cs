@@ -1,0 +1,8 @@
+using System;
+
+public class DecorationGenerator
+{
+    public virtual void Decorate(Chunk chunk, Random rand)
+    {
+    }
+}

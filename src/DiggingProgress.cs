@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class DiggingProgress : MonoBehaviour
+{
+    public UISprite imgBackground;
+
+    public UISprite imgForeground;
+
+    public ParticleSystem particleSpark;
+
+    public Camera mainCamera;
+
+    public Camera uiCamera;
+
+    public Transform trParent;
+
+    private Transform trProgress;
+
+    private Transform trParticle;
+
+    public bool IsPlaying()
+    {
+        return imgBackground.enabled || particleSpark.isPlaying;
+    }
+
+    public void Play()
+    {
+        bool enabled = true;
+        imgForeground.enabled = true;
+        imgBackground.enabled = enabled;
+        particleSpark.Play();
+    }
+
+    public void ResetPosition(Vector3i blockPosition, Vector3 position)
+    {
+        Vector3 vector = new Vector3((float)blockPosition.x + 0.5f, (float)blockPosition.y + 0.5f, (float)blockPosition.z + 0.5f);
+        vector = mainCamera.WorldToViewportPoint(vector);
+        vector = uiCamera.ViewportToWorldPoint(vector);
+        trProgress.localPosition = trParent.InverseTransformPoint(vector);
+        trParticle.position = position;
+    }
+
+    public void SetProgress(float progress)
+    {
+        imgForeground.fillAmount = progress;
+    }
+
+    private void Start()
+    {
+        trProgress = imgBackground.transform;
+        trParticle = particleSpark.transform;
+    }
+
+    public void Stop()
+    {
+        bool enabled = false;
+        imgForeground.enabled = false;
+        imgBackground.enabled = enabled;
+        particleSpark.Stop();
+    }
+}

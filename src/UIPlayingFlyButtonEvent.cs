@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class UIPlayingFlyButtonEvent : MonoBehaviour
+{
+	public InputHandler inputHandler;
+
+
+	private void FlyOnDoubleClick ( GameObject obj )
+	{
+		this.inputHandler.OnFlyBtnDoubleClick ();
+	}
+
+
+	private void Start ()
+	{
+	}
+
+
+	private void Update ()
+	{
+	}
+}

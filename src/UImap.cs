@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UImap : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {}
+	
+	// Update is called once per frame
+	void Update () {}
+}
