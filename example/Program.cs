@@ -1,0 +1,13 @@
+// The start: dotnet run --project example -- "tap S_MenuSettings.Show" "key Escape" ...
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        Host.Start();
+        foreach (string command in args)
+        {
+            Host.Do(command);
+        }
+        return 0;
+    }
+}

@@ -1,0 +1,46 @@
+/// <summary>
+/// What the whole game shares: the world being entered, the player's money and unlocks, and the settings.
+/// </summary>
+public class GlobalData
+{
+    public enum InterludeType
+    {
+        ToMainUI,
+        ToGame
+    }
+
+    public enum SensitivityLevel
+    {
+        Low,
+        Medium,
+        High
+    }
+
+    public static InterludeType interludeType;
+    public static int worldID;
+    public static bool isTutorial;
+    public static int GameModel;
+    public static int GameDifficulty;
+    public static int mapSizeLevel;
+
+    public static int coins;
+    public static int gems;
+    public static bool isAdFree;
+    public static bool[] mountUnlockArray = new bool[8];
+    public static CompoundDrawing[] drawingArray;
+    public static AchievementManager achievementManager;
+    public static DailyBonusController dailyBonusController = new DailyBonusController();
+    public static LimitSalesController limitSalesController = new LimitSalesController();
+
+    public static bool firstOpenGame;
+    public static bool isRateShown;
+    public static bool isOnline;
+
+    public static bool autoJump;
+    public static bool musicSwitch;
+    public static bool soundSwitch;
+    public static bool reverseYAxis;
+    public static SensitivityLevel sensitivityLevel;
+    public static bool showIndicator;
+    public static bool showNotification;
+}

@@ -1,0 +1,5 @@
+public enum MoneyType
+{
+    Coin = 0,
+    Gem = 1
+}

@@ -1,0 +1,167 @@
+// Stand-in for the NGUI plug-in: widgets hold their text, sprite name, value and enabled state; nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    public AnchorPoint leftAnchor = new AnchorPoint();
+    public AnchorPoint rightAnchor = new AnchorPoint();
+    public AnchorPoint bottomAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint();
+
+    public class AnchorPoint
+    {
+        public float relative;
+        public int absolute;
+
+        public void Set(float relative, float absolute)
+        {
+            this.relative = relative;
+            this.absolute = Mathf.RoundToInt(absolute);
+        }
+    }
+}
+
+public class UIWidget : UIRect
+{
+    public Color color { get; set; } = Color.white;
+
+    public int depth { get; set; }
+
+    public int width { get; set; }
+}
+
+public class UILabel : UIWidget
+{
+    public string text { get; set; } = string.Empty;
+}
+
+public abstract class UIBasicSprite : UIWidget
+{
+    public float fillAmount { get; set; } = 1f;
+}
+
+public class UISprite : UIBasicSprite
+{
+    public string spriteName { get; set; }
+}
+
+public class UIPanel : UIRect
+{
+    public Vector2 clipSoftness { get; set; }
+
+    public void RebuildAllDrawCalls()
+    {
+    }
+}
+
+public class UIWidgetContainer : MonoBehaviour
+{
+}
+
+public class UIButtonColor : UIWidgetContainer
+{
+    public Color hover;
+    public Color pressed;
+
+    public Color defaultColor { get; set; }
+
+    public void UpdateColor(bool shouldBeEnabled, bool immediate)
+    {
+    }
+}
+
+public class UIButton : UIButtonColor
+{
+    public bool isEnabled { get; set; } = true;
+}
+
+public class UIProgressBar : UIWidgetContainer
+{
+    public float value { get; set; }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIInput : MonoBehaviour
+{
+    private string text = string.Empty;
+
+    public UILabel label;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    public bool isEnabled = true;
+
+    public string defaultText { get; set; }
+
+    // Typing or setting a new value runs the onChange callbacks, as NGUI does.
+    public string value
+    {
+        get { return text; }
+        set
+        {
+            if (text != value)
+            {
+                text = value;
+                EventDelegate.Execute(onChange);
+            }
+        }
+    }
+}
+
+public class UIRoot : MonoBehaviour
+{
+    public int manualHeight = 720;
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public void ResetPosition()
+    {
+    }
+}
+
+public abstract class UITweener : MonoBehaviour
+{
+    public void PlayForward()
+    {
+        enabled = true;
+    }
+
+    public void ResetToBeginning()
+    {
+    }
+}
+
+public class TweenScale : UITweener
+{
+}
+
+public class TweenAlpha : UITweener
+{
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+    public delegate void ObjectDelegate(GameObject go, GameObject obj);
+
+    public VoidDelegate onClick;
+    public VoidDelegate onDragEnd;
+    public BoolDelegate onPress;
+    public VectorDelegate onDrag;
+    public ObjectDelegate onDragOver;
+    public ObjectDelegate onDragOut;
+
+    private void OnClick()
+    {
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class DailyBonusTests : GameTest
+{
+    [Fact]
+    public void StreakFollowsTheDaysBetweenLogins()
+    {
+        DailyBonusController controller = new DailyBonusController();
+        Assert.True(controller.NeedShowDailyBonus());
+        Assert.Equal(0, controller.continousLoginDays);
+
+        controller.SetContinousLoginDays();
+        Assert.False(controller.NeedShowDailyBonus());
+        Assert.Equal(1, controller.continousLoginDays);
+
+        PlayerPrefs.SetString(DailyBonusController.LAST_LOGIN_TAG, DateTime.Now.AddDays(-1).ToShortDateString());
+        PlayerPrefs.SetInt(DailyBonusController.CONTINOUS_LOGIN_DAYS_TAG, 3);
+        Assert.True(controller.NeedShowDailyBonus());
+        Assert.Equal(3, controller.continousLoginDays);
+
+        PlayerPrefs.SetInt(DailyBonusController.CONTINOUS_LOGIN_DAYS_TAG, 7);
+        Assert.True(controller.NeedShowDailyBonus());
+        Assert.Equal(0, controller.continousLoginDays);
+
+        PlayerPrefs.SetString(DailyBonusController.LAST_LOGIN_TAG, DateTime.Now.AddDays(-3).ToShortDateString());
+        PlayerPrefs.SetInt(DailyBonusController.CONTINOUS_LOGIN_DAYS_TAG, 4);
+        Assert.True(controller.NeedShowDailyBonus());
+        Assert.Equal(0, controller.continousLoginDays);
+    }
+}
