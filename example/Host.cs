@@ -11,6 +11,7 @@ using UnityEngine;
 ///   type Type[#n].field T text typed into that UIInput field
 ///   key Name              a key press (KeyCode name, e.g. Escape)
 ///   wait N                N frames
+///   look                  what the screen shows: each shown panel of the game's scripts and its labels' text
 /// </summary>
 public static class Host
 {
@@ -18,7 +19,11 @@ public static class Host
 
     public const string FIRST_SCENE = "MainMenu";
 
-    private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+    private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
+    {
+        { "MainMenu", Scenes.MainMenu },
+        { "interlude", Scenes.Interlude }
+    };
 
     public static string scene;
 
@@ -45,6 +50,9 @@ public static class Host
                 break;
             case "wait":
                 Frames(int.Parse(words[1]));
+                return;
+            case "look":
+                Look();
                 return;
             default:
                 Console.WriteLine("Unknown command: " + words[0]);
@@ -81,6 +89,34 @@ public static class Host
             throw new ArgumentException("There is no " + target + " in scene " + scene);
         }
         return found[index];
+    }
+
+    // Nothing is drawn: the screen is told as the shown panels (objects holding the game's scripts) and their labels.
+    private static void Look()
+    {
+        Assembly game = typeof(GlobalData).Assembly;
+        foreach (Component panel in Engine.FindAll<MonoBehaviour>().Where(c => c.GetType().Assembly == game && c.gameObject.activeInHierarchy))
+        {
+            IEnumerable<string> texts = panel.GetComponents<UILabel>().Concat(Labels(panel.transform))
+                .Where(label => label.enabled && label.gameObject.activeInHierarchy && label.text.Length > 0)
+                .Select(label => label.name + ": " + label.text);
+            Console.WriteLine("[" + panel.GetType().Name + "] " + string.Join(" | ", texts));
+        }
+    }
+
+    private static IEnumerable<UILabel> Labels(Transform parent)
+    {
+        foreach (Transform child in parent)
+        {
+            if (child.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == typeof(GlobalData).Assembly))
+            {
+                continue;
+            }
+            foreach (UILabel label in child.GetComponents<UILabel>().Concat(Labels(child)))
+            {
+                yield return label;
+            }
+        }
     }
 
     private static void Load(string name)

@@ -8,6 +8,7 @@ public static class Program
         {
             Host.Do(command);
         }
+        Host.Do("look");
         return 0;
     }
 }

@@ -103,7 +103,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
         entity.Reset();
         entity.SetHealth(request.health);
         entity.lastTimeTick = request.lastTimeTick;
-        if (request.buffType != StatusEffectType.None)
+        if (request.buffType != BuffType.None)
         {
             entity.buffController.Reset(request.buffType,  request.buffLevel, request.buffPassedTime);
         }
@@ -169,7 +169,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
 
     public EntityLiving GetTargetEntity(int entityID)
     {
-        ESSEClass esseClass = cytarenClass_EsseFactory.instance.GetEntityByID(entityID) as ESSEClass;
+        ESSEClass esseClass = EsseFactory.instance.GetEntityByID(entityID) as ESSEClass;
         EntityLiving entity = esseClass as EntityLiving;
         int animalType = (int)entity.animalType;
         if (this._usingEntityTable[animalType].Count > 0)
@@ -304,7 +304,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
         for (int i = 0; i < spawnListByType.Count; i++)
         {
             int index = (spawnListByType[i].entityID);
-            ESSEClass esseClass = cytarenClass_EsseFactory.instance.GetEntityByID(index) as ESSEClass;
+            ESSEClass esseClass = EsseFactory.instance.GetEntityByID(index) as ESSEClass;
             EntityLiving entity = esseClass as EntityLiving;
             if ((GetCurrentCount(entity.animalType) < GetMaxCount(entity.animalType)) && random.Next(1000) < spawnListByType[i].probabilityPermillage)
             {
@@ -354,7 +354,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     public EntityBoss SpawnBoss(int entityID, Vector3 position, List<DropoutUnion> dropoutItems, float healthRadio,
                         float damageRadio, float defenseRadio)
     {
-        ESSEClass esseClass = cytarenClass_EsseFactory.instance.GetEntityByID(entityID) as ESSEClass;
+        ESSEClass esseClass = EsseFactory.instance.GetEntityByID(entityID) as ESSEClass;
         EntityLiving entity = esseClass as EntityLiving;
         EntityBoss boss = Create(new AnimalCreateRequest(entity.animalType, position, Quaternion.identity,
                     entity.maxHealth, entity.lastTimeTick)) as EntityBoss;

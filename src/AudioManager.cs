@@ -1,4 +1,5 @@
 using UnityEngine;
+using DiggingType = Block.DiggingType;
 
 /// <summary>
 /// 音效管理器
@@ -246,7 +247,7 @@ public class AudioManager : MonoInstance<AudioManager>
             {
                 this.digAudioSource.clip = this.digWoodAudio;
             }
-            else if(digType==DiggingType.Stone)
+            else if(digType==DiggingType.Rock)
             {
                 this.digAudioSource.clip = this.digMineAudio;
             }
@@ -275,7 +276,7 @@ public class AudioManager : MonoInstance<AudioManager>
             {
                 audio.clip = this.digWoodFinishAudio;
             }
-            else if (digType == DiggingType.Stone)
+            else if (digType == DiggingType.Rock)
             {
                 audio.clip = this.digMineFinishAudio;
             }

@@ -353,7 +353,7 @@ public class Block
         Block.glass = new BlockGlass(BlockType.Glass, DiggingType.Rock);
         Block.gold = new BlockOre(BlockType.Gold, DiggingType.Rock, Item.goldOre.id);
         Block.grass = new BlockGrass(BlockType.Grass);
-        Block.grassland = new BlockGrassLand(BlockType.Grassland, DiggingType.Dirt);
+        Block.grassland = new BlockGrassLand(BlockType.GrassLand, DiggingType.Dirt);
         Block.greenWood = new BlockColorWood(BlockType.GreenWood, DiggingType.Wood);
         Block.greyBrick = new BlockBrick(BlockType.GreyBrick, DiggingType.Rock);
         Block.ice = new Block(BlockType.Ice, DiggingType.Dirt);
@@ -510,7 +510,7 @@ public class Block
         Block.New_Wood_127 = new Block(BlockType.New_Wood_127, DiggingType.Wood);
         Block.New_Wood_128 = new Block(BlockType.New_Wood_128, DiggingType.Wood);
         Block.orangeWood = new BlockColorWood(BlockType.OrangeWood, DiggingType.Wood);
-        Block.oven = new BlockFurnance(BlockType.Oven, DiggingType.Rock, isBurning: true);
+        Block.oven = new BlockFurnance(BlockType.Oven, DiggingType.Rock, isOven: true);
         Block.photo = new BlockPhoto(BlockType.Photo, DiggingType.Wood);
         Block.portal = new BlockPortal(BlockType.Portal);
         Block.portalBase = new BlockPortalBase(BlockType.PortalBase);
@@ -536,7 +536,7 @@ public class Block
         Block.water = new BlockWater(BlockType.Water);
         Block.waterFlow = new BlockWaterFlow(BlockType.WaterFlow);
         Block.waterLily = new BlockWaterLily(BlockType.WaterLily);
-        Block.waterLilyPad = new BlockWaterLilyPad(BlockType.WaterlilyPad);
+        Block.waterLilyPad = new BlockWaterLilyPad(BlockType.WaterLilyPad);
         Block.waterStill = new BlockWaterStill(BlockType.WaterStill);
         Block.wheat = new BlockWheat(BlockType.Wheat);
         Block.whiteWood = new BlockColorWood(BlockType.WhiteWood, DiggingType.Wood);
@@ -1384,4 +1384,7 @@ public class Block
             this.blockHardness = 0.3f;
         }
     }
+    public enum DiggingType { None, Rock, Wood, Dirt, Leaves }
+    public enum DiggingConvertType { None, Air, WaterStill, LavaStill }
+    public enum BlockFromDirection : int { Up, Down, Left, Forward, Right, Back }
 }

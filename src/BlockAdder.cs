@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using BlockFromDirection = Block.BlockFromDirection;
 
 public class BlockAdder
 {

@@ -326,7 +326,7 @@ public class Chunk
             if (animalSpawnList.Count >= 1)
             {
                 int index = MonoInstance<World>.instance.worldRandom.Next(animalSpawnList.Count);
-                EntityLiving living = MonoInstance<cytarenClass_EsseFactory>.instance.GetEntityByID(animalSpawnList[index].entityID) as EntityLiving;
+                EntityLiving living = MonoInstance<EsseFactory>.instance.GetEntityByID(animalSpawnList[index].entityID) as EntityLiving;
                 int maxHeight = 0;
                 for (int i = 0; i < 2; i++)
                 {
@@ -370,7 +370,7 @@ public class Chunk
                 biome.monsterSpawnIndex = (biome.monsterSpawnIndex + 1) % monsterSpawnList.Count;
                 if (MonoInstance<World>.instance.worldRandom.Next(1000) < (monsterSpawnList[biome.monsterSpawnIndex].probabilityPermillage / num))
                 {
-                    EntityLiving living = MonoInstance<cytarenClass_EsseFactory>.instance.GetEntityByID(monsterSpawnList[biome.monsterSpawnIndex].entityID) as EntityLiving;
+                    EntityLiving living = MonoInstance<EsseFactory>.instance.GetEntityByID(monsterSpawnList[biome.monsterSpawnIndex].entityID) as EntityLiving;
                     if (MonoInstance<AnimalCreator>.instance.GetCurrentCount(living.animalType) < MonoInstance<AnimalCreator>.instance.GetMaxCount(living.animalType))
                     {
                         int maxHeight = 0;

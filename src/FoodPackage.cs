@@ -54,7 +54,7 @@ public class FoodPackage {
         }
         int dura = -1;
         ItemCommonProperty itemProperty = Item.GetItemProperty(id);
-        if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || itemProperty.itemType == ItemType.Armor)) {
+        if (itemProperty != null && (itemProperty.itemType == ItemType.ToolWeapons || itemProperty.itemType == ItemType.Armor)) {
             dura = (itemProperty as ItemToolProperty).durability;
         }
         Item item = Item.GetItem(id);
@@ -268,7 +268,7 @@ public class FoodPackage {
             return removeCount;
         }
         ItemCommonProperty itemProperty = Item.GetItemProperty(itemEntry.id);
-        if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || itemProperty.itemType == ItemType.Armor)) {
+        if (itemProperty != null && (itemProperty.itemType == ItemType.ToolWeapons || itemProperty.itemType == ItemType.Armor)) {
             itemEntry.durability = (itemProperty as ItemToolProperty).durability;
         }
         return removeCount;

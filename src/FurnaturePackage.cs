@@ -71,7 +71,7 @@ public class FurnaturePackage {
 		}
 		int dura = -1;
 		ItemCommonProperty itemProperty = Item.GetItemProperty(id);
-		if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || itemProperty.itemType == ItemType.Armor))
+		if (itemProperty != null && (itemProperty.itemType == ItemType.ToolWeapons || itemProperty.itemType == ItemType.Armor))
 		{
 			dura = (itemProperty as ItemToolProperty).durability;
 		}
@@ -339,7 +339,7 @@ public class FurnaturePackage {
 			return removeCount;
 		}
 		ItemCommonProperty itemProperty = Item.GetItemProperty(itemEntry.id);
-		if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || itemProperty.itemType == ItemType.Armor))
+		if (itemProperty != null && (itemProperty.itemType == ItemType.ToolWeapons || itemProperty.itemType == ItemType.Armor))
 		{
 			itemEntry.durability = (itemProperty as ItemToolProperty).durability;
 		}

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// What the whole game shares: the world being entered, the player's money and unlocks, and the settings.
 /// </summary>
@@ -43,4 +45,30 @@ public class GlobalData
     public static SensitivityLevel sensitivityLevel;
     public static bool showIndicator;
     public static bool showNotification;
+
+    /// <summary>
+    /// The seed of a chunk's decoration: the same for the same chunk of the same world.
+    /// </summary>
+    public static int GenerateSeed(int chunkX, int chunkZ)
+    {
+        return (worldID * 73856093) ^ (chunkX * 19349663) ^ (chunkZ * 83492791);
+    }
+
+    /// <summary>
+    /// The reward of a watched video: 3 gems for the first videos, then 50 coins.
+    /// </summary>
+    public static void GetVideoReward()
+    {
+        int videoAdCount = PlayerPrefs.GetInt("VideoAdCount", 0);
+        if (videoAdCount <= 5)
+        {
+            gems += 3;
+        }
+        else
+        {
+            coins += 50;
+        }
+        PlayerPrefs.SetInt("VideoAdCount", videoAdCount + 1);
+        GlobalDataFile.SaveData();
+    }
 }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.CompilerServices;
+using BlockFromDirection = Block.BlockFromDirection;
+using DiggingConvertType = Block.DiggingConvertType;
 public class Map
 {
     private Chunk[] loadedChunks;

@@ -21,7 +21,7 @@ public class MenuInAppBuyInMain : UIInAppPurchase
 		else
 		{
 			Platform.FlurryPurchaseJump(0);
-			base.Show(UIInAppPurchase.MoneyType.Coin, null);
+			base.Show(MoneyType.Coin, null);
 		}
 	}
 
@@ -35,7 +35,7 @@ public class MenuInAppBuyInMain : UIInAppPurchase
 		else
 		{
 			Platform.FlurryPurchaseJump(1);
-			base.Show(UIInAppPurchase.MoneyType.Gem, null);
+			base.Show(MoneyType.Gem, null);
 		}
 	}
 }

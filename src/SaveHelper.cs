@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using LibNbt;
+using LibNbt.Tags;
 using UnityEngine;
 
 /// <summary>
@@ -41,5 +43,18 @@ public class SaveHelper
             }
         }
         return date.ToString("yyyy-MM-dd HH:mm");
+    }
+
+    /// <summary>
+    /// Writes a test chunk's data as an NBT file, to check that saving works on the device.
+    /// </summary>
+    public static void SaveTestNbt(int chunkX, int chunkZ, byte[] data)
+    {
+        NbtFile file = new NbtFile();
+        file.RootTag = new NbtCompound("test");
+        file.RootTag.Tags.Add(new NbtInt("x", chunkX));
+        file.RootTag.Tags.Add(new NbtInt("z", chunkZ));
+        file.RootTag.Tags.Add(new NbtByteArray("data", data));
+        file.SaveFile(Application.persistentDataPath + "/test" + chunkX + "." + chunkZ + ".nbt");
     }
 }

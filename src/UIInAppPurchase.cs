@@ -66,7 +66,7 @@ public class UIInAppPurchase : MonoBehaviour
             GlobalData.gems += this.gemCount[index];
         }
         this.RefreshMoney();
-        NewUIPlaying._instance.RefreshMoney();
+        if (NewUIPlaying._instance != null) NewUIPlaying._instance.RefreshMoney();
         GlobalDataFile.SaveData();
     }
 
@@ -98,7 +98,7 @@ public class UIInAppPurchase : MonoBehaviour
                         GlobalData.gems += 1;
                         GlobalData.coins += 10;
                         RefreshMoney();
-                        NewUIPlaying._instance.RefreshMoney();
+                        if (NewUIPlaying._instance != null) NewUIPlaying._instance.RefreshMoney();
                         GlobalDataFile.SaveData();
                     }
 
@@ -123,7 +123,7 @@ public class UIInAppPurchase : MonoBehaviour
                 this.OnPurchaseConfirm(index, this.purchaseType);
             }
         }
-        NewUIPlaying._instance.RefreshMoney();
+        if (NewUIPlaying._instance != null) NewUIPlaying._instance.RefreshMoney();
     }
 
     public void RefreshMoney()

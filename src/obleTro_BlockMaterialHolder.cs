@@ -166,7 +166,7 @@ public class obleTro_BlockMaterialHolder : MonoInstance<obleTro_BlockMaterialHol
 				8,
 				8
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BedRock, 2, uvIndexs17 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Bedrock, 2, uvIndexs17 );
 			int[] uvIndexs18 = new int[] {
 				12,
 				13,
@@ -1355,55 +1355,55 @@ public class obleTro_BlockMaterialHolder : MonoInstance<obleTro_BlockMaterialHol
 				7,
 				7
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli1, 14, uvIndexs210 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI01, 14, uvIndexs210 );
 			int[] uvIndexs211 = new int[] {
 				15,
 				15,
 				15
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli2, 14, uvIndexs211 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI02, 14, uvIndexs211 );
 			int[] uvIndexs212 = new int[] {
 				23,
 				23,
 				23
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli3, 14, uvIndexs212 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI03, 14, uvIndexs212 );
 			int[] uvIndexs213 = new int[] {
 				30,
 				30,
 				30
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli4, 14, uvIndexs213 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI04, 14, uvIndexs213 );
 			int[] uvIndexs214 = new int[] {
 				31,
 				31,
 				31
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli5, 14, uvIndexs214 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI05, 14, uvIndexs214 );
 			int[] uvIndexs215 = new int[] {
 				38,
 				38,
 				38
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli6, 14, uvIndexs215 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI06, 14, uvIndexs215 );
 			int[] uvIndexs216 = new int[] {
 				39,
 				39,
 				39
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli7, 14, uvIndexs216 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI07, 14, uvIndexs216 );
 			int[] uvIndexs217 = new int[] {
 				46,
 				46,
 				46
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli8, 14, uvIndexs217 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI08, 14, uvIndexs217 );
 			int[] uvIndexs218 = new int[] {
 				47,
 				47,
 				47
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Boli9, 14, uvIndexs218 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.BOLI09, 14, uvIndexs218 );
 		}
 	}
 

@@ -165,3 +165,22 @@ public class UIEventListener : MonoBehaviour
         }
     }
 }
+
+// NGUI's event camera. Nothing is drawn, so no touch ever lands on a widget: touches go to the world.
+public class UICamera : MonoBehaviour
+{
+    public static MouseOrTouch currentTouch;
+    public static int currentTouchID = -1;
+    public static RaycastHit lastHit;
+
+    public static bool Raycast(Vector3 inPos, out RaycastHit hit)
+    {
+        hit = new RaycastHit();
+        return false;
+    }
+
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+    }
+}

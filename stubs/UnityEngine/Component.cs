@@ -21,6 +21,11 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
+        public Renderer renderer
+        {
+            get { return owner.GetComponent<Renderer>(); }
+        }
+
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();

@@ -94,6 +94,7 @@ namespace UnityEngine
                     Call(behaviour, "LateUpdate");
                 }
             }
+            Input.EndFrame();
         }
 
         // The scene's components of a type, in the order they were made (active or not).
@@ -267,7 +268,7 @@ namespace UnityEngine
 
         // A scene file sets every serialized field: engine and NGUI objects become children of the object that names
         // them, references to the game's own scripts point at the scene's (or prefab's) instance, arrays, lists and
-        // strings start empty.
+        // strings start empty, serializable classes are made with their defaults.
         private static void FillReferences(List<GameObject> roots)
         {
             Queue<Component> queue = new Queue<Component>(roots.SelectMany(o => o.components));
@@ -308,7 +309,12 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(type);
             }
-            if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type))
+            if (!typeof(Object).IsAssignableFrom(type))
+            {
+                bool serializable = (type.Attributes & TypeAttributes.Serializable) != 0 && type.Assembly == owner.GetType().Assembly;
+                return serializable && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
+            }
+            if (type.IsAbstract)
             {
                 return null;
             }

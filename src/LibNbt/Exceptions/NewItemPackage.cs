@@ -170,7 +170,7 @@ public class ItemPackage
         ItemCommonProperty property = Item.GetItemProperty(id);
         if (property != null)
         {
-            if (property.itemType == ItemType.Tool || property.itemType == ItemType.Armor)
+            if (property.itemType == ItemType.ToolWeapons || property.itemType == ItemType.Armor)
             {
                 maxDurability = (property as ItemToolProperty).durability;
             }
@@ -533,7 +533,7 @@ public class ItemPackage
             ItemCommonProperty Property = Item.GetItemProperty(itemEntry.id);
             if (Property != null)
             {
-                if (Property.itemType == ItemType.Tool || Property.itemType == ItemType.Armor)
+                if (Property.itemType == ItemType.ToolWeapons || Property.itemType == ItemType.Armor)
                 {
                     itemEntry.durability = (Property as ItemToolProperty).durability;
                 }

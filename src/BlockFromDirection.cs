@@ -1,9 +1,0 @@
-public enum BlockFromDirection : int
-{
-	Up,
-	Down,
-	Left,
-	Forward,
-	Right,
-	Back
-}

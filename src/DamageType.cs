@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a hit comes from.
+/// </summary>
+public enum DamageType
+{
+    Entity
+}

@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Where each item's picture lies in the item atlas, for the meshes of held and dropped items (the item-side sibling
+/// of obleTro_BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, obleTro_ItemUV_Index maps an item id to
+/// its entry (items without an entry use the first).
+/// </summary>
+public class cytarenClass_ItemMaterialHolder : MonoInstance<cytarenClass_ItemMaterialHolder>
+{
+    [Serializable]
+    public class ItemUV
+    {
+        public int id;
+        public Rect uv;
+    }
+
+    public ItemUV[] obleTro_ItemUV_Array;
+
+    public int[] obleTro_ItemUV_Index;
+
+    private void Awake()
+    {
+        base.Awake();
+        obleTro_ItemUV_Index = new int[ItemPackage.MAX_ITEM_COUNT];
+        for (int i = 0; i < obleTro_ItemUV_Array.Length; i++)
+        {
+            obleTro_ItemUV_Index[obleTro_ItemUV_Array[i].id] = i;
+        }
+    }
+}
