@@ -94,6 +94,7 @@ public static class Scenes
         limitSales.objBtBuy.AddComponent<UIButton>();
         controller.limitSales = limitSales;
 
+        Panel<UIPurchaseConfirmationInMain>(root, "PurchaseConfirmation", false);
         Panel<UIQuit>(root, "Quit", false);
     }
 

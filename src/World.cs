@@ -145,7 +145,14 @@ public class World : MonoInstance<World>
         obleTro_Map = new Map(width, width);
         terrainGenerator = new ChunkTerrainGenerator(seed);
         LCG.SetSeed(seed);
-        MonoInstance<DayNightCycleController>.instance.Initialize(timeTicks);
+        DayNightCycleController dayNightCycle = MonoInstance<DayNightCycleController>.instance;
+        if (savedWorld == null)
+        {
+            // A new world begins in the morning.
+            dayNightCycle.Initialize(0);
+            timeTicks = dayNightCycle.SetToDayTime(0);
+        }
+        dayNightCycle.Initialize(timeTicks);
         MonoInstance<GameSceneController>.instance.uiPortal.Initialize(portalController);
         MonoInstance<MissionController>.instance.Initialize(savedWorld != null ? savedWorld.Get<NbtList>("missions") : null);
         MonoInstance<AnimalCreator>.instance.IncreaseMaxCountByMapSize(GlobalData.mapSizeLevel);

@@ -311,7 +311,7 @@ namespace UnityEngine
             }
             if (!typeof(Object).IsAssignableFrom(type))
             {
-                bool serializable = (type.Attributes & TypeAttributes.Serializable) != 0 && type.Assembly == owner.GetType().Assembly;
+                bool serializable = type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly == owner.GetType().Assembly;
                 return serializable && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
             }
             if (type.IsAbstract)
