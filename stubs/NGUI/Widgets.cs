@@ -123,15 +123,37 @@ public class UIScrollView : MonoBehaviour
     }
 }
 
+// A tween runs for its duration (on real time, as NGUI's do by default), then calls onFinished.
 public abstract class UITweener : MonoBehaviour
 {
+    public float duration = 1f;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    private float factor;
+    private bool isPlaying;
+
     public void PlayForward()
     {
         enabled = true;
+        isPlaying = true;
     }
 
     public void ResetToBeginning()
     {
+        factor = 0f;
+    }
+
+    private void Update()
+    {
+        if (!isPlaying)
+        {
+            return;
+        }
+        factor += Time.unscaledDeltaTime / duration;
+        if (factor >= 1f)
+        {
+            isPlaying = false;
+            EventDelegate.Execute(onFinished);
+        }
     }
 }
 

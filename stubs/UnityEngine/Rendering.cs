@@ -81,7 +81,21 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        public Mesh mesh { get; set; }
+        private Mesh ownMesh;
+
+        // As in Unity, reading the mesh makes one when there is none.
+        public Mesh mesh
+        {
+            get
+            {
+                if (ownMesh == null)
+                {
+                    ownMesh = new Mesh();
+                }
+                return ownMesh;
+            }
+            set { ownMesh = value; }
+        }
     }
 
     public class Renderer : Component
