@@ -240,7 +240,7 @@ public class AnimalBehavior_PreconditionHealthLowerThan : BevNodePrecondition {
         targetHealth = minHealth;
     }
 
-    public bool ExternalCondition(object input) {
+    public override bool ExternalCondition(object input) {
         BevInputData data = (BevInputData)input;
         if (data == null)
             return false;

@@ -4,10 +4,11 @@ namespace BehaviorTree
 {
     public abstract class BevNodePrecondition
     {
-        // Each of the game's preconditions declares its test as its own public bool ExternalCondition(object input).
         public bool Evaluate(object input)
         {
-            return ((dynamic)this).ExternalCondition(input);
+            return ExternalCondition(input);
         }
+
+        public abstract bool ExternalCondition(object input);
     }
 }
