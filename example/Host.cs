@@ -11,7 +11,7 @@ using UnityEngine;
 ///   type Type[#n].field T text typed into that UIInput field
 ///   key Name              a key press (KeyCode name, e.g. Escape)
 ///   wait N                N frames
-///   look                  what the screen shows: each shown panel of the game's scripts and its labels' text
+///   look                  what the screen shows: each shown panel and its labels' text
 /// </summary>
 public static class Host
 {
@@ -22,7 +22,8 @@ public static class Host
     private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
         { "MainMenu", Scenes.MainMenu },
-        { "interlude", Scenes.Interlude }
+        { "interlude", Scenes.Interlude },
+        { "Game", Scenes.Game }
     };
 
     public static string scene;
@@ -91,16 +92,20 @@ public static class Host
         return found[index];
     }
 
-    // Nothing is drawn: the screen is told as the shown panels (objects holding the game's scripts) and their labels.
+    // Nothing is drawn: the screen is told as the shown panels (NewUIBase screens, and the game's scripts that show
+    // some text) and their labels.
     private static void Look()
     {
         Assembly game = typeof(GlobalData).Assembly;
         foreach (Component panel in Engine.FindAll<MonoBehaviour>().Where(c => c.GetType().Assembly == game && c.gameObject.activeInHierarchy))
         {
-            IEnumerable<string> texts = panel.GetComponents<UILabel>().Concat(Labels(panel.transform))
+            List<string> texts = panel.GetComponents<UILabel>().Concat(Labels(panel.transform))
                 .Where(label => label.enabled && label.gameObject.activeInHierarchy && label.text.Length > 0)
-                .Select(label => label.name + ": " + label.text);
-            Console.WriteLine("[" + panel.GetType().Name + "] " + string.Join(" | ", texts));
+                .Select(label => label.name + ": " + label.text).ToList();
+            if (texts.Count > 0 || panel is NewUIBase)
+            {
+                Console.WriteLine("[" + panel.GetType().Name + "] " + string.Join(" | ", texts));
+            }
         }
     }
 

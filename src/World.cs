@@ -175,8 +175,8 @@ public class World : MonoInstance<World>
             chunks[i].chunkGameObject.Init();
         }
         centerAxis = new Vector3i(chunkX << 4, 0, chunkZ << 4);
-        SetLoadTarget(chunkX, chunkZ);
         chunksToLoad.AddRange(chunks);
+        SetLoadTarget(chunkX, chunkZ);
     }
 
     private void Update()
