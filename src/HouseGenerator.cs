@@ -30,25 +30,10 @@ public class HouseGenerator : DecorationGenerator
         int centerX = chunk.chunkX * 16 + 16 - 1;
         int centerZ = chunk.chunkZ * 16 + 16 - 1;
 
-        // The ground may differ by two blocks at most; the floor is laid on its highest point.
-        int minY = Chunk.SIZE_Y;
-        int floorY = -1;
-        for (int x = centerX - size; x <= centerX + size; x++)
+        int floorY = FindFloor(map, centerX, centerZ, size);
+        if (floorY < 0)
         {
-            for (int z = centerZ - size; z <= centerZ + size; z++)
-            {
-                int y = map.GetPrecipitationHeight(x, z);
-                if (y < 1 || y > 100)
-                {
-                    return;
-                }
-                minY = Math.Min(minY, y);
-                floorY = Math.Max(floorY, y);
-                if (floorY - minY > 2)
-                {
-                    return;
-                }
-            }
+            return;
         }
 
         for (int x = centerX - size; x <= centerX + size; x++)
@@ -94,5 +79,33 @@ public class HouseGenerator : DecorationGenerator
             return BlockType.Glass;
         }
         return BlockType.WoodPlank;
+    }
+
+    /// <summary>
+    /// The height of the floor for a building spanning radius blocks each way from (centerX, centerZ): the
+    /// ground's highest point, or -1 when the ground differs by more than two blocks or is out of range.
+    /// </summary>
+    public static int FindFloor(Map map, int centerX, int centerZ, int radius)
+    {
+        int minY = Chunk.SIZE_Y;
+        int floorY = -1;
+        for (int x = centerX - radius; x <= centerX + radius; x++)
+        {
+            for (int z = centerZ - radius; z <= centerZ + radius; z++)
+            {
+                int y = map.GetPrecipitationHeight(x, z);
+                if (y < 1 || y > 100)
+                {
+                    return -1;
+                }
+                minY = Math.Min(minY, y);
+                floorY = Math.Max(floorY, y);
+                if (floorY - minY > 2)
+                {
+                    return -1;
+                }
+            }
+        }
+        return floorY;
     }
 }

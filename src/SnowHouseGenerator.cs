@@ -27,25 +27,10 @@ public class SnowHouseGenerator : DecorationGenerator
         int centerX = chunk.chunkX * 16 + 16 - 1;
         int centerZ = chunk.chunkZ * 16 + 16 - 1;
 
-        // The ground may differ by two blocks at most; the floor is laid on its highest point.
-        int minY = Chunk.SIZE_Y;
-        int floorY = -1;
-        for (int x = centerX - radius; x <= centerX + radius; x++)
+        int floorY = HouseGenerator.FindFloor(map, centerX, centerZ, radius);
+        if (floorY < 0)
         {
-            for (int z = centerZ - radius; z <= centerZ + radius; z++)
-            {
-                int y = map.GetPrecipitationHeight(x, z);
-                if (y < 1 || y > 100)
-                {
-                    return;
-                }
-                minY = Math.Min(minY, y);
-                floorY = Math.Max(floorY, y);
-                if (floorY - minY > 2)
-                {
-                    return;
-                }
-            }
+            return;
         }
 
         for (int dx = -radius; dx <= radius; dx++)
