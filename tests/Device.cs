@@ -46,7 +46,7 @@ public sealed class Device : AssemblyLoadContext, IDisposable
     }
 
     /// <summary>
-    /// A static field or property such as "GlobalData.coins" or "MonoInstance`1[World].instance".
+    /// A static field or property such as "GlobalData.coins".
     /// </summary>
     public dynamic Get(string path)
     {
@@ -60,8 +60,7 @@ public sealed class Device : AssemblyLoadContext, IDisposable
     public void Set(string path, object value)
     {
         int dot = path.LastIndexOf('.');
-        FieldInfo field = GameType(path.Substring(0, dot)).GetField(path.Substring(dot + 1));
-        field.SetValue(null, value is int number && field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, number) : value);
+        GameType(path.Substring(0, dot)).GetField(path.Substring(dot + 1)).SetValue(null, value);
     }
 
     public object Call(string typeName, string method, params object[] args)
