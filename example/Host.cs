@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -10,14 +11,28 @@ using UnityEngine;
 ///   tap Type[#n].Method   the button handler that NGUI would call on the n-th (from 0) instance of Type
 ///   type Type[#n].field T text typed into that UIInput field
 ///   key Name              a key press (KeyCode name, e.g. Escape)
-///   wait N                N frames
-///   look                  what the screen shows: each shown panel and its labels' text
+///   wait N                N frames; "wait loaded": until the world has loaded
+///   look                  what the screen shows: each shown panel and its labels' text, and where the player is
+/// and in the game scene what a finger gives:
+///   touch X Y [N]         a finger on the game view at screen point (X, Y), held N frames (1: a tap)
+///   drag X1 Y1 X2 Y2 [N]  a finger moved across the game view over N frames
+///   stick DX DY [N]       the joystick held toward (DX, DY) (each -1 to 1) for N frames
+///   press Type[#n] [N]    a finger on that NGUI widget for N frames, then lifted (NGUI's OnPress, then OnClick)
+///   doubletap Type[#n]    two quick taps on that widget (the second also gives OnDoubleClick)
+///   submit Type[#n].field Enter in that UIInput field
+///   background            the app goes to the background (OnApplicationPause); foreground: it comes back
 /// </summary>
 public static class Host
 {
     public const float FRAME_TIME = 1f / 30f;
 
     public const string FIRST_SCENE = "MainMenu";
+
+    // How far from its centre (in pixels) the joystick is held, and how long the world may take to load.
+    private const float STICK_RADIUS = 60f;
+    private const int MAX_LOAD_FRAMES = 3000;
+
+    private const int WIDGET_FINGER = 1;
 
     private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
@@ -37,29 +52,116 @@ public static class Host
     public static void Do(string command)
     {
         Console.WriteLine("> " + command);
-        string[] words = command.Split(' ', 3);
+        string[] words = command.Split(' ');
         switch (words[0])
         {
             case "tap":
                 Tap(words[1]);
                 break;
             case "type":
-                Field(words[1]).GetType().GetProperty("value").SetValue(Field(words[1]), words.Length > 2 ? words[2] : string.Empty);
+                Field(words[1]).GetType().GetProperty("value").SetValue(Field(words[1]), string.Join(" ", words.Skip(2)));
                 break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;
             case "wait":
+                if (words[1] == "loaded")
+                {
+                    for (int i = 0; i < MAX_LOAD_FRAMES && !(scene == "Game" && MonoInstance<World>.instance.isLoaded); i++)
+                    {
+                        Frames(1);
+                    }
+                    return;
+                }
                 Frames(int.Parse(words[1]));
                 return;
             case "look":
                 Look();
                 return;
+            case "touch":
+                Finger(Point(words, 1), Point(words, 1), Number(words, 3, 1));
+                break;
+            case "drag":
+                Finger(Point(words, 1), Point(words, 3), Number(words, 5, 10));
+                break;
+            case "stick":
+                PressWidget(Find("JoyStick").gameObject, Point(words, 1) * STICK_RADIUS, Number(words, 3, 1), false);
+                break;
+            case "press":
+                PressWidget(Find(words[1]).gameObject, Vector2.zero, Number(words, 2, 1), false);
+                break;
+            case "doubletap":
+                PressWidget(Find(words[1]).gameObject, Vector2.zero, 1, false);
+                PressWidget(Find(words[1]).gameObject, Vector2.zero, 1, true);
+                break;
+            case "submit":
+                ((UIInput)Field(words[1])).Submit();
+                break;
+            case "background":
+            case "foreground":
+                foreach (MonoBehaviour behaviour in Engine.FindAll<MonoBehaviour>().Where(b => b.enabled && b.gameObject.activeInHierarchy))
+                {
+                    Engine.Call(behaviour, "OnApplicationPause", words[0] == "background");
+                }
+                break;
             default:
                 Console.WriteLine("Unknown command: " + words[0]);
                 return;
         }
         Frames(3);
+    }
+
+    // A finger on the game view: down at one point, moved to the other over the frames it is held, then lifted.
+    private static void Finger(Vector2 from, Vector2 to, int frames)
+    {
+        for (int i = 0; i <= frames; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : from.Equals(to) ? TouchPhase.Stationary : TouchPhase.Moved;
+            Input.SetTouches(new Touch { fingerId = 0, phase = phase, position = Vector2.Lerp(from, to, (float)i / frames) });
+            Frames(1);
+        }
+        Input.SetTouches();
+    }
+
+    // A finger on an NGUI widget (offset from its middle): the device has the touch, and NGUI tells the widget that
+    // it is pressed, let go and clicked (and double-clicked when it was just clicked).
+    private static void PressWidget(GameObject widget, Vector2 offset, int frames, bool isDoubleClick)
+    {
+        Camera uiCamera = Engine.FindAll<UICamera>()[0].GetComponent<Camera>();
+        Vector2 pos = (Vector2)uiCamera.WorldToScreenPoint(widget.transform.position) + offset;
+        UICamera.currentTouch = new UICamera.MouseOrTouch { pos = pos };
+        UICamera.currentTouchID = WIDGET_FINGER;
+        for (int i = 0; i <= frames; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary;
+            Input.SetTouches(new Touch { fingerId = WIDGET_FINGER, phase = phase, position = pos });
+            if (i == 0)
+            {
+                UICamera.Notify(widget, "OnPress", true);
+            }
+            else if (i == frames)
+            {
+                UICamera.Notify(widget, "OnPress", false);
+                UICamera.Notify(widget, "OnClick", null);
+                if (isDoubleClick)
+                {
+                    UICamera.Notify(widget, "OnDoubleClick", null);
+                }
+            }
+            Frames(1);
+        }
+        Input.SetTouches();
+        UICamera.currentTouch = null;
+    }
+
+    private static Vector2 Point(string[] words, int index)
+    {
+        return new Vector2(float.Parse(words[index], CultureInfo.InvariantCulture), float.Parse(words[index + 1], CultureInfo.InvariantCulture));
+    }
+
+    private static int Number(string[] words, int index, int defaultValue)
+    {
+        return words.Length > index ? int.Parse(words[index]) : defaultValue;
     }
 
     /// <summary>
@@ -106,6 +208,14 @@ public static class Host
             {
                 Console.WriteLine("[" + panel.GetType().Name + "] " + string.Join(" | ", texts));
             }
+        }
+        if (scene == "Game" && MonoInstance<World>.instance.isLoaded)
+        {
+            World world = MonoInstance<World>.instance;
+            Vector3 feet = world.obleTro_Man.pos + (Vector3)world.centerAxis;
+            Vector3 eyes = Camera.mainCamera.transform.eulerAngles;
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down",
+                feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x));
         }
     }
 

@@ -176,7 +176,8 @@ public static class Scenes
         mapCon.cam.target = mapCon.cameraHolder;
 
         InputHandler input = new GameObject("InputHandler").AddComponent<InputHandler>();
-        input.hitInputRect = new Rect(0f, 0f, 1f, 1f);
+        // The game view takes the touches between the HUD's edges: joystick, buttons and hotbar lie outside.
+        input.hitInputRect = new Rect(0.2f, 0.15f, 0.6f, 0.7f);
         input.handHolder = handHolder;
         input.player = player;
         input.cameraTransform = mainCamera.transform;
@@ -184,7 +185,10 @@ public static class Scenes
         input.mapCon = mapCon;
 
         // NGUI's camera, after the player's: the player's is the main camera.
+        // NGUI's camera is orthographic, one unit a pixel: a widget at local (x, y) shows at screen (640 + x, 360 + y).
         Camera uiCamera = Panel<Camera>(root, "UICamera", true);
+        uiCamera.orthographic = true;
+        uiCamera.orthographicSize = Screen.height / 2;
         uiCamera.gameObject.AddComponent<UICamera>();
         scene.uiPlaying = Playing(root, input, mapCon.gameObject, uiCamera);
         scene.uiPackage = Package(root);
@@ -392,6 +396,7 @@ public static class Scenes
         for (int i = 0; i < playing.shortBarEntrys.Length; i++)
         {
             NewUIItemPackageEntry entry = PackageEntry(playing.gameObject, "ShortBar" + i);
+            entry.transform.localPosition = new Vector3(-280f + 80f * i, -320f, 0f);
             UIPlayingItemButtonEvent button = entry.imgBt.gameObject.AddComponent<UIPlayingItemButtonEvent>();
             button.index = i;
             button.uiPlaying = playing;
@@ -400,21 +405,30 @@ public static class Scenes
         playing.money = Child(playing.gameObject, "Money");
         playing.txtCoin = Panel<UILabel>(playing.money, "Coin", true);
         playing.txtGem = Panel<UILabel>(playing.money, "Gem", true);
-        Listener<UIPackageButtonEvent>(playing.gameObject, "Package").uiPlaying = playing;
+        UIPackageButtonEvent packageButton = Listener<UIPackageButtonEvent>(playing.gameObject, "Package");
+        packageButton.uiPlaying = playing;
+        packageButton.transform.localPosition = new Vector3(560f, 300f, 0f);
         playing.imgMissionHint = Panel<UISprite>(Child(playing.gameObject, "Pause"), "MissionHint", true);
         playing.imgMissionHint.enabled = false;
         playing.handObj = Child(playing.gameObject, "FlyHintHand");
         playing.mesObj = Child(playing.gameObject, "FlyHintMessage");
 
-        Listener<UIPlayingJumpButtonEvent>(playing.gameObject, "Jump").inputHandler = input;
-        Listener<UIPlayingFlyButtonEvent>(playing.gameObject, "Fly").inputHandler = input;
+        // The buttons lie at the right, the joystick at the left, the hotbar along the bottom.
+        UIPlayingJumpButtonEvent jump = Listener<UIPlayingJumpButtonEvent>(playing.gameObject, "Jump");
+        jump.inputHandler = input;
+        jump.transform.localPosition = new Vector3(540f, -200f, 0f);
+        UIPlayingFlyButtonEvent fly = Listener<UIPlayingFlyButtonEvent>(playing.gameObject, "Fly");
+        fly.inputHandler = input;
+        fly.transform.localPosition = new Vector3(540f, -60f, 0f);
         UIPlayingDownButtonEvent down = Listener<UIPlayingDownButtonEvent>(playing.gameObject, "FlyDown");
         down.inputHandler = input;
+        down.transform.localPosition = new Vector3(420f, -200f, 0f);
         down.gameObject.SetActive(false);
         input.flybtn = down.gameObject;
-        Listener<UIPlayingDismountButtonEvent>(playing.gameObject, "Mount");
+        Listener<UIPlayingDismountButtonEvent>(playing.gameObject, "Mount").transform.localPosition = new Vector3(420f, -60f, 0f);
 
         JoyStick joyStick = Listener<JoyStick>(playing.gameObject, "JoyStick");
+        joyStick.transform.localPosition = new Vector3(-480f, -200f, 0f);
         joyStick.uiJoyStick = joyStick.gameObject.AddComponent<UIPanel>();
         joyStick.directionTr = Child(joyStick.gameObject, "Direction").transform;
         joyStick.anchorSprite = Panel<UISprite>(joyStick.gameObject, "Anchor", true);
@@ -880,6 +894,9 @@ public static class Scenes
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
+        // A scene file places a child by its local position: at its parent's.
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
         return go;
     }
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's hand: the item it holds (a package entry; World.currentHoldItemId is its id), the state that turns
-/// touches into actions, and the swing of the hand when it hits.
+/// touches into actions (a block item places its block, anything else leaves the hand free), and the swing of the
+/// hand when it hits.
 /// </summary>
 public class HandHolder : MonoBehaviour
 {
@@ -40,6 +41,7 @@ public class HandHolder : MonoBehaviour
     {
         holdItemEntry = itemEntry;
         MonoInstance<World>.instance.currentHoldItemId = itemEntry.id;
+        state = BlockHandState.IsBlockItem(itemEntry.id) ? new BlockHandState() : new FreeHandState();
         if (playAnimation)
         {
             OnHit();

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// What the player's hand does with the touches on the game view (InputHandler hands them on through
 /// HandHolder.state). Holding a finger on a block digs it: after its dig time the block breaks (World.blockRemover
-/// drops what it gives) and a tool in hand wears. A tap does nothing unless the state in hand handles it
+/// drops what it gives, the player gains its experience) and a tool in hand wears; a block that needs a specified
+/// tool is dug only with a mining tool. A tap does nothing unless the state in hand handles it
 /// (FreeHandState uses or attacks what it hits).
 /// </summary>
 public class HandState
@@ -86,7 +87,9 @@ public class HandState
         {
             return false;
         }
-        if (!rayHitInfo.blockEntityUnion.IsBlock() || !Block.blocks[rayHitInfo.blockEntityUnion.id].CanDigging())
+        // A block that needs a specified tool is dug only with a mining tool in hand.
+        if (!rayHitInfo.blockEntityUnion.IsBlock() || !Block.blocks[rayHitInfo.blockEntityUnion.id].CanDigging()
+            || (Block.blocks[rayHitInfo.blockEntityUnion.id].NeedSpecifiedTool() && GetMiningTool() == null))
         {
             return false;
         }
@@ -128,23 +131,27 @@ public class HandState
         StopDigging();
         MonoInstance<AudioManager>.instance.PlayDigFinishAudio(block.material);
         world.blockRemover.RemoveBlockAt(diggingPos.x, diggingPos.y, diggingPos.z);
+        player.skillMgr_SM.AddExperience(block.GetExperience());
         WearTool();
     }
 
     // A mining tool in hand (one not worn down) digs faster by its material's speed-up.
     private float GetSpeedUp()
     {
+        ItemToolProperty toolProperty = GetMiningTool();
+        return toolProperty == null ? 1f : BlockRemover.GetMaterialSpeedUp(toolProperty.itemMaterial);
+    }
+
+    // The mining tool in hand, if it is one that is not worn down.
+    private ItemToolProperty GetMiningTool()
+    {
         ItemPackageEntry holdItemEntry = handHolder.holdItemEntry;
         if (holdItemEntry.id < 0 || !handHolder.IsDurability())
         {
-            return 1f;
+            return null;
         }
         ItemToolProperty toolProperty = Item.GetItemProperty(holdItemEntry.id) as ItemToolProperty;
-        if (toolProperty == null || toolProperty.toolType > ToolType.Pickaxe)
-        {
-            return 1f;
-        }
-        return BlockRemover.GetMaterialSpeedUp(toolProperty.itemMaterial);
+        return toolProperty != null && toolProperty.toolType <= ToolType.Pickaxe ? toolProperty : null;
     }
 
     // Each block dug wears the tool in hand by one; worn down to nothing, it is used up.

@@ -20,13 +20,17 @@ public static class PhysicsHelper
         }
     }
 
+    // How far past the point where a ray enters a box its hit point lies: inside what it hit.
+    private const float HIT_DEPTH = 0.001f;
+
     /// <summary>
-    /// What a ray hit: the block (its id) or the entity, and its box.
+    /// What a ray hit: the block (its id) or the entity, its box, and the point hit (just inside the box).
     /// </summary>
     public class RayHitInfo
     {
         public BlockEntityUnion blockEntityUnion;
         public AABB hitAABB;
+        public Vector3 hitPoint;
     }
 
     /// <summary>
@@ -168,7 +172,7 @@ public static class PhysicsHelper
                     float blockHitDistance;
                     if (IntersectRay(blockAABB, origin, direction, out blockHitDistance) && blockHitDistance <= blockDistance)
                     {
-                        rayHitInfo = CreateHitInfo(new BlockEntityUnion((int)block.type, null), blockAABB);
+                        rayHitInfo = CreateHitInfo(new BlockEntityUnion((int)block.type, null), blockAABB, origin + direction * (blockHitDistance + HIT_DEPTH));
                         hitDistance = blockHitDistance;
                         break;
                     }
@@ -205,7 +209,7 @@ public static class PhysicsHelper
                     float entityHitDistance;
                     if (IntersectRay(entity.aabb, origin, direction, out entityHitDistance) && entityHitDistance <= entityDistance && entityHitDistance < hitDistance)
                     {
-                        rayHitInfo = CreateHitInfo(new BlockEntityUnion(-1, entity), entity.aabb);
+                        rayHitInfo = CreateHitInfo(new BlockEntityUnion(-1, entity), entity.aabb, origin + direction * (entityHitDistance + HIT_DEPTH));
                         hitDistance = entityHitDistance;
                     }
                 }
@@ -222,11 +226,12 @@ public static class PhysicsHelper
         }
     }
 
-    private static RayHitInfo CreateHitInfo(BlockEntityUnion blockEntityUnion, AABB hitAABB)
+    private static RayHitInfo CreateHitInfo(BlockEntityUnion blockEntityUnion, AABB hitAABB, Vector3 hitPoint)
     {
         RayHitInfo rayHitInfo = new RayHitInfo();
         rayHitInfo.blockEntityUnion = blockEntityUnion;
         rayHitInfo.hitAABB = hitAABB;
+        rayHitInfo.hitPoint = hitPoint;
         return rayHitInfo;
     }
 

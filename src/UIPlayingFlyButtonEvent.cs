@@ -13,6 +13,7 @@ public class UIPlayingFlyButtonEvent : MonoBehaviour
 
 	private void Start ()
 	{
+		base.GetComponent < UIEventListener > ().onDoubleClick = new UIEventListener.VoidDelegate ( this.FlyOnDoubleClick );
 	}
 
 

@@ -50,6 +50,7 @@ public class World : MonoInstance<World>
     public PortalController portalController;
     public Shop shop;
     public BlockRemover blockRemover;
+    public BlockAdder blockAdder;
     public LightProcessor lightProcessor;
     public MeshGenerator meshGenerator;
     public System.Random worldRandom;
@@ -143,6 +144,7 @@ public class World : MonoInstance<World>
     {
         int width = 8 + 4 * GlobalData.mapSizeLevel;
         obleTro_Map = new Map(width, width);
+        blockAdder = new BlockAdder(this, obleTro_Map);
         terrainGenerator = new ChunkTerrainGenerator(seed);
         LCG.SetSeed(seed);
         DayNightCycleController dayNightCycle = MonoInstance<DayNightCycleController>.instance;

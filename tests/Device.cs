@@ -45,6 +45,19 @@ public sealed class Device : AssemblyLoadContext, IDisposable
         return Call("Host", "Find", target);
     }
 
+    public bool Has(string target)
+    {
+        try
+        {
+            Find(target);
+            return true;
+        }
+        catch (TargetInvocationException)
+        {
+            return false;
+        }
+    }
+
     /// <summary>
     /// A static field or property such as "GlobalData.coins".
     /// </summary>

@@ -96,6 +96,12 @@ public class UIInput : MonoBehaviour
 
     public string defaultText { get; set; }
 
+    // Enter pressed on the field runs the onSubmit callbacks.
+    public void Submit()
+    {
+        EventDelegate.Execute(onSubmit);
+    }
+
     // Typing or setting a new value runs the onChange callbacks, as NGUI does.
     public string value
     {
@@ -173,6 +179,7 @@ public class UIEventListener : MonoBehaviour
     public delegate void ObjectDelegate(GameObject go, GameObject obj);
 
     public VoidDelegate onClick;
+    public VoidDelegate onDoubleClick;
     public VoidDelegate onDragEnd;
     public BoolDelegate onPress;
     public VectorDelegate onDrag;
@@ -186,9 +193,34 @@ public class UIEventListener : MonoBehaviour
             onClick(gameObject);
         }
     }
+
+    private void OnDoubleClick()
+    {
+        if (onDoubleClick != null)
+        {
+            onDoubleClick(gameObject);
+        }
+    }
+
+    private void OnPress(bool isPressed)
+    {
+        if (onPress != null)
+        {
+            onPress(gameObject, isPressed);
+        }
+    }
+
+    private void OnDrag(Vector2 delta)
+    {
+        if (onDrag != null)
+        {
+            onDrag(gameObject, delta);
+        }
+    }
 }
 
-// NGUI's event camera. Nothing is drawn, so no touch ever lands on a widget: touches go to the world.
+// NGUI's event camera. Nothing is drawn, so the start tells which widget a touch lands on: it sets the current touch
+// and sends the widget NGUI's messages (OnPress, OnDrag, OnClick, OnDoubleClick) through Notify.
 public class UICamera : MonoBehaviour
 {
     public static MouseOrTouch currentTouch;
@@ -199,6 +231,22 @@ public class UICamera : MonoBehaviour
     {
         hit = new RaycastHit();
         return false;
+    }
+
+    // Sends the message to every component of the widget, as Unity's SendMessage does.
+    public static void Notify(GameObject go, string funcName, object obj)
+    {
+        foreach (Component component in go.GetComponents<Component>())
+        {
+            if (obj == null)
+            {
+                Engine.Call(component, funcName);
+            }
+            else
+            {
+                Engine.Call(component, funcName, obj);
+            }
+        }
     }
 
     public class MouseOrTouch

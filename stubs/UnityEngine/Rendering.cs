@@ -25,6 +25,11 @@ namespace UnityEngine
 
         public float aspect { get; set; } = (float)Screen.width / Screen.height;
 
+        // An orthographic camera (NGUI's) sees orthographicSize units above and below its centre.
+        public bool orthographic { get; set; }
+
+        public float orthographicSize { get; set; } = 5f;
+
         // The scene's first enabled camera.
         public static Camera mainCamera
         {
@@ -34,17 +39,23 @@ namespace UnityEngine
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfHeight = (float)Math.Tan(fov * 0.5f * Mathf.Deg2Rad) * local.z;
+            float halfHeight = HalfHeight(local.z);
             float halfWidth = halfHeight * aspect;
             return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            float halfHeight = (float)Math.Tan(fov * 0.5f * Mathf.Deg2Rad) * position.z;
+            float halfHeight = HalfHeight(position.z);
             float halfWidth = halfHeight * aspect;
             Vector3 local = new Vector3((position.x - 0.5f) * 2f * halfWidth, (position.y - 0.5f) * 2f * halfHeight, position.z);
             return transform.position + transform.rotation * local;
+        }
+
+        // Half the height that the camera sees at a depth.
+        private float HalfHeight(float depth)
+        {
+            return orthographic ? orthographicSize : (float)Math.Tan(fov * 0.5f * Mathf.Deg2Rad) * depth;
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
