@@ -214,8 +214,15 @@ public static class Host
             World world = MonoInstance<World>.instance;
             Vector3 feet = world.obleTro_Man.pos + (Vector3)world.centerAxis;
             Vector3 eyes = Camera.mainCamera.transform.eulerAngles;
-            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down",
-                feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x));
+            PhysicsHelper.RayHitInfo hit;
+            string aim = "nothing in reach";
+            if (PhysicsHelper.RayCast(Camera.mainCamera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0f)), out hit, 7f, 5f, false, true))
+            {
+                Vector3i cell = (Vector3i)hit.hitAABB.getPos() + world.centerAxis;
+                aim = hit.blockEntityUnion.IsBlock() ? (BlockType)hit.blockEntityUnion.id + " at " + cell.x + ", " + cell.y + ", " + cell.z : hit.blockEntityUnion.entity.name;
+            }
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down, at {5}",
+                feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x, aim));
         }
     }
 
