@@ -20,6 +20,67 @@ public static class Play
         device.Do("tap S_ProduceWorld.CreateNewWorld", "wait loaded");
     }
 
+    // At the default (medium) sensitivity a drag across the screen's width turns the camera 270 degrees round, one
+    // across its height 135 degrees up or down.
+    private const float DEGREES_PER_PIXEL = 270f / 1280f;
+    private const float PITCH_DEGREES_PER_PIXEL = 135f / 720f;
+
+    private static readonly int[][] directions = { new[] { 0, 1 }, new[] { 1, 0 }, new[] { 0, -1 }, new[] { -1, 0 } };
+
+    /// <summary>
+    /// Creates worlds until one has open ground in front of the player (the terrain is random): the player then faces
+    /// it. feet is the player's cell, ahead the step (x, z) to the cells in front.
+    /// </summary>
+    public static Device EnterOpenGround(out int[] feet, out int[] ahead)
+    {
+        while (true)
+        {
+            Device device = new Device();
+            EnterNewWorld(device, true);
+            feet = Feet(device);
+            for (int i = 0; i < directions.Length; i++)
+            {
+                ahead = directions[i];
+                if (IsOpenGround(device, feet, ahead))
+                {
+                    Turn(device, 90f * i);
+                    device.Do("wait 10");
+                    return device;
+                }
+            }
+            device.Dispose();
+        }
+    }
+
+    // The player's cell and the three rows of three cells in front: whole solid blocks of ground (no leaves, snow or
+    // liquid) at the level of his, and air up to above his head.
+    private static bool IsOpenGround(Device device, int[] feet, int[] ahead)
+    {
+        for (int forward = 0; forward <= 3; forward++)
+        {
+            for (int side = -1; side <= 1; side++)
+            {
+                int x = feet[0] + ahead[0] * forward + ahead[1] * side;
+                int z = feet[2] + ahead[1] * forward - ahead[0] * side;
+                dynamic ground = device.Get("Block.blocks")[BlockAt(device, x, feet[1] - 1, z)];
+                if ((int)ground.type == 3 || (int)ground.type == 46 || !ground.IsSolid22() || ground.GetAABBOffset(0)[4] < 1f
+                    || BlockAt(device, x, feet[1], z) != 0 || BlockAt(device, x, feet[1] + 1, z) != 0 || BlockAt(device, x, feet[1] + 2, z) != 0)
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Turns the camera round by the degrees (clockwise seen from above) with a drag across the screen.
+    /// </summary>
+    public static void Turn(Device device, float degrees)
+    {
+        Drag(device, degrees / DEGREES_PER_PIXEL, 0f);
+    }
+
     /// <summary>
     /// Opens the package, taps the item (in whichever tab shows it) into the hotbar slot in hand, and closes it.
     /// </summary>
@@ -74,14 +135,32 @@ public static class Play
     }
 
     /// <summary>
-    /// The screen point where the game's camera shows a point of the world.
+    /// Turns the camera (by a drag across the screen) so that the middle of the screen shows the point of the world.
     /// </summary>
-    public static string ScreenPoint(Device device, float x, float y, float z)
+    public static void Aim(Device device, float x, float y, float z)
     {
         dynamic world = World(device);
-        object point = Activator.CreateInstance(device.GameType("UnityEngine.Vector3"), x - world.centerAxis.x, y, z - world.centerAxis.z);
-        dynamic screen = device.Get("UnityEngine.Camera.mainCamera").WorldToScreenPoint((dynamic)point);
-        return string.Format(CultureInfo.InvariantCulture, "{0:0} {1:0}", screen.x, screen.y);
+        dynamic camera = device.Get("UnityEngine.Camera.mainCamera").transform;
+        float dx = x - world.centerAxis.x - camera.position.x;
+        float dy = y - camera.position.y;
+        float dz = z - world.centerAxis.z - camera.position.z;
+        float yaw = (float)(Math.Atan2(dx, dz) * 180.0 / Math.PI) - camera.eulerAngles.y;
+        float pitch = (float)(-Math.Atan2(dy, Math.Sqrt(dx * dx + dz * dz)) * 180.0 / Math.PI) - camera.eulerAngles.x;
+        yaw = (yaw % 360f + 540f) % 360f - 180f;
+        pitch = (pitch % 360f + 540f) % 360f - 180f;
+        Drag(device, yaw / DEGREES_PER_PIXEL, -pitch / PITCH_DEGREES_PER_PIXEL);
+    }
+
+    // A drag that begins beside the game view's middle (so that a short one is no tap), slow enough that no frame
+    // turns the camera by more than it takes.
+    private static void Drag(Device device, float pixelsX, float pixelsY)
+    {
+        if (Math.Abs(pixelsX) < 0.5f && Math.Abs(pixelsY) < 0.5f)
+        {
+            return;
+        }
+        int frames = (int)Math.Ceiling(Math.Max(Math.Abs(pixelsX) / 40f, Math.Abs(pixelsY) / 40f)) + 1;
+        device.Do(string.Format(CultureInfo.InvariantCulture, "drag 1100 450 {0:0.00} {1:0.00} {2}", 1100f + pixelsX, 450f + pixelsY, frames));
     }
 
     /// <summary>
@@ -89,14 +168,24 @@ public static class Play
     /// </summary>
     public static void TouchTop(Device device, int x, int y, int z, int frames = 1)
     {
-        device.Do("touch " + ScreenPoint(device, x + 0.5f, y + 0.98f, z + 0.5f) + " " + frames);
+        Aim(device, x + 0.5f, y + 0.98f, z + 0.5f);
+        device.Do("touch 640 360 " + frames);
     }
 
     /// <summary>
-    /// Turns the camera down (by a drag up the screen) so that the ground in front of the player shows.
+    /// A tap on the middle of the block's side that faces back along ahead (toward the player).
     /// </summary>
-    public static void LookDown(Device device)
+    public static void TouchFront(Device device, int x, int y, int z, int[] ahead)
     {
-        device.Do("drag 640 360 640 100 10");
+        TouchSide(device, x, y, z, new[] { -ahead[0], -ahead[1] });
+    }
+
+    /// <summary>
+    /// A tap on the middle of the block's side that faces the way (x, z) given.
+    /// </summary>
+    public static void TouchSide(Device device, int x, int y, int z, int[] facing)
+    {
+        Aim(device, x + 0.5f + facing[0] * 0.48f, y + 0.5f, z + 0.5f + facing[1] * 0.48f);
+        device.Do("touch 640 360 1");
     }
 }
