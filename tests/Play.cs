@@ -82,25 +82,26 @@ public static class Play
     }
 
     /// <summary>
-    /// Opens the package, taps the item (in whichever tab shows it) into the hotbar slot in hand, and closes it.
+    /// Opens the package, taps the item (the nth entry of it, in whichever tab shows it) into the hotbar slot in hand,
+    /// and closes it.
     /// </summary>
-    public static void PutInHand(Device device, int itemId)
+    public static void PutInHand(Device device, int itemId, int nth = 0)
     {
         device.Do("press UIPackageButtonEvent");
         string sprite = device.Find("UIItemIconFactory").spriteNames[itemId];
-        for (int tab = 0; !Tap(device, sprite); tab++)
+        for (int tab = 0; !Tap(device, sprite, nth); tab++)
         {
             device.Do("tap UIPackageTabButtonEvent#" + tab + ".ButtonClick");
         }
         device.Do("tap NewUIPackage.HideUIPackage");
     }
 
-    private static bool Tap(Device device, string sprite)
+    private static bool Tap(Device device, string sprite, int nth)
     {
         for (int i = 0; device.Has("UIPackageItemSelectEvent#" + i); i++)
         {
             dynamic select = device.Find("UIPackageItemSelectEvent#" + i);
-            if (select.gameObject.activeInHierarchy && select.itemEntry.gameObject.activeSelf && select.itemEntry.imgBt.spriteName == sprite)
+            if (select.gameObject.activeInHierarchy && select.itemEntry.gameObject.activeSelf && select.itemEntry.imgBt.spriteName == sprite && nth-- == 0)
             {
                 device.Do("tap UIPackageItemSelectEvent#" + i + ".ButtonClick");
                 return true;

@@ -5,11 +5,14 @@ using Xunit;
 /// </summary>
 public class PlayerTests : GameTest
 {
+    private const int DIRT = 1;
     private const int STONE = 4;
     private const int WATER_BUCKET = 15;
     private const int WATER_STILL = 15;
     private const int LADDER = 49;
     private const int PICKAXE = 291;
+    private const int GOLD = 29;
+    private const int GOLD_ORE = 286;
 
     [Fact]
     public void TheJoystickWalksTheJumpButtonJumpsWaterHoldsUpAndALadderClimbs()
@@ -68,6 +71,88 @@ public class PlayerTests : GameTest
             }
             Assert.True(hasClimbed);
             Assert.True(player.pos.y >= feet[1] + 2);
+        }
+    }
+    [Fact]
+    public void DoubleTappingTheFlyButtonFliesTheJumpButtonRisesAndTheDownButtonDescends()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic player = Play.World(device).obleTro_Man;
+            device.Do("wait 10");
+            float ground = player.pos.y;
+            Assert.True(device.Find("NewUIPlaying").handObj.activeSelf);
+            device.Do("doubletap UIPlayingFlyButtonEvent");
+            Assert.False(player.isGravity);
+            Assert.True(device.Find("UIPlayingDownButtonEvent").gameObject.activeSelf);
+            Assert.False(device.Find("NewUIPlaying").handObj.activeSelf);
+            device.Do("press UIPlayingJumpButtonEvent 30");
+            float high = player.pos.y;
+            Assert.True(high > ground + 1.5f);
+            device.Do("wait 30");
+            Assert.Equal(high, player.pos.y);
+            device.Do("press UIPlayingDownButtonEvent 15");
+            Assert.True(player.pos.y < high - 0.5f);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 30");
+            Assert.True(player.isGravity);
+            Assert.False(device.Find("UIPlayingDownButtonEvent").gameObject.activeSelf);
+            Assert.Equal(ground, player.pos.y);
+        }
+        using (Device next = new Device())
+        {
+            next.Do("tap MenuSelect.Show", "tap UISelectWorldEntry#0.ButtonClick", "wait loaded");
+            Assert.False(next.Find("NewUIPlaying").handObj.activeSelf);
+        }
+    }
+    [Fact]
+    public void HoldingATouchDigsABlockWithTheToolItNeedsAndTheToolWears()
+    {
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        {
+            dynamic world = Play.World(device);
+            world.itemPackage.AddItem(GOLD, 2);
+            world.itemPackage.AddItem(DIRT, 2);
+            world.itemPackage.AddItem(PICKAXE, 1, 1);
+            int[] gold = { feet[0] + ahead[0], feet[1], feet[2] + ahead[1] };
+            int[] dirt = { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
+            Play.PutInHand(device, DIRT);
+            Play.TouchTop(device, dirt[0], dirt[1] - 1, dirt[2]);
+            Play.PutInHand(device, GOLD);
+            Play.TouchTop(device, gold[0], gold[1] - 1, gold[2]);
+            Assert.Equal(GOLD, Play.BlockAt(device, gold[0], gold[1], gold[2]));
+
+            // With a free hand: held on dirt, the progress shows and stops short when the finger lifts; gold needs a
+            // mining tool.
+            device.Do("press UIPlayingItemButtonEvent#1");
+            Play.TouchTop(device, dirt[0], dirt[1], dirt[2], 20);
+            Assert.Equal(DIRT, Play.BlockAt(device, dirt[0], dirt[1], dirt[2]));
+            float progress = device.Find("DiggingProgress").imgForeground.fillAmount;
+            Assert.True(progress > 0.1f && progress < 0.9f);
+            Play.TouchTop(device, gold[0], gold[1], gold[2], 40);
+            Assert.Equal(GOLD, Play.BlockAt(device, gold[0], gold[1], gold[2]));
+
+            // With the pickaxe: the gold breaks, its ore is picked up, its experience gained, the break counted, and the
+            // pickaxe wears.
+            Play.PutInHand(device, PICKAXE);
+            dynamic pickaxe = device.Find("HandHolder").holdItemEntry;
+            int durability = pickaxe.durability;
+            Play.TouchTop(device, gold[0], gold[1], gold[2], 20);
+            device.Do("wait 30");
+            Assert.Equal(0, Play.BlockAt(device, gold[0], gold[1], gold[2]));
+            Assert.Equal(1, world.itemPackage.GetItemCount(GOLD_ORE));
+            Assert.Equal(3, world.obleTro_Man.skillMgr_SM.experience);
+            Assert.Equal(1, device.Get("GlobalData.achievementManager").GetBreakedBlockCount(GOLD));
+            Assert.Equal(durability - 1, pickaxe.durability);
+
+            // A starter pickaxe worn out stays in hand, and the finger held on offers to mend it.
+            Play.PutInHand(device, PICKAXE, 1);
+            Assert.False(device.Find("UIPurchaseComfirmation").gameObject.activeSelf);
+            Play.TouchTop(device, dirt[0], dirt[1], dirt[2], 20);
+            Assert.Equal(0, device.Find("HandHolder").holdItemEntry.durability);
+            Assert.True(device.Find("UIPurchaseComfirmation").gameObject.activeSelf);
         }
     }
 }
