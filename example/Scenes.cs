@@ -203,6 +203,8 @@ public static class Scenes
         revive.coinSpriteName = "jinbi";
         revive.gemSpriteName = "zuanshi";
         scene.uiRevive = revive;
+        Dead(revive.gameObject);
+        handHolder.compass = Compass(root, mainCamera.transform);
 
         scene.uiPurchaseComfimation_useMoney = PurchaseComfirmation(root, "PurchaseComfirmation", scene.uiShop);
         scene.uiPurchaseComfimation_noMoney = PurchaseComfirmation(root, "PurchaseNoMoney", scene.uiShop);
@@ -435,7 +437,39 @@ public static class Scenes
         joyStick.Map = map;
         joyStick.uiCamera = uiCamera;
         input.joyStick = joyStick;
+        playing.map = map;
+        SpriteButton(playing.gameObject, "MapButton").transform.localPosition = new Vector3(440f, 300f, 0f);
         return playing;
+    }
+
+    // The death screen's countdown, its revive buttons (by video, by gems), the menu button and the village name.
+    private static void Dead(GameObject revive)
+    {
+        DeadMgr dead = Panel<DeadMgr>(revive, "Dead", true);
+        dead.VideoToRevive = SpriteButton(dead.gameObject, "VideoToRevive").gameObject;
+        dead.BaoshiToRevive = SpriteButton(dead.gameObject, "GemToRevive").gameObject;
+        dead.DiamondsNumber = Panel<UILabel>(dead.BaoshiToRevive, "Gems", true);
+        dead.TimeDownUI = Child(dead.gameObject, "TimeDown");
+        dead.TimeSlider = Panel<UISlider>(dead.TimeDownUI, "TimeSlider", true);
+        dead.BtMenu = SpriteButton(dead.gameObject, "Menu").gameObject;
+        dead.CityName = Child(dead.gameObject, "CityName");
+        dead.uiInputByDead = Panel<UIInput>(dead.CityName, "Name", true);
+        dead.uiInputByDead.label = Panel<UILabel>(dead.uiInputByDead.gameObject, "Label", true);
+    }
+
+    // The compass, shown while it is in hand: an arrow for each indicator, turned with the camera.
+    private static Compass Compass(GameObject root, Transform camera)
+    {
+        Compass compass = Panel<Compass>(root, "Compass", false);
+        compass.trCamera = camera;
+        compass.imgIndicator = new UISprite[4];
+        compass.trIndicatorList = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            compass.imgIndicator[i] = Panel<UISprite>(compass.gameObject, "Arrow" + i, true);
+            compass.trIndicatorList[i] = compass.imgIndicator[i].transform;
+        }
+        return compass;
     }
 
     // The package screen: seven tabs (items first) and the crafting list.
@@ -750,12 +784,31 @@ public static class Scenes
         portal.listOffset = -80f;
         portal.inputField = Panel<UIInput>(portal.gameObject, "Name", true);
         portal.inputField.label = Panel<UILabel>(portal.inputField.gameObject, "Label", true);
+        // The tabs: the player's portals and the dungeons; the dungeon's description shows on its tab only.
+        UIPortalSwitchTabEvent mainTab = Listener<UIPortalSwitchTabEvent>(portal.gameObject, "TabMain");
+        mainTab.uiPortal = portal;
+        mainTab.type = PortalType.Main;
+        portal.mainBackground = mainTab.gameObject.AddComponent<UISprite>();
+        portal.mainTitle = Panel<UISprite>(mainTab.gameObject, "Title", true);
+        UIPortalSwitchTabEvent dungeonTab = Listener<UIPortalSwitchTabEvent>(portal.gameObject, "TabDungeon");
+        dungeonTab.uiPortal = portal;
+        dungeonTab.type = PortalType.Dungeon;
+        portal.dungeonBackground = dungeonTab.gameObject.AddComponent<UISprite>();
+        portal.dungeonTitle = Panel<UISprite>(dungeonTab.gameObject, "Title", true);
+        portal.btDungeonTab = dungeonTab.gameObject.AddComponent<UIButton>();
+        portal.portalState = Child(portal.gameObject, "PortalState");
+        portal.dungeonDescription = Child(portal.gameObject, "DungeonDescription");
+        portal.txtDungeonDescription = Panel<UILabel>(portal.dungeonDescription, "Description", true);
+        portal.txtDungeonLevelLimited = Panel<UILabel>(portal.dungeonDescription, "LevelLimited", true);
+        portal.objNormalRewards = Child(portal.dungeonDescription, "NormalRewards");
+        portal.objCoinRewards = Child(portal.dungeonDescription, "CoinRewards");
+        portal.coinRewards = Panel<UILabel>(portal.objCoinRewards, "Coins", true);
         portal.dungeonRequirements = new NewUIItemPackageEntry[3];
         portal.dungeonRewards = new NewUIItemPackageEntry[3];
         for (int i = 0; i < 3; i++)
         {
-            portal.dungeonRequirements[i] = PackageEntry(portal.gameObject, "Requirement" + i);
-            portal.dungeonRewards[i] = PackageEntry(portal.gameObject, "Reward" + i);
+            portal.dungeonRequirements[i] = PackageEntry(portal.dungeonDescription, "Requirement" + i);
+            portal.dungeonRewards[i] = PackageEntry(portal.objNormalRewards, "Reward" + i);
         }
         portal.normalTabSpriteName = "bt_tab";
         portal.highLightTabSpriteName = "bt_tab_on";

@@ -463,6 +463,7 @@ public class AudioManager : MonoInstance<AudioManager>
     {
         SetMusicEnable(GlobalData.musicSwitch);
         SetSoundEnable(GlobalData.soundSwitch);
+        this.backgroundMusic.Play();
     }
 
     /// <summary>

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's hand: the item it holds (a package entry; World.currentHoldItemId is its id), the state that turns
-/// touches into actions (a block item places its block, anything else leaves the hand free), and the swing of the
-/// hand when it hits.
+/// touches into actions (a block item places its block, an indicator sets its waypoint, anything else leaves the hand
+/// free), and the swing of the hand when it hits. The compass shows while it is in hand, if the Indicator setting is on.
 /// </summary>
 public class HandHolder : MonoBehaviour
 {
@@ -16,6 +16,8 @@ public class HandHolder : MonoBehaviour
     public HandState state;
 
     public ItemPackageEntry holdItemEntry = ItemPackageEntry.emptyPackageEntry;
+
+    public Compass compass;
 
     private Quaternion restRotation;
 
@@ -41,7 +43,15 @@ public class HandHolder : MonoBehaviour
     {
         holdItemEntry = itemEntry;
         MonoInstance<World>.instance.currentHoldItemId = itemEntry.id;
-        state = BlockHandState.IsBlockItem(itemEntry.id) ? new BlockHandState() : new FreeHandState();
+        state = BlockHandState.IsBlockItem(itemEntry.id) ? new BlockHandState() : IndicatorHandState.IsIndicatorItem(itemEntry.id) ? new IndicatorHandState() : new FreeHandState();
+        if (itemEntry.id == Item.compass.id && GlobalData.showIndicator)
+        {
+            compass.Show();
+        }
+        else
+        {
+            compass.Hide();
+        }
         if (playAnimation)
         {
             OnHit();

@@ -189,7 +189,7 @@ public class InputHandler : MonoBehaviour
 									if (isTouchUseFlags [touch.fingerId]) {
 										isTouchUseFlags[touch.fingerId] = false;
 										Vector2 newTouchPos = touch.position; 
-										cameraController.UpdateRotate(newTouchPos - preTouchPosList[touch.fingerId]);
+										mapCon.UpdateRotate(newTouchPos - preTouchPosList[touch.fingerId]);
 										preTouchPosList[touch.fingerId] = newTouchPos; 
 									}
 								} else {
@@ -199,7 +199,7 @@ public class InputHandler : MonoBehaviour
 										break;
 									}
 									Vector2 newTouchPos = touch.position;
-									cameraController.UpdateRotate (newTouchPos - preTouchPosList [touch.fingerId]);
+									mapCon.UpdateRotate (newTouchPos - preTouchPosList [touch.fingerId]);
 									preTouchPosList [touch.fingerId] = newTouchPos;
 								}
 								break;

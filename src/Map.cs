@@ -310,11 +310,13 @@ public class Map
     }
     public void RandomUpdateTick(World world)
     {
-        for (int i = 0; i < this.loadedChunks.Length; i++)
+        // In a boss stage only the arena's chunks hold blocks.
+        List<Chunk> chunks = world.isInBossStage ? this.GetAllChunksInBossStage() : this.GetAllChunks();
+        for (int i = 0; i < chunks.Count; i++)
         {
             if (world.worldRandom.Next(50) == 0)
             {
-                this.loadedChunks[i].RandomUpdateTick(world);
+                chunks[i].RandomUpdateTick(world);
             }
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The in-game HUD: the hotbar of the package's first slots, the player's coins and gems, the mission hint on the
-/// pause button and the first-flight hint.
+/// pause button, the first-flight hint and the map button.
 /// </summary>
 public class NewUIPlaying : NewUIBase
 {
@@ -16,6 +16,11 @@ public class NewUIPlaying : NewUIBase
     public GameObject handObj;
     public GameObject mesObj;
     public int isFirstTOFly;
+
+    /// <summary>
+    /// The overview map (MapCon's object), shown and hidden by the map button.
+    /// </summary>
+    public GameObject map;
 
     private void Awake()
     {
@@ -112,6 +117,15 @@ public class NewUIPlaying : NewUIBase
     public void ShowMissionHint()
     {
         imgMissionHint.enabled = true;
+    }
+
+    /// <summary>
+    /// The map button: shows the overview map, or hides it when it shows.
+    /// </summary>
+    public void SwitchMap()
+    {
+        MonoInstance<AudioManager>.instance.PlayButtonSound();
+        NGUITools.SetActive(map, !map.activeSelf);
     }
 
     public void ShowUIPackage()

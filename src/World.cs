@@ -343,10 +343,14 @@ public class World : MonoInstance<World>
 
     /// <summary>
     /// Pays the dungeon's entry items and takes the player into its boss arena: a new small map of the dungeon's
-    /// biome, walled in, with the boss and a way out (the boss portal).
+    /// biome, walled in, with the boss and a way out (the boss portal). From inside an arena it does nothing.
     /// </summary>
     public void EnterBossStage(DungeonPortalInfo dungeonPortalInfo, int index)
     {
+        if (isInBossStage)
+        {
+            return;
+        }
         DungeonInfo info = dungeonPortalInfo.dungeonInfo;
         for (int i = 0; i < info.consumableItems.Count; i++)
         {
@@ -692,7 +696,9 @@ public class World : MonoInstance<World>
     private void FinishChunk(Chunk chunk)
     {
         bool isInside = obleTro_Map.IsChunkExist(chunk.chunkX - 1, chunk.chunkZ - 1) && obleTro_Map.IsChunkExist(chunk.chunkX + 1, chunk.chunkZ + 1);
-        if (isInside && !chunk.isTerrainPopulated && (!isInBossStage || bossArenaChunks.Contains(chunk)))
+        // In the arena, decorations (which reach into the next chunks in x and z) stay in the arena's chunks.
+        if (isInside && !chunk.isTerrainPopulated
+            && (!isInBossStage || (bossArenaChunks.Contains(chunk) && bossArenaChunks.Contains(obleTro_Map.GetChunk(chunk.chunkX + 1, chunk.chunkZ + 1)))))
         {
             terrainGenerator.Populate(chunk);
             MarkNeighborsForMesh(chunk, true);

@@ -14,9 +14,13 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
+        // A disabled source plays nothing, as in Unity.
         public void Play()
         {
-            isPlaying = true;
+            if (enabled)
+            {
+                isPlaying = true;
+            }
         }
 
         public void Stop()
