@@ -12,6 +12,15 @@ public class PlayerTests : GameTest
     private const int LADDER = 49;
     private const int PICKAXE = 291;
     private const int GOLD = 29;
+    private const int SAND = 6;
+    private const int CACTUS = 37;
+    private const int TORCH = 42;
+    private const int WOOD_DOOR = 58;
+    private const int WOOD_DOOR_TOP = 59;
+    private const int CHEST = 242;
+    private const int BED_HEAD = 243;
+    private const int BED_FEET = 244;
+    private const int FENCE = 245;
     private const int GOLD_ORE = 286;
 
     [Fact]
@@ -154,5 +163,88 @@ public class PlayerTests : GameTest
             Assert.Equal(0, device.Find("HandHolder").holdItemEntry.durability);
             Assert.True(device.Find("UIPurchaseComfirmation").gameObject.activeSelf);
         }
+    }
+    [Fact]
+    public void TappingWithABlockInHandPlacesItByItsRules()
+    {
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        {
+            dynamic world = Play.World(device);
+            foreach (int item in new[] { STONE, SAND, CACTUS, TORCH, WOOD_DOOR, CHEST, BED_FEET, FENCE })
+            {
+                world.itemPackage.AddItem(item, 10);
+            }
+            int[] side = { ahead[1], -ahead[0] };
+            System.Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
+
+            // A chest faces the player; a cactus stands on sand, not on the chest.
+            int[] chest = cell(3, 0);
+            Place(device, CHEST, chest);
+            Assert.Equal(CHEST, Play.BlockAt(device, chest[0], chest[1], chest[2]));
+            Assert.Equal(FacingMeta(chest, feet), Play.MetaAt(device, chest[0], chest[1], chest[2]));
+            int cacti = world.itemPackage.GetItemCount(CACTUS);
+            Play.PutInHand(device, CACTUS);
+            Play.TouchTop(device, chest[0], chest[1], chest[2]);
+            Assert.Equal(0, Play.BlockAt(device, chest[0], chest[1] + 1, chest[2]));
+            Assert.Equal(cacti, world.itemPackage.GetItemCount(CACTUS));
+            int[] sand = cell(3, 1);
+            Place(device, SAND, sand);
+            Play.PutInHand(device, CACTUS);
+            Play.TouchTop(device, sand[0], sand[1], sand[2]);
+            Assert.Equal(CACTUS, Play.BlockAt(device, sand[0], sand[1] + 1, sand[2]));
+
+            // Fences side by side connect; a bed is two long, away from the player; a door two high.
+            int[] fenceFar = cell(2, 1);
+            int[] fenceNear = cell(1, 1);
+            Place(device, FENCE, fenceFar);
+            Place(device, FENCE, fenceNear);
+            Assert.NotEqual(0, Play.MetaAt(device, fenceFar[0], fenceFar[1], fenceFar[2]));
+            Assert.NotEqual(0, Play.MetaAt(device, fenceNear[0], fenceNear[1], fenceNear[2]));
+            int[] bed = cell(2, -1);
+            Place(device, BED_FEET, bed);
+            Assert.Equal(BED_FEET, Play.BlockAt(device, bed[0], bed[1], bed[2]));
+            Assert.Equal(BED_HEAD, Play.BlockAt(device, bed[0] + ahead[0], bed[1], bed[2] + ahead[1]));
+            int[] door = cell(2, 0);
+            Place(device, WOOD_DOOR, door);
+            Assert.Equal(WOOD_DOOR, Play.BlockAt(device, door[0], door[1], door[2]));
+            Assert.Equal(WOOD_DOOR_TOP, Play.BlockAt(device, door[0], door[1] + 1, door[2]));
+
+            // A torch lights its cell fully.
+            int[] torch = cell(1, -1);
+            Place(device, TORCH, torch);
+            Assert.Equal(TORCH, Play.BlockAt(device, torch[0], torch[1], torch[2]));
+            Assert.Equal(15, (int)world.obleTro_Map.GetBlockLight(torch[0], torch[1], torch[2]));
+
+            // A block placed leaves the package; none goes into the player's own cell.
+            int[] stone = cell(1, 0);
+            int stones = world.itemPackage.GetItemCount(STONE);
+            Place(device, STONE, stone);
+            Assert.Equal(stones - 1, world.itemPackage.GetItemCount(STONE));
+            Play.TouchFront(device, stone[0], stone[1], stone[2], ahead);
+            Assert.Equal(0, Play.BlockAt(device, feet[0], feet[1], feet[2]));
+            Assert.Equal(stones - 1, world.itemPackage.GetItemCount(STONE));
+        }
+    }
+
+    // Puts the item in hand and taps the top of the ground below the cell.
+    private static void Place(Device device, int item, int[] cell)
+    {
+        Play.PutInHand(device, item);
+        Play.TouchTop(device, cell[0], cell[1] - 1, cell[2]);
+    }
+
+    // The metadata of a block placed facing the player who stands in the middle of the feet cell: by the axis along
+    // which the block is farther from him, 1 to 4 for -z, +z, -x, +x.
+    private static int FacingMeta(int[] cell, int[] feet)
+    {
+        int dx = cell[0] - feet[0];
+        int dz = cell[2] - feet[2];
+        if (System.Math.Abs(dx) > System.Math.Abs(dz))
+        {
+            return dx > 0 ? 4 : 3;
+        }
+        return dz > 0 ? 2 : 1;
     }
 }
