@@ -174,6 +174,16 @@ public static class Play
     }
 
     /// <summary>
+    /// A tap on the middle of the block's box (a door's, open or shut, is a thin plate at one side of its cell).
+    /// </summary>
+    public static void TouchBlock(Device device, int x, int y, int z)
+    {
+        float[] box = device.Get("Block.blocks")[BlockAt(device, x, y, z)].GetAABBOffset(MetaAt(device, x, y, z));
+        Aim(device, x + (box[0] + box[3]) / 2f, y + (box[1] + box[4]) / 2f, z + (box[2] + box[5]) / 2f);
+        device.Do("touch 640 360 1");
+    }
+
+    /// <summary>
     /// A tap on the middle of the block's side that faces back along ahead (toward the player).
     /// </summary>
     public static void TouchFront(Device device, int x, int y, int z, int[] ahead)

@@ -21,6 +21,12 @@ public class PlayerTests : GameTest
     private const int BED_HEAD = 243;
     private const int BED_FEET = 244;
     private const int FENCE = 245;
+    private const int CHAIR = 9;
+    private const int OVEN = 241;
+    private const int FENCE_GATE = 246;
+    private const int PORTAL_BASE = 250;
+    private const int CRAFTING_TABLE = 252;
+    private const int FURNACE = 253;
     private const int GOLD_ORE = 286;
 
     [Fact]
@@ -228,9 +234,107 @@ public class PlayerTests : GameTest
         }
     }
 
-    // Puts the item in hand and taps the top of the ground below the cell.
+    [Fact]
+    public void TappingWithAFreeHandUsesBlocksAndMountsATamedCreature()
+    {
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        {
+            dynamic world = Play.World(device);
+            foreach (int item in new[] { CHAIR, OVEN, CHEST, WOOD_DOOR, FENCE_GATE, PORTAL_BASE, CRAFTING_TABLE, FURNACE })
+            {
+                world.itemPackage.AddItem(item, 10);
+            }
+            int[] side = { ahead[1], -ahead[0] };
+            System.Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
+            dynamic scene = device.Find("GameSceneController");
+
+            // The crafting table, the furnace, the oven, the chest and the portal base open their screens.
+            Use(device, CRAFTING_TABLE, cell(3, 0));
+            Assert.True(scene.uiPackage.gameObject.activeSelf);
+            Assert.True(scene.uiPackage.objCrafting.activeSelf);
+            device.Do("tap NewUIPackage.HideUIPackage");
+            Use(device, FURNACE, cell(3, 1));
+            Assert.True(scene.uiConverter.gameObject.activeSelf);
+            Assert.True(scene.uiConverter.titleFurnance.enabled);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+            Use(device, OVEN, cell(3, -1));
+            Assert.True(scene.uiConverter.gameObject.activeSelf);
+            Assert.True(scene.uiConverter.titleOven.enabled);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+            Use(device, CHEST, cell(2, 1));
+            Assert.True(scene.uiChest.gameObject.activeSelf);
+            device.Do("tap GameSceneController.HideChestInterface");
+            Use(device, PORTAL_BASE, cell(2, -1));
+            Assert.True(scene.uiPortal.gameObject.activeSelf);
+            device.Do("tap GameSceneController.HidePortalInterface");
+            Assert.True(scene.uiPlaying.gameObject.activeSelf);
+
+            // A door opens and closes; so does a fence gate; a chair turns round and back.
+            int[] door = cell(2, 0);
+            Place(device, WOOD_DOOR, door);
+            device.Do("press UIPlayingItemButtonEvent#1");
+            int closed = Play.MetaAt(device, door[0], door[1], door[2]);
+            Play.TouchBlock(device, door[0], door[1] + 1, door[2]);
+            Assert.NotEqual(closed, Play.MetaAt(device, door[0], door[1], door[2]));
+            Assert.Equal(Play.MetaAt(device, door[0], door[1], door[2]), Play.MetaAt(device, door[0], door[1] + 1, door[2]));
+            Play.TouchBlock(device, door[0], door[1] + 1, door[2]);
+            Assert.Equal(closed, Play.MetaAt(device, door[0], door[1], door[2]));
+            foreach (int[] placed in new[] { new[] { FENCE_GATE, 1, 1 }, new[] { CHAIR, 1, -1 } })
+            {
+                int[] at = cell(placed[1], placed[2]);
+                Place(device, placed[0], at);
+                device.Do("press UIPlayingItemButtonEvent#1");
+                int before = Play.MetaAt(device, at[0], at[1], at[2]);
+                Play.TouchBlock(device, at[0], at[1], at[2]);
+                Assert.NotEqual(before, Play.MetaAt(device, at[0], at[1], at[2]));
+                Play.TouchBlock(device, at[0], at[1], at[2]);
+                Assert.Equal(before, Play.MetaAt(device, at[0], at[1], at[2]));
+            }
+
+            // An owned mount comes and is ridden from the mount button (no flying on it), and once left it is mounted
+            // again with a tap.
+            device.Get("GlobalData.mountUnlockArray")[0] = true;
+            dynamic player = world.obleTro_Man;
+            device.Do("press UIPlayingDismountButtonEvent");
+            Assert.True(player.isRiding);
+            device.Do("doubletap UIPlayingFlyButtonEvent");
+            Assert.True(player.isGravity);
+            device.Do("press UIPlayingDismountButtonEvent", "stick 1 0 9");
+            Assert.False(player.isRiding);
+            dynamic mount = null;
+            for (int i = 0; device.Has("EntityLiving#" + i); i++)
+            {
+                dynamic creature = device.Find("EntityLiving#" + i);
+                if (creature.isTamed && creature.gameObject.activeInHierarchy)
+                {
+                    mount = creature;
+                }
+            }
+            // It may have walked on while the camera turned: the camera follows it once more.
+            for (int i = 0; i < 2; i++)
+            {
+                dynamic box = mount.aabb;
+                Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
+            }
+            device.Do("touch 640 360");
+            Assert.True(player.isRiding);
+        }
+    }
+
+    // Places the block on the ground at the cell and taps it with a free hand (an empty hotbar slot).
+    private static void Use(Device device, int item, int[] cell)
+    {
+        Place(device, item, cell);
+        device.Do("press UIPlayingItemButtonEvent#1");
+        Play.TouchTop(device, cell[0], cell[1], cell[2]);
+    }
+
+    // Puts the item in hand (in the first hotbar slot) and taps the top of the ground below the cell.
     private static void Place(Device device, int item, int[] cell)
     {
+        device.Do("press UIPlayingItemButtonEvent#0");
         Play.PutInHand(device, item);
         Play.TouchTop(device, cell[0], cell[1] - 1, cell[2]);
     }
