@@ -32,8 +32,6 @@ public static class Host
     private const float STICK_RADIUS = 60f;
     private const int MAX_LOAD_FRAMES = 3000;
 
-    private const int WIDGET_FINGER = 1;
-
     private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
         { "MainMenu", Scenes.MainMenu },
@@ -124,33 +122,27 @@ public static class Host
     }
 
     // A finger on an NGUI widget (offset from its middle): the device has the touch, and NGUI tells the widget that
-    // it is pressed, let go and clicked (and double-clicked when it was just clicked).
+    // it is pressed and, once the finger is lifted, let go and clicked (and double-clicked when it was just clicked).
     private static void PressWidget(GameObject widget, Vector2 offset, int frames, bool isDoubleClick)
     {
         Camera uiCamera = Engine.FindAll<UICamera>()[0].GetComponent<Camera>();
         Vector2 pos = (Vector2)uiCamera.WorldToScreenPoint(widget.transform.position) + offset;
         UICamera.currentTouch = new UICamera.MouseOrTouch { pos = pos };
-        UICamera.currentTouchID = WIDGET_FINGER;
+        UICamera.currentTouchID = 0;
+        UICamera.Notify(widget, "OnPress", true);
         for (int i = 0; i <= frames; i++)
         {
             TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary;
-            Input.SetTouches(new Touch { fingerId = WIDGET_FINGER, phase = phase, position = pos });
-            if (i == 0)
-            {
-                UICamera.Notify(widget, "OnPress", true);
-            }
-            else if (i == frames)
-            {
-                UICamera.Notify(widget, "OnPress", false);
-                UICamera.Notify(widget, "OnClick", null);
-                if (isDoubleClick)
-                {
-                    UICamera.Notify(widget, "OnDoubleClick", null);
-                }
-            }
+            Input.SetTouches(new Touch { fingerId = 0, phase = phase, position = pos });
             Frames(1);
         }
         Input.SetTouches();
+        UICamera.Notify(widget, "OnPress", false);
+        UICamera.Notify(widget, "OnClick", null);
+        if (isDoubleClick)
+        {
+            UICamera.Notify(widget, "OnDoubleClick", null);
+        }
         UICamera.currentTouch = null;
     }
 
