@@ -75,6 +75,8 @@ public class World : MonoInstance<World>
     private string saveFolder;
     private NbtCompound savedWorld;
     private ChunkTerrainGenerator terrainGenerator;
+    // Builds the shop stall and the river foothold near the player of a new world once he is placed.
+    private BaseCampGenerator baseCampGenerator;
     private float tickTime;
 
     // The chunks still to be loaded or generated, nearest to the player first; the chunks that have their blocks,
@@ -153,6 +155,10 @@ public class World : MonoInstance<World>
             // A new world begins in the morning.
             dayNightCycle.Initialize(0);
             timeTicks = dayNightCycle.SetToDayTime(0);
+            if (!isTutorial)
+            {
+                baseCampGenerator = new BaseCampGenerator(obleTro_Map, seed);
+            }
         }
         dayNightCycle.Initialize(timeTicks);
         MonoInstance<GameSceneController>.instance.uiPortal.Initialize(portalController);
@@ -783,6 +789,20 @@ public class World : MonoInstance<World>
             }
             PlacePlayer(pendingPosition);
             hasPendingPosition = false;
+        }
+        if (baseCampGenerator != null)
+        {
+            baseCampGenerator.GenerateBuildings(pendingPosition);
+            for (int i = 0; i < baseCampGenerator.populatedChunks.Count; i++)
+            {
+                Chunk chunk = baseCampGenerator.populatedChunks[i];
+                chunk.UpdateHeightMap();
+                lightProcessor.CalculateChunkLight(chunk);
+                chunk.markedUpdate = true;
+                chunk.isBlockDirty = true;
+                MarkNeighborsForMesh(chunk, true);
+            }
+            baseCampGenerator = null;
         }
         isLoaded = true;
         if (isInBossStage && obleTro_BossEsse == null)
