@@ -196,6 +196,11 @@ public static class Scenes
         scene.uiMessage = Message(root);
         scene.uiPause = Pause(root);
         scene.uiShop = Shop(root);
+        // The HUD's shop button: the shop takes the HUD's place.
+        UIButton shopButton = Panel<UIButton>(scene.uiPlaying.gameObject, "ShopButton", true);
+        shopButton.transform.localPosition = new Vector3(460f, 300f, 0f);
+        shopButton.onClick.Add(new EventDelegate(scene.uiPlaying.Hide));
+        shopButton.onClick.Add(new EventDelegate(scene.uiShop.Show));
         scene.uiChest = Chest(root);
         scene.uiPortal = Portal(root);
 
@@ -710,7 +715,8 @@ public static class Scenes
         shopPackage.itemPosOffset = new Vector2(100f, -100f);
         shopPackage.itemCountX = 5;
         GameObject prefabItem = PackageEntryPrefab("ShopItem", false);
-        prefabItem.GetComponent<NewUIItemPackageEntry>().imgBt.gameObject.AddComponent<UIShopPackageItemSelectEvent>();
+        NewUIItemPackageEntry prefabEntry = prefabItem.GetComponent<NewUIItemPackageEntry>();
+        prefabEntry.imgBt.gameObject.AddComponent<UIShopPackageItemSelectEvent>().itemEntry = prefabEntry;
         shopPackage.prefabItem = prefabItem;
         shop.uiShopPackage = shopPackage;
 

@@ -73,7 +73,18 @@ public class UIButtonColor : UIWidgetContainer
 
 public class UIButton : UIButtonColor
 {
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
     public bool isEnabled { get; set; } = true;
+
+    // A click runs the callbacks that the scene lists on the button.
+    private void OnClick()
+    {
+        if (isEnabled)
+        {
+            EventDelegate.Execute(onClick);
+        }
+    }
 }
 
 public class UIProgressBar : UIWidgetContainer
