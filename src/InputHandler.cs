@@ -315,7 +315,7 @@ public class InputHandler : MonoBehaviour
 				} else if (Vector2.Distance(touchPos, touchStartPos) < maxDistance) {
 					if (!HandHolder._instance.IsDurability() && (MonoInstance<World>.instance.currentHoldItemId == Item.woodSword.id || MonoInstance<World>.instance.currentHoldItemId == Item.darkIronPickaxe.id)) {
 						ItemPackageEntry itemPE = MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(UIPlayingItemButtonEvent.currentIndex);
-						int Price = itemPE.Price;
+						int Price = MonoInstance<UIItemIconFactory>.instance.forPriceByid(itemPE.id);
 						int id = itemPE.id;
 						if (itemPE.id != 4 &&
                             itemPE.id != 1 &&
@@ -345,7 +345,7 @@ public class InputHandler : MonoBehaviour
 						if (!HandHolder._instance.IsDurability() && 
 						    (MonoInstance<World>.instance.currentHoldItemId == Item.woodSword.id ||
 						 MonoInstance<World>.instance.currentHoldItemId == Item.darkIronPickaxe.id) && !IsUi) {
-							int x = MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(UIPlayingItemButtonEvent.currentIndex).Price;
+							int x = MonoInstance<UIItemIconFactory>.instance.forPriceByid(MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(UIPlayingItemButtonEvent.currentIndex).id);
 							MoneyType n = MoneyType.Coin;
 							MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation
 								.Show(GlobalStringManager.dict["purchase_additem"], x, n, new PurchaseCallBack(MonoInstance<World>.instance.itemPackage.AddItemDurability), JumpType.AddItem);

@@ -144,6 +144,7 @@ public class UIPurchaseComfirmation : MonoBehaviour {
 	public void Show(string description, int price, int blockType, PurchaseCallBack callBack, JumpType jumpType) {
 		buyModel = 0;
 		isNeedCraft = true;
+		txtDescription.text = description;
 		moneyType = MoneyType.Coin;
 		
 		this.purchaseCallBack = callBack;
