@@ -49,12 +49,25 @@ public class HandHolder : MonoBehaviour
     }
 
     /// <summary>
-    /// A package entry has run out. If it is in hand, the hand is left free, except for a broken tool: that stays
-    /// in hand, so that it can be mended (InputHandler offers it when IsDurability is false).
+    /// A package entry has run out: it leaves the package's slots, and the hand is left free if it held it; except
+    /// for a broken tool in hand: that stays, so that it can be mended (InputHandler offers it when IsDurability is
+    /// false).
     /// </summary>
     public void HandleRemoveItem(ItemPackageEntry itemEntry)
     {
-        if (itemEntry == holdItemEntry && itemEntry.maxDurability <= 0)
+        if (itemEntry == holdItemEntry && itemEntry.maxDurability > 0)
+        {
+            return;
+        }
+        ItemPackageEntry[] itemEntrys = MonoInstance<World>.instance.itemPackage.itemEntrys;
+        for (int i = 0; i < itemEntrys.Length; i++)
+        {
+            if (itemEntrys[i] == itemEntry)
+            {
+                itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
+            }
+        }
+        if (itemEntry == holdItemEntry)
         {
             SetHoldItem(ItemPackageEntry.emptyPackageEntry, false);
         }

@@ -142,6 +142,7 @@ public class ItemPackage
         currentCapacity = INIT_CAPACITY;
         currentCapacity = capacity;
         itemEntrys = new ItemPackageEntry[capacity];
+        itemCountList = new int[MAX_ITEM_COUNT];
         for (int i = 0; i < capacity; i++)
         {
             itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
