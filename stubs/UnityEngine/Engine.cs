@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 
 namespace UnityEngine
 {
@@ -105,7 +106,8 @@ namespace UnityEngine
 
         public static Type FindType(string name)
         {
-            return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+            // The assemblies loaded beside the engine's own: a host may have loaded the game more than once.
+            return AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly).Assemblies.Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
         }
 
         // Calls a method by name the way Unity and NGUI do (private ones too), logging what it throws.
