@@ -1,0 +1,435 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Xunit;
+
+/// <summary>
+/// The item jobs of a Survival world, played with touches on the game view and taps on the screens: a workstation
+/// or chest is placed on the ground ahead of the player and tapped with the free hand to open its screen.
+/// </summary>
+public class ItemTests : GameTest
+{
+    // A tap in the middle of the game view, on what the player looks at (the ground ahead once he looks down).
+    private const string CENTRE = "touch 640 360";
+
+    // A quarter turn of the player (a drag across the game view), and back.
+    private const string TURN = "drag 400 360 880 360 10";
+    private const string TURN_BACK = "drag 880 360 400 360 10";
+
+    [Fact]
+    public void CraftingAtATableUsesTheMaterialsAndCounts()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic package = Play.World(device).itemPackage;
+            package.AddItem(252, 1);
+            package.AddItem(5, 2);
+            Play.LookDown(device);
+            PlaceAhead(device, 252);
+            device.Do(CENTRE);
+            Assert.True(device.Find("NewUIPackage").objCrafting.activeSelf);
+
+            // Planks and sticks need no table, the sword does; all are crafted here.
+            Craft(device, "Wood Plank");
+            Assert.Equal(2, package.GetItemCount(5));
+            Assert.Equal(4, package.GetItemCount(33));
+            Craft(device, "Wood Stick");
+            Craft(device, "Wood Sword");
+            Assert.Equal(0, package.GetItemCount(33));
+            Assert.Equal(3, package.GetItemCount(258));
+            Assert.Equal(2, package.GetItemCount(260));
+            Assert.Equal(1, device.Get("GlobalData.achievementManager").GetCraftItemCount(260));
+
+            // No planks are left for another sword: nothing is crafted or used.
+            Craft(device, "Wood Sword");
+            Assert.Equal(2, package.GetItemCount(260));
+            Assert.Equal(3, package.GetItemCount(258));
+            Assert.Equal("0", CraftEntry(device, "Wood Sword").txtNum.text);
+            device.Do("tap NewUIPackage.HideUIPackage");
+            Assert.True(device.Find("NewUIPlaying").gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void ABlueprintIsUnlockedWithGemsOnlyWhenThePlayerHasThem()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic package = Play.World(device).itemPackage;
+            package.AddItem(252, 1);
+            package.AddItem(285, 4);
+            package.AddItem(288, 1);
+            Play.LookDown(device);
+            PlaceAhead(device, 252);
+            device.Do(CENTRE);
+
+            // The compass's blueprint is locked: the craft button offers it for 5 gems, which the player lacks.
+            Craft(device, "Compass");
+            dynamic purchase = device.Find("UIPurchaseComfirmation");
+            Assert.Equal("Buy this blueprint?", purchase.txtDescription.text);
+            Assert.Equal("5", purchase.txtPriceBuy.text);
+            device.Do("tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.True(device.Find("UIInAppPurchase").gameObject.activeSelf);
+            Assert.False(device.Get("GlobalData.drawingArray")[1].isUnlocked);
+            Assert.Equal(0, package.GetItemCount(347));
+
+            device.Do("tap UIInAppPurchase.Hide");
+            device.Set("GlobalData.gems", 7);
+            device.Do("tap NewUIPackage.HandleCraftEvent", "tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.Equal(2, device.Get("GlobalData.gems"));
+            Assert.True(device.Get("GlobalData.drawingArray")[1].isUnlocked);
+            device.Do("tap NewUIPackage.HandleCraftEvent");
+            Assert.Equal(1, package.GetItemCount(347));
+            Assert.Equal(0, package.GetItemCount(285));
+        }
+    }
+
+    [Fact]
+    public void TheFurnaceAndTheOvenWorkTheirQueuesWithFuel()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic package = Play.World(device).itemPackage;
+            package.AddItem(253, 1);
+            package.AddItem(241, 1);
+            package.AddItem(285, 3);
+            package.AddItem(258, 2);
+            package.AddItem(282, 4);
+            package.AddItem(5, 2);
+            device.Set("GlobalData.coins", 200);
+            device.Set("GlobalData.gems", 4);
+            Play.LookDown(device);
+
+            // The furnace: the pickaxe's blueprint is bought for 200 coins, a second queue slot for 4 gems.
+            PlaceAhead(device, 253);
+            device.Do(CENTRE);
+            dynamic converter = device.Find("NewUIConverter");
+            Assert.True(converter.titleFurnance.enabled);
+            Press(device, CraftEntry(device, "Dark Iron Pickaxe").imgBt);
+            device.Do("tap NewUIConverter.HandleAddCompoundEvent", "tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.Equal(0, device.Get("GlobalData.coins"));
+            device.Do("tap NewUIConverter.HandleAddCompoundEvent", "tap NewUIConverter.HandleAddQueueCountEvent",
+                "tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.Equal(0, device.Get("GlobalData.gems"));
+            Assert.Equal(2, converter.itemConverter.GetActivedQueueCount());
+            Assert.Equal(0, package.GetItemCount(285));
+            Assert.Equal(0, package.GetItemCount(258));
+            AddFuel(device, 5);
+            Assert.Equal(1, converter.itemConverter.energyCount);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+
+            // The oven, a quarter turn away: bread from four ripe wheat.
+            device.Do(TURN);
+            PlaceAhead(device, 241);
+            device.Do(CENTRE);
+            Assert.True(converter.titleOven.enabled);
+            int wheat = package.GetItemCount(282);
+            Press(device, CraftEntry(device, "Bread").imgBt);
+            device.Do("tap NewUIConverter.HandleAddCompoundEvent");
+            Assert.Equal(wheat - 4, package.GetItemCount(282));
+            AddFuel(device, 5);
+            Assert.Equal(1, package.GetItemCount(5));
+
+            // Ten seconds of fire make one of each; a tap on the queue slot claims it.
+            device.Do("wait 360");
+            Assert.Equal(0, converter.itemConverter.energyCount);
+            int bread = package.GetItemCount(306);
+            Press(device, converter.uiQueueEntrys[0].imgBt);
+            Assert.Equal(bread + 1, package.GetItemCount(306));
+            device.Do("tap NewUIConverter.HandleExitEvent", TURN_BACK, CENTRE);
+            Assert.True(converter.titleFurnance.enabled);
+            int pickaxes = package.GetItemCount(291);
+            Press(device, converter.uiQueueEntrys[0].imgBt);
+            Assert.Equal(pickaxes + 1, package.GetItemCount(291));
+        }
+    }
+
+    [Fact]
+    public void AChestKeepsWhatIsStoredInItAcrossAReload()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic package = Play.World(device).itemPackage;
+            package.AddItem(242, 1);
+            package.AddItem(285, 3);
+            Play.LookDown(device);
+            int[] cell = PlaceAhead(device, 242);
+            device.Do(CENTRE);
+            dynamic chest = device.Find("UIChest");
+            Assert.True(chest.gameObject.activeSelf);
+            string ore = device.Find("UIItemIconFactory").spriteNames[285];
+            foreach (dynamic entry in chest.packageItemEntrys)
+            {
+                if (entry.gameObject.activeSelf && entry.imgBt.spriteName == ore)
+                {
+                    Press(device, entry.imgBt);
+                    break;
+                }
+            }
+            Assert.Equal(0, package.GetItemCount(285));
+            Assert.Equal(ore, chest.chestItemEntrys[0].imgBt.spriteName);
+            Assert.Equal("3", chest.chestItemEntrys[0].txtNum.text);
+
+            device.Do("tap GameSceneController.HideChestInterface", "tap GameSceneController.BackToTitle", "wait 10",
+                "tap MenuSelect.Show", "tap UISelectWorldEntry#0.ButtonClick", "wait loaded");
+            Assert.Equal(242, Play.BlockAt(device, cell[0], cell[1], cell[2]));
+            object key = Activator.CreateInstance(device.GameType("Vector3i"), cell[0], cell[1], cell[2]);
+            dynamic stored = Play.World(device).chestPackageController.GetPackage((dynamic)key).GetItemPackageEntry(0);
+            Assert.Equal(285, stored.id);
+            Assert.Equal(3, stored.count);
+        }
+    }
+
+    [Fact]
+    public void TheShopSellsBuysAndRefreshesItsOffers()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic world = Play.World(device);
+            dynamic package = world.itemPackage;
+            int[] feet = Play.Feet(device);
+            Assert.True(HasShopRoof(world.obleTro_Map, feet));
+            package.AddItem(286, 3);
+            device.Set("GlobalData.coins", 100);
+
+            device.Do("press UIButton#" + IndexOf(All(device, "UIButton"), "ShopButton"));
+            dynamic uiShop = device.Find("UIShop");
+            Assert.True(uiShop.gameObject.activeSelf);
+            Assert.False(device.Find("NewUIPlaying").gameObject.activeSelf);
+            Assert.Matches("^(01:00:00|00:59:[0-5][0-9])$", uiShop.leftTime.text);
+
+            // Buy the first offer paid in coins; bought once, it is sold out.
+            int i = 0;
+            while ((int)world.shop.GetSaleEntry(i).moneyType != 0)
+            {
+                i++;
+            }
+            dynamic sale = world.shop.GetSaleEntry(i);
+            int had = package.GetItemCount(sale.itemID);
+            device.Do("press UIShopSaleSelectEvent#" + i);
+            Assert.Equal(100 - sale.price, device.Get("GlobalData.coins"));
+            Assert.Equal(had + sale.amount, package.GetItemCount(sale.itemID));
+            Assert.True(uiShop.saleItemList[i].imgSoldOut.enabled);
+            device.Do("press UIShopSaleSelectEvent#" + i);
+            Assert.Equal(100 - sale.price, device.Get("GlobalData.coins"));
+
+            // Sell all the gold ore at its price: the amount goes up and down with + and -, and held + counts on.
+            int coins = device.Get("GlobalData.coins");
+            int gold = package.GetItemCount(286);
+            int slot = 6;
+            while (package.itemEntrys[slot].id != 286)
+            {
+                slot++;
+            }
+            device.Do("press UIShopPackageItemSelectEvent#" + slot, "press UIShopChangeSellAmountButtonEvent#0",
+                "press UIShopChangeSellAmountButtonEvent#1");
+            Assert.Equal("x1", uiShop.sellTxtNum.text);
+            device.Do("press UIShopChangeSellAmountButtonEvent#0 30");
+            Assert.Equal("x" + gold, uiShop.sellTxtNum.text);
+            Assert.Equal((10 * gold).ToString(), uiShop.sellPrice.text);
+            device.Do("tap UIShop.SellItem");
+            Assert.Equal(coins + 10 * gold, device.Get("GlobalData.coins"));
+            Assert.Equal(0, package.GetItemCount(286));
+            Assert.True(package.itemEntrys[slot].id < 0);
+            Assert.False(uiShop.uiShopPackage.itemEntrys[slot].txtNum.gameObject.activeSelf);
+
+            // A refresh costs 2 gems: refused without them, then the offers are drawn anew.
+            device.Do("press UIShopRefreshSalesButtonEvent", "tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.True(device.Find("UIInAppPurchase").gameObject.activeSelf);
+            Assert.Same(sale, world.shop.GetSaleEntry(i));
+            device.Do("tap UIInAppPurchase.Hide");
+            device.Set("GlobalData.gems", 2);
+            device.Do("press UIShopRefreshSalesButtonEvent", "tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.Equal(0, device.Get("GlobalData.gems"));
+            for (int k = 0; k < 10; k++)
+            {
+                Assert.False(world.shop.GetSaleEntry(k).isSoldOut);
+            }
+            device.Do("tap UIShop.HandleExitEvent");
+            Assert.True(device.Find("NewUIPlaying").gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void ABrokenStarterSwordIsRefilledOnlyForItsPrice()
+    {
+        using (Device device = new Device())
+        {
+            Play.EnterNewWorld(device, true);
+            dynamic package = Play.World(device).itemPackage;
+            package.AddItem(260, 1, 1);
+            Play.LookDown(device);
+            PlaceAhead(device, 1);
+
+            // The worn sword digs the dirt and breaks; it stays in hand, and a tap offers to refill it.
+            PutWornInHand(device, 260);
+            int broken = device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1);
+            device.Do(CENTRE + " 40", CENTRE);
+            Assert.Equal(broken + 1, device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1));
+            dynamic sword = Play.World(device).handHolder.holdItemEntry;
+            Assert.Equal(260, sword.id);
+            Assert.Equal(0, sword.durability);
+            dynamic purchase = device.Find("UIPurchaseComfirmation");
+            Assert.True(purchase.gameObject.activeSelf);
+            Assert.Equal("Get more of this item?", purchase.txtDescription.text);
+            Assert.Equal("200", purchase.txCostBuy.text);
+
+            // Neither 200 coins nor 10 wood: refused.
+            device.Do("tap UIPurchaseComfirmation.OnComfirmBuy");
+            Assert.True(device.Find("UIInAppPurchase").gameObject.activeSelf);
+            device.Do("tap UIInAppPurchase.Hide", "tap UIPurchaseComfirmation.OnComfirmCarft");
+            Assert.Contains("Toast: You don't have enough  Wood Blocks !", device.Output);
+            Assert.Equal(0, sword.durability);
+
+            device.Set("GlobalData.coins", 250);
+            device.Do("tap UIPurchaseComfirmation.OnComfirmBuy", "tap UIPurchaseComfirmation.NewHide");
+            Assert.Equal(50, device.Get("GlobalData.coins"));
+            Assert.Equal(sword.maxDurability, sword.durability);
+            Assert.Equal(1, sword.count);
+        }
+    }
+
+    // Places the item's block (the only one of its kind in the package) on what the player looks at, which leaves
+    // his hand free; where nothing is in reach, he turns a quarter round first. Returns the cell where it stands.
+    private static int[] PlaceAhead(Device device, int itemId)
+    {
+        Play.PutInHand(device, itemId);
+        for (int turn = 0; turn < 4; turn++)
+        {
+            HashSet<string> before = Cells(device, itemId);
+            device.Do(CENTRE);
+            foreach (string cell in Cells(device, itemId))
+            {
+                if (!before.Contains(cell))
+                {
+                    return Array.ConvertAll(cell.Split(','), int.Parse);
+                }
+            }
+            device.Do(TURN);
+        }
+        throw new InvalidOperationException("Nothing was placed.");
+    }
+
+    // The cells near the player where a block of the type stands.
+    private static HashSet<string> Cells(Device device, int blockType)
+    {
+        HashSet<string> cells = new HashSet<string>();
+        int[] feet = Play.Feet(device);
+        dynamic map = Play.World(device).obleTro_Map;
+        for (int x = feet[0] - 5; x <= feet[0] + 5; x++)
+        {
+            for (int y = feet[1] - 5; y <= feet[1] + 5; y++)
+            {
+                for (int z = feet[2] - 5; z <= feet[2] + 5; z++)
+                {
+                    if ((int)map.GetBlockType(x, y, z) == blockType)
+                    {
+                        cells.Add(x + "," + y + "," + z);
+                    }
+                }
+            }
+        }
+        return cells;
+    }
+
+    // The new world's shop stall: a roof of coloured wood (blue, green, orange, red or yellow) three blocks above
+    // the player's level, a few blocks away.
+    private static bool HasShopRoof(dynamic map, int[] feet)
+    {
+        for (int x = feet[0] - 15; x <= feet[0] + 15; x++)
+        {
+            for (int z = feet[2] - 15; z <= feet[2] + 15; z++)
+            {
+                int block = (int)map.GetBlockType(x, feet[1] + 3, z);
+                if (block == 51 || block == 52 || block == 53 || block == 55 || block == 57)
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    // Opens the package's tool tab and puts the worn one (its durability bar shows) of the item into the hotbar slot
+    // in hand.
+    private static void PutWornInHand(Device device, int itemId)
+    {
+        device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#4.ButtonClick");
+        string sprite = device.Find("UIItemIconFactory").spriteNames[itemId];
+        IList selects = All(device, "UIPackageItemSelectEvent");
+        for (int i = 0; i < selects.Count; i++)
+        {
+            dynamic entry = ((dynamic)selects[i]).itemEntry;
+            if (entry.gameObject.activeInHierarchy && entry.imgBt.spriteName == sprite && entry.durabilityBar.uiSprite.enabled)
+            {
+                device.Do("tap UIPackageItemSelectEvent#" + i + ".ButtonClick");
+                break;
+            }
+        }
+        device.Do("tap NewUIPackage.HideUIPackage");
+    }
+
+    // Opens the furnace's fuel dialog, puts one of the fuel in and closes the dialog.
+    private static void AddFuel(Device device, int itemId)
+    {
+        device.Do("tap NewUIConverter.HandleFuelEvent");
+        dynamic converter = device.Find("NewUIConverter");
+        Press(device, converter.uiFuelEntrys[converter.fuelIdList.IndexOf(itemId)].imgBt);
+        device.Do("tap NewUIConverter.HideDialogFuel");
+    }
+
+    // Selects the recipe in the crafting table's list and taps the craft button.
+    private static void Craft(Device device, string name)
+    {
+        Press(device, CraftEntry(device, name).imgBt);
+        device.Do("tap NewUIPackage.HandleCraftEvent");
+    }
+
+    private static dynamic CraftEntry(Device device, string name)
+    {
+        foreach (dynamic entry in All(device, "NewUIItemCraftEntry"))
+        {
+            if (entry.gameObject.activeInHierarchy && entry.txtName.text == name)
+            {
+                return entry;
+            }
+        }
+        throw new InvalidOperationException("No recipe " + name);
+    }
+
+    // A finger on a widget whose taps NGUI hands to its UIEventListener.
+    private static void Press(Device device, dynamic widget)
+    {
+        IList listeners = All(device, "UIEventListener");
+        for (int i = 0; i < listeners.Count; i++)
+        {
+            if (((dynamic)listeners[i]).gameObject == widget.gameObject)
+            {
+                device.Do("press UIEventListener#" + i);
+                return;
+            }
+        }
+    }
+
+    private static int IndexOf(IList components, string name)
+    {
+        for (int i = 0; ; i++)
+        {
+            if (((dynamic)components[i]).gameObject.name == name)
+            {
+                return i;
+            }
+        }
+    }
+
+    // The scene's components of a type, in the order in which the start numbers them ("Type#n").
+    private static IList All(Device device, string type)
+    {
+        return (IList)device.GameType("UnityEngine.Engine").GetMethod("FindAll").MakeGenericMethod(device.GameType(type)).Invoke(null, null);
+    }
+}
