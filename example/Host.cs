@@ -69,6 +69,8 @@ public static class Host
                     {
                         Frames(1);
                     }
+                    // One frame more, in which the player and his camera move to where he was put.
+                    Frames(1);
                     return;
                 }
                 Frames(int.Parse(words[1]));

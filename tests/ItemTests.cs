@@ -267,7 +267,7 @@ public class ItemTests : GameTest
             PlaceAhead(device, 1);
 
             // The worn sword digs the dirt and breaks; it stays in hand, and a tap offers to refill it.
-            PutWornInHand(device, 260);
+            Play.PutInHand(device, 260, 1);
             int broken = device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1);
             device.Do(CENTRE + " 40", CENTRE);
             Assert.Equal(broken + 1, device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1));
@@ -353,25 +353,6 @@ public class ItemTests : GameTest
             }
         }
         return false;
-    }
-
-    // Opens the package's tool tab and puts the worn one (its durability bar shows) of the item into the hotbar slot
-    // in hand.
-    private static void PutWornInHand(Device device, int itemId)
-    {
-        device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#4.ButtonClick");
-        string sprite = device.Find("UIItemIconFactory").spriteNames[itemId];
-        IList selects = All(device, "UIPackageItemSelectEvent");
-        for (int i = 0; i < selects.Count; i++)
-        {
-            dynamic entry = ((dynamic)selects[i]).itemEntry;
-            if (entry.gameObject.activeInHierarchy && entry.imgBt.spriteName == sprite && entry.durabilityBar.uiSprite.enabled)
-            {
-                device.Do("tap UIPackageItemSelectEvent#" + i + ".ButtonClick");
-                break;
-            }
-        }
-        device.Do("tap NewUIPackage.HideUIPackage");
     }
 
     // Opens the furnace's fuel dialog, puts one of the fuel in and closes the dialog.

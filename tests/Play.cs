@@ -74,6 +74,14 @@ public static class Play
     }
 
     /// <summary>
+    /// Turns the camera down (by a drag up the screen) so that the ground in front of the player shows.
+    /// </summary>
+    public static void LookDown(Device device)
+    {
+        device.Do("drag 640 360 640 100 10");
+    }
+
+    /// <summary>
     /// Turns the camera round by the degrees (clockwise seen from above) with a drag across the screen.
     /// </summary>
     public static void Turn(Device device, float degrees)
