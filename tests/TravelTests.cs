@@ -1,10 +1,20 @@
 using Xunit;
 
 /// <summary>
-/// The travel jobs of the game scene, each played through the start: the overview map, the compass and the music.
+/// The travel jobs of the game scene, each played through the start: the overview map, the compass, the music,
+/// portals, a dungeon, and death.
 /// </summary>
 public class TravelTests : GameTest
 {
+    private const int WOOD = 5;
+    private const int MAGIC_CRYSTAL_BLOCK = 32;
+    private const int PORTAL_BASE = 250;
+    private const int WOOD_SWORD = 260;
+    private const int RIPE_WHEAT = 282;
+    private const int AMETHYST = 287;
+    private const int PICKAXE = 291;
+    private const int PORTAL_BOSS = 240;
+
     [Fact]
     public void TheMapButtonShowsTheMapThatDragsTurnAndTheJoystickMoves()
     {
@@ -75,5 +85,263 @@ public class TravelTests : GameTest
             Assert.False(device.Get("GlobalData.musicSwitch"));
             Assert.False(device.Find("AudioManager").backgroundMusic.isPlaying);
         }
+    }
+
+    [Fact]
+    public void TwoPortalBasesOpenedWithAnAmethystEachAreNamedAndTravelledBetween()
+    {
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        {
+            dynamic world = Play.World(device);
+            world.itemPackage.AddItem(PORTAL_BASE, 2);
+            world.itemPackage.AddItem(AMETHYST, 3);
+            // The far one first: the near one would stand between the player and the ground behind it.
+            int[] far = { feet[0] + 3 * ahead[0], feet[1], feet[2] + 3 * ahead[1] };
+            int[] near = { feet[0] + ahead[0], feet[1], feet[2] + ahead[1] };
+            Play.PutInHand(device, PORTAL_BASE);
+            Play.TouchTop(device, far[0], far[1] - 1, far[2]);
+            Assert.Equal(PORTAL_BASE, Play.BlockAt(device, far[0], far[1], far[2]));
+            Play.TouchTop(device, near[0], near[1] - 1, near[2]);
+            Assert.Equal(PORTAL_BASE, Play.BlockAt(device, near[0], near[1], near[2]));
+
+            // With a free hand a tap opens the far portal: an amethyst activates it, and it is named.
+            dynamic portal = device.Find("UIPortal");
+            device.Do("press UIPlayingItemButtonEvent#1");
+            Play.TouchTop(device, far[0], far[1], far[2]);
+            Assert.True(portal.gameObject.activeSelf);
+            device.Do("tap UIPortal.ChangePortalState", "type UIPortal.inputField Home", "submit UIPortal.inputField",
+                "tap GameSceneController.HidePortalInterface");
+            Assert.Equal(1, Play.MetaAt(device, far[0], far[1], far[2]));
+            Assert.Equal(2, world.itemPackage.GetItemCount(AMETHYST));
+
+            // The near one lists it by its name; it leads there only once selected and once this one is active too.
+            Play.TouchTop(device, near[0], near[1], near[2]);
+            dynamic message = device.Find("UIMessage");
+            device.Do("tap UIPortal.EnterCurrentSelectedPortal");
+            Assert.Equal("Select a portal first.", message.errorMessageEntry.txtMessage.text);
+            Assert.Equal("Home", device.Find("UIPortalEntry").portalName.text);
+            device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal");
+            Assert.Equal("This portal is not active yet.", message.bigErrorMessageEntry.txtMessage.text);
+            device.Do("tap UIPortal.ChangePortalState", "tap UIPortal.EnterCurrentSelectedPortal", "wait 10");
+            Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
+            Assert.False(portal.gameObject.activeSelf);
+            int[] arrived = Play.Feet(device);
+            Assert.Equal(far[1] + 1, arrived[1]);
+            Assert.InRange(arrived[0], far[0] - 1, far[0] + 1);
+            Assert.InRange(arrived[2], far[2] - 1, far[2] + 1);
+        }
+    }
+
+    [Fact]
+    public void ADungeonAtItsLevelTakesItsItemsItsBossKilledDropsTheRewardAndItsPortalLeadsBack()
+    {
+        int[] feet;
+        int[] portal;
+        using (Device device = OpenDungeonTab(out feet, out portal))
+        {
+            Assert.Equal("Defeat the vampire in the hell desert.", device.Find("UIPortal").txtDungeonDescription.text);
+            Assert.Equal("5", device.Find("UIPortal").txtDungeonLevelLimited.text);
+            device.Do("tap UIPortal.EnterCurrentSelectedPortal");
+            Assert.Equal("You don't have what this dungeon asks for.", device.Find("UIMessage").bigErrorMessageEntry.txtMessage.text);
+            dynamic world = Play.World(device);
+            Assert.False(world.isInBossStage);
+
+            GainLevelAndEnter(device, feet, portal);
+            Assert.True(world.isInBossStage);
+            Assert.Equal(0, world.itemPackage.GetItemCount(AMETHYST));
+
+            // Flying, the player comes near the boss and strikes it with the sword until it dies.
+            int[] arena = Play.Feet(device);
+            dynamic player = world.obleTro_Man;
+            dynamic boss = world.obleTro_BossEsse;
+            Play.PutInHand(device, WOOD_SWORD);
+            device.Do("doubletap UIPlayingFlyButtonEvent");
+            for (int i = 0; i < 150 && !boss.IsDead; i++)
+            {
+                float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
+                Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
+                if (player.pos.y < boss.pos.y + 1f)
+                {
+                    device.Do("press UIPlayingJumpButtonEvent 4");
+                }
+                else if (player.pos.y > boss.pos.y + 2f)
+                {
+                    device.Do("press UIPlayingDownButtonEvent 4");
+                }
+                device.Do(distance < 1.5f ? "stick 0 -1 2" : distance < 3f ? "touch 640 360" : "stick 0 1 3");
+            }
+            Assert.True(boss.IsDead);
+
+            // Landed where it fell, the player picks up its sure drop, an amethyst.
+            MoveTo(device, boss.pos.x + world.centerAxis.x, boss.pos.z + world.centerAxis.z);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
+            Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
+
+            // The way out beside where he came in opens the portal screen; his own portal takes him back.
+            int[] exit = FindBlock(device, arena, PORTAL_BOSS);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 20");
+            MoveTo(device, exit[0] + 0.5f, exit[2] + 0.5f);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 60");
+            Assert.True(device.Find("UIPortal").gameObject.activeSelf);
+            Assert.False(device.Find("UIPortal").btDungeonTab.isEnabled);
+            device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal", "wait loaded");
+            Assert.False(world.isInBossStage);
+            int[] back = Play.Feet(device);
+            Assert.Equal(portal[1] + 1, back[1]);
+            Assert.InRange(back[0], portal[0] - 1, portal[0] + 1);
+            Assert.InRange(back[2], portal[2] - 1, portal[2] + 1);
+        }
+    }
+
+    [Fact]
+    public void KilledByTheBossThePlayerSeesTheCountdownThenNamesTheWorldAndGoesBackToTheTitleRevived()
+    {
+        int[] feet;
+        int[] portal;
+        using (Device device = OpenDungeonTab(out feet, out portal))
+        {
+            GainLevelAndEnter(device, feet, portal);
+            dynamic world = Play.World(device);
+            dynamic player = world.obleTro_Man;
+            dynamic boss = world.obleTro_BossEsse;
+
+            // The player lands beside the boss and angers it with blows of his free hand until it has killed him.
+            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 20");
+            MoveTo(device, boss.pos.x + world.centerAxis.x - 2f, boss.pos.z + world.centerAxis.z);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 20");
+            for (int i = 0; i < 300 && !player.IsDead; i++)
+            {
+                if (boss.hatred >= 15)
+                {
+                    device.Do("wait 10");
+                    continue;
+                }
+                Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
+                device.Do(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z) < 9f ? "touch 640 360" : "stick 0 1 3");
+            }
+            Assert.True(player.IsDead);
+
+            // The countdown runs with the video button; no video is ready, so after it the menu button and the name.
+            dynamic dead = device.Find("DeadMgr");
+            device.Do("wait 150");
+            Assert.InRange((float)dead.TimeSlider.value, 0.3f, 0.7f);
+            Assert.True(dead.VideoToRevive.activeSelf);
+            Assert.False(dead.BtMenu.activeSelf);
+            Assert.False(dead.CityName.activeSelf);
+            device.Do("wait 160");
+            Assert.False(dead.VideoToRevive.activeSelf);
+            Assert.True(dead.BtMenu.activeSelf);
+            Assert.True(dead.CityName.activeSelf);
+
+            // The name typed renames the world; the menu button leads to the title, and the world, saved, holds the
+            // player alive where he went into the dungeon.
+            device.Do("type DeadMgr.uiInputByDead Castle", "tap GameSceneController.BackToTitle", "tap MenuSelect.Show");
+            int castle = 0;
+            while (device.Find("UISelectWorldEntry#" + castle).inputField.value != "Castle")
+            {
+                castle++;
+            }
+            device.Do("tap UISelectWorldEntry#" + castle + ".ButtonClick", "wait loaded");
+            dynamic revived = Play.World(device).obleTro_Man;
+            Assert.False(revived.IsDead);
+            Assert.Equal((float)revived.maxHealth, (float)revived.GetHealth());
+            Assert.False(Play.World(device).isInBossStage);
+            Assert.Equal(feet, Play.Feet(device));
+        }
+    }
+
+    // Creates worlds until one has open ground, and there sets a portal base two steps ahead, opens it with a free
+    // hand, activates it, and shows the first dungeon on its dungeon tab. The player has what the dungeon asks for,
+    // but not its level; feet is where he stands, portal where the base stands.
+    private static Device OpenDungeonTab(out int[] feet, out int[] portal)
+    {
+        int[] ahead;
+        Device device = Play.EnterOpenGround(out feet, out ahead);
+        dynamic package = Play.World(device).itemPackage;
+        package.AddItem(PORTAL_BASE, 1);
+        package.AddItem(AMETHYST, 2);
+        package.AddItem(WOOD, 3);
+        package.AddItem(RIPE_WHEAT, 4);
+        package.AddItem(MAGIC_CRYSTAL_BLOCK, 2);
+        package.AddItem(PICKAXE, 1);
+        package.AddItem(WOOD_SWORD, 1);
+        portal = new[] { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
+        Play.PutInHand(device, PORTAL_BASE);
+        Play.TouchTop(device, portal[0], portal[1] - 1, portal[2]);
+        Assert.Equal(PORTAL_BASE, Play.BlockAt(device, portal[0], portal[1], portal[2]));
+        device.Do("press UIPlayingItemButtonEvent#1");
+        Play.TouchTop(device, portal[0], portal[1], portal[2]);
+        device.Do("tap UIPortal.ChangePortalState", "tap UIPortalSwitchTabEvent#1.ButtonClick", "tap UIPortalEntry#0.ButtonClick");
+        return device;
+    }
+
+    // The level the dungeon asks (5: 40 experience) from two quests (10 and 20) and two magic crystals placed in
+    // front and dug (5 each); then through the portal's dungeon tab into the arena.
+    private static void GainLevelAndEnter(Device device, int[] feet, int[] portal)
+    {
+        device.Do("tap GameSceneController.HidePortalInterface", "key Escape", "tap UIQuestCheckButtonEvent#0.ButtonClick",
+            "tap UIQuestCheckButtonEvent#1.ButtonClick", "key Escape");
+        int[] crystal = { (feet[0] + portal[0]) / 2, feet[1], (feet[2] + portal[2]) / 2 };
+        for (int i = 0; i < 2; i++)
+        {
+            Play.PutInHand(device, MAGIC_CRYSTAL_BLOCK);
+            Play.TouchTop(device, crystal[0], crystal[1] - 1, crystal[2]);
+            Assert.Equal(MAGIC_CRYSTAL_BLOCK, Play.BlockAt(device, crystal[0], crystal[1], crystal[2]));
+            Play.PutInHand(device, PICKAXE);
+            Play.TouchTop(device, crystal[0], crystal[1], crystal[2], 20);
+            Assert.Equal(0, Play.BlockAt(device, crystal[0], crystal[1], crystal[2]));
+        }
+        Assert.Equal(5, Play.World(device).obleTro_Man.skillMgr_SM.Level);
+        device.Do("press UIPlayingItemButtonEvent#2");
+        Play.TouchTop(device, portal[0], portal[1], portal[2]);
+        device.Do("tap UIPortalSwitchTabEvent#1.ButtonClick", "tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal",
+            "wait loaded");
+    }
+
+    // Turns toward the world column (x, z) and walks or flies on to its middle.
+    private static void MoveTo(Device device, float x, float z)
+    {
+        dynamic world = Play.World(device);
+        for (int i = 0; i < 200; i++)
+        {
+            dynamic pos = world.obleTro_Man.pos;
+            float dx = x - world.centerAxis.x - pos.x;
+            float dz = z - world.centerAxis.z - pos.z;
+            if (dx * dx + dz * dz < 0.09f)
+            {
+                return;
+            }
+            Play.Aim(device, x, pos.y + world.centerAxis.y, z);
+            device.Do("stick 0 1 1");
+        }
+    }
+
+    // The cell of the nearest block of the type within a few steps of the cell around.
+    private static int[] FindBlock(Device device, int[] around, int type)
+    {
+        for (int range = 0; range < 8; range++)
+        {
+            for (int x = around[0] - range; x <= around[0] + range; x++)
+            {
+                for (int z = around[2] - range; z <= around[2] + range; z++)
+                {
+                    for (int y = around[1] - 8; y <= around[1] + 8; y++)
+                    {
+                        if (Play.BlockAt(device, x, y, z) == type)
+                        {
+                            return new[] { x, y, z };
+                        }
+                    }
+                }
+            }
+        }
+        return null;
+    }
+
+    private static float Square(float value)
+    {
+        return value * value;
     }
 }
