@@ -335,12 +335,9 @@ public class MeshGenerator
     /// </summary>
     private int GetFrontFace(Chunk chunk, Block block, int x, int y, int z)
     {
-        if (!block.HasFrontFace())
-        {
-            return -1;
-        }
+        // The metadata first: most blocks have none, and HasFrontFace is slow.
         int metaData = chunk.GetBlockMetaData(x, y, z);
-        if (metaData < 1 || metaData >= frontFaceOfMeta.Length)
+        if (metaData < 1 || metaData >= frontFaceOfMeta.Length || !block.HasFrontFace())
         {
             return -1;
         }
