@@ -5,29 +5,21 @@ using Xunit;
 
 /// <summary>
 /// The item jobs of a Survival world, played with touches on the game view and taps on the screens: a workstation
-/// or chest is placed on the ground ahead of the player and tapped with the free hand to open its screen.
+/// or chest is placed on the open ground ahead of the player and tapped with the free hand to open its screen.
 /// </summary>
 public class ItemTests : GameTest
 {
-    // A tap in the middle of the game view, on what the player looks at (the ground ahead once he looks down).
-    private const string CENTRE = "touch 640 360";
-
-    // A quarter turn of the player (a drag across the game view), and back.
-    private const string TURN = "drag 400 360 880 360 10";
-    private const string TURN_BACK = "drag 880 360 400 360 10";
-
     [Fact]
     public void CraftingAtATableUsesTheMaterialsAndCounts()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(252, 1);
             package.AddItem(5, 2);
-            Play.LookDown(device);
-            PlaceAhead(device, 252);
-            device.Do(CENTRE);
+            Play.Use(device, 252, Play.Ahead(feet, ahead, 2));
             Assert.True(device.Find("NewUIPackage").objCrafting.activeSelf);
 
             // Planks and sticks need no table, the sword does; all are crafted here.
@@ -54,16 +46,15 @@ public class ItemTests : GameTest
     [Fact]
     public void ABlueprintIsUnlockedWithGemsOnlyWhenThePlayerHasThem()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(252, 1);
             package.AddItem(285, 4);
             package.AddItem(288, 1);
-            Play.LookDown(device);
-            PlaceAhead(device, 252);
-            device.Do(CENTRE);
+            Play.Use(device, 252, Play.Ahead(feet, ahead, 2));
 
             // The compass's blueprint is locked: the craft button offers it for 5 gems, which the player lacks.
             Craft(device, "Compass");
@@ -89,9 +80,10 @@ public class ItemTests : GameTest
     [Fact]
     public void TheFurnaceAndTheOvenWorkTheirQueuesWithFuel()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(253, 1);
             package.AddItem(241, 1);
@@ -101,14 +93,14 @@ public class ItemTests : GameTest
             package.AddItem(5, 2);
             device.Set("GlobalData.coins", 200);
             device.Set("GlobalData.gems", 4);
-            Play.LookDown(device);
+            int[] furnace = Play.Ahead(feet, ahead, 2);
+            int[] oven = { furnace[0] + ahead[1], furnace[1], furnace[2] - ahead[0] };
 
             // The furnace: the pickaxe's blueprint is bought for 200 coins, a second queue slot for 4 gems.
-            PlaceAhead(device, 253);
-            device.Do(CENTRE);
+            Play.Use(device, 253, furnace);
             dynamic converter = device.Find("NewUIConverter");
             Assert.True(converter.titleFurnance.enabled);
-            Press(device, CraftEntry(device, "Dark Iron Pickaxe").imgBt);
+            Play.Press(device, CraftEntry(device, "Dark Iron Pickaxe").imgBt);
             device.Do("tap NewUIConverter.HandleAddCompoundEvent", "tap UIPurchaseComfirmation.OnComfirmBuy");
             Assert.Equal(0, device.Get("GlobalData.coins"));
             device.Do("tap NewUIConverter.HandleAddCompoundEvent", "tap NewUIConverter.HandleAddQueueCountEvent",
@@ -117,17 +109,16 @@ public class ItemTests : GameTest
             Assert.Equal(2, converter.itemConverter.GetActivedQueueCount());
             Assert.Equal(0, package.GetItemCount(285));
             Assert.Equal(0, package.GetItemCount(258));
+            int planks = package.GetItemCount(5);
             AddFuel(device, 5);
-            Assert.Equal(1, converter.itemConverter.energyCount);
+            Assert.Equal(planks - 1, package.GetItemCount(5));
             device.Do("tap NewUIConverter.HandleExitEvent");
 
-            // The oven, a quarter turn away: bread from four ripe wheat.
-            device.Do(TURN);
-            PlaceAhead(device, 241);
-            device.Do(CENTRE);
+            // The oven, beside it: bread from four ripe wheat.
+            Play.Use(device, 241, oven);
             Assert.True(converter.titleOven.enabled);
             int wheat = package.GetItemCount(282);
-            Press(device, CraftEntry(device, "Bread").imgBt);
+            Play.Press(device, CraftEntry(device, "Bread").imgBt);
             device.Do("tap NewUIConverter.HandleAddCompoundEvent");
             Assert.Equal(wheat - 4, package.GetItemCount(282));
             AddFuel(device, 5);
@@ -137,12 +128,13 @@ public class ItemTests : GameTest
             device.Do("wait 360");
             Assert.Equal(0, converter.itemConverter.energyCount);
             int bread = package.GetItemCount(306);
-            Press(device, converter.uiQueueEntrys[0].imgBt);
+            Play.Press(device, converter.uiQueueEntrys[0].imgBt);
             Assert.Equal(bread + 1, package.GetItemCount(306));
-            device.Do("tap NewUIConverter.HandleExitEvent", TURN_BACK, CENTRE);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+            Play.TouchTop(device, furnace[0], furnace[1], furnace[2]);
             Assert.True(converter.titleFurnance.enabled);
             int pickaxes = package.GetItemCount(291);
-            Press(device, converter.uiQueueEntrys[0].imgBt);
+            Play.Press(device, converter.uiQueueEntrys[0].imgBt);
             Assert.Equal(pickaxes + 1, package.GetItemCount(291));
         }
     }
@@ -150,15 +142,15 @@ public class ItemTests : GameTest
     [Fact]
     public void AChestKeepsWhatIsStoredInItAcrossAReload()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(242, 1);
             package.AddItem(285, 3);
-            Play.LookDown(device);
-            int[] cell = PlaceAhead(device, 242);
-            device.Do(CENTRE);
+            int[] cell = Play.Ahead(feet, ahead, 2);
+            Play.Use(device, 242, cell);
             dynamic chest = device.Find("UIChest");
             Assert.True(chest.gameObject.activeSelf);
             string ore = device.Find("UIItemIconFactory").spriteNames[285];
@@ -166,7 +158,7 @@ public class ItemTests : GameTest
             {
                 if (entry.gameObject.activeSelf && entry.imgBt.spriteName == ore)
                 {
-                    Press(device, entry.imgBt);
+                    Play.Press(device, entry.imgBt);
                     break;
                 }
             }
@@ -174,8 +166,8 @@ public class ItemTests : GameTest
             Assert.Equal(ore, chest.chestItemEntrys[0].imgBt.spriteName);
             Assert.Equal("3", chest.chestItemEntrys[0].txtNum.text);
 
-            device.Do("tap GameSceneController.HideChestInterface", "tap GameSceneController.BackToTitle", "wait 10",
-                "tap MenuSelect.Show", "tap UISelectWorldEntry#0.ButtonClick", "wait loaded");
+            device.Do("tap GameSceneController.HideChestInterface", "tap GameSceneController.BackToTitle", "wait 10");
+            Play.EnterNewestWorld(device);
             Assert.Equal(242, Play.BlockAt(device, cell[0], cell[1], cell[2]));
             object key = Activator.CreateInstance(device.GameType("Vector3i"), cell[0], cell[1], cell[2]);
             dynamic stored = Play.World(device).chestPackageController.GetPackage((dynamic)key).GetItemPackageEntry(0);
@@ -197,7 +189,7 @@ public class ItemTests : GameTest
             package.AddItem(286, 3);
             device.Set("GlobalData.coins", 100);
 
-            device.Do("press UIButton#" + IndexOf(All(device, "UIButton"), "ShopButton"));
+            device.Do("press UIButton#" + IndexOf(Play.All(device, "UIButton"), "ShopButton"));
             dynamic uiShop = device.Find("UIShop");
             Assert.True(uiShop.gameObject.activeSelf);
             Assert.False(device.Find("NewUIPlaying").gameObject.activeSelf);
@@ -258,18 +250,21 @@ public class ItemTests : GameTest
     [Fact]
     public void ABrokenStarterSwordIsRefilledOnlyForItsPrice()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(260, 1, 1);
-            Play.LookDown(device);
-            PlaceAhead(device, 1);
+            package.AddItem(1, 2);
+            int[] dirt = Play.Ahead(feet, ahead, 2);
+            Play.Place(device, 1, dirt);
 
             // The worn sword digs the dirt and breaks; it stays in hand, and a tap offers to refill it.
             Play.PutInHand(device, 260, 1);
             int broken = device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1);
-            device.Do(CENTRE + " 40", CENTRE);
+            Play.TouchTop(device, dirt[0], dirt[1], dirt[2], 40);
+            device.Do("touch 640 360");
             Assert.Equal(broken + 1, device.Get("GlobalData.achievementManager").GetBreakedBlockCount(1));
             dynamic sword = Play.World(device).handHolder.holdItemEntry;
             Assert.Equal(260, sword.id);
@@ -292,49 +287,6 @@ public class ItemTests : GameTest
             Assert.Equal(sword.maxDurability, sword.durability);
             Assert.Equal(1, sword.count);
         }
-    }
-
-    // Places the item's block (the only one of its kind in the package) on what the player looks at, which leaves
-    // his hand free; where nothing is in reach, he turns a quarter round first. Returns the cell where it stands.
-    private static int[] PlaceAhead(Device device, int itemId)
-    {
-        Play.PutInHand(device, itemId);
-        for (int turn = 0; turn < 4; turn++)
-        {
-            HashSet<string> before = Cells(device, itemId);
-            device.Do(CENTRE);
-            foreach (string cell in Cells(device, itemId))
-            {
-                if (!before.Contains(cell))
-                {
-                    return Array.ConvertAll(cell.Split(','), int.Parse);
-                }
-            }
-            device.Do(TURN);
-        }
-        throw new InvalidOperationException("Nothing was placed.");
-    }
-
-    // The cells near the player where a block of the type stands.
-    private static HashSet<string> Cells(Device device, int blockType)
-    {
-        HashSet<string> cells = new HashSet<string>();
-        int[] feet = Play.Feet(device);
-        dynamic map = Play.World(device).obleTro_Map;
-        for (int x = feet[0] - 5; x <= feet[0] + 5; x++)
-        {
-            for (int y = feet[1] - 5; y <= feet[1] + 5; y++)
-            {
-                for (int z = feet[2] - 5; z <= feet[2] + 5; z++)
-                {
-                    if ((int)map.GetBlockType(x, y, z) == blockType)
-                    {
-                        cells.Add(x + "," + y + "," + z);
-                    }
-                }
-            }
-        }
-        return cells;
     }
 
     // The new world's shop stall: a roof of coloured wood (blue, green, orange, red or yellow) three blocks above
@@ -360,20 +312,20 @@ public class ItemTests : GameTest
     {
         device.Do("tap NewUIConverter.HandleFuelEvent");
         dynamic converter = device.Find("NewUIConverter");
-        Press(device, converter.uiFuelEntrys[converter.fuelIdList.IndexOf(itemId)].imgBt);
+        Play.Press(device, converter.uiFuelEntrys[converter.fuelIdList.IndexOf(itemId)].imgBt);
         device.Do("tap NewUIConverter.HideDialogFuel");
     }
 
     // Selects the recipe in the crafting table's list and taps the craft button.
     private static void Craft(Device device, string name)
     {
-        Press(device, CraftEntry(device, name).imgBt);
+        Play.Press(device, CraftEntry(device, name).imgBt);
         device.Do("tap NewUIPackage.HandleCraftEvent");
     }
 
     private static dynamic CraftEntry(Device device, string name)
     {
-        foreach (dynamic entry in All(device, "NewUIItemCraftEntry"))
+        foreach (dynamic entry in Play.All(device, "NewUIItemCraftEntry"))
         {
             if (entry.gameObject.activeInHierarchy && entry.txtName.text == name)
             {
@@ -383,20 +335,7 @@ public class ItemTests : GameTest
         throw new InvalidOperationException("No recipe " + name);
     }
 
-    // A finger on a widget whose taps NGUI hands to its UIEventListener.
-    private static void Press(Device device, dynamic widget)
-    {
-        IList listeners = All(device, "UIEventListener");
-        for (int i = 0; i < listeners.Count; i++)
-        {
-            if (((dynamic)listeners[i]).gameObject == widget.gameObject)
-            {
-                device.Do("press UIEventListener#" + i);
-                return;
-            }
-        }
-    }
-
+    // The index, among the components, of the one on the game object of the name.
     private static int IndexOf(IList components, string name)
     {
         for (int i = 0; ; i++)
@@ -406,11 +345,5 @@ public class ItemTests : GameTest
                 return i;
             }
         }
-    }
-
-    // The scene's components of a type, in the order in which the start numbers them ("Type#n").
-    private static IList All(Device device, string type)
-    {
-        return (IList)device.GameType("UnityEngine.Engine").GetMethod("FindAll").MakeGenericMethod(device.GameType(type)).Invoke(null, null);
     }
 }

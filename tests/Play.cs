@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Globalization;
 
 /// <summary>
@@ -18,6 +19,17 @@ public static class Play
             device.Do("tap S_ProduceWorld.SelectSurvivalModel");
         }
         device.Do("tap S_ProduceWorld.CreateNewWorld", "wait loaded");
+    }
+
+    /// <summary>
+    /// From the title, enters the newest world in the list (the one EnterOpenGround kept, after those it passed over)
+    /// and waits until it has loaded.
+    /// </summary>
+    public static void EnterNewestWorld(Device device)
+    {
+        device.Do("tap MenuSelect.Show");
+        int newest = device.Get("WorldInfoManager.worldInfoList").Count - 1;
+        device.Do("tap UISelectWorldEntry#" + newest + ".ButtonClick", "wait loaded");
     }
 
     // At the default (medium) sensitivity a drag across the screen's width turns the camera 270 degrees round, one
@@ -87,6 +99,58 @@ public static class Play
     public static void Turn(Device device, float degrees)
     {
         Drag(device, degrees / DEGREES_PER_PIXEL, 0f);
+    }
+
+    /// <summary>
+    /// Puts the item in hand (in the first hotbar slot) and taps the top of the ground below the cell, to place it there.
+    /// </summary>
+    public static void Place(Device device, int item, int[] cell)
+    {
+        device.Do("press UIPlayingItemButtonEvent#0");
+        PutInHand(device, item);
+        TouchTop(device, cell[0], cell[1] - 1, cell[2]);
+    }
+
+    /// <summary>
+    /// Places the block on the ground at the cell and taps it with a free hand (the empty second hotbar slot).
+    /// </summary>
+    public static void Use(Device device, int item, int[] cell)
+    {
+        Place(device, item, cell);
+        device.Do("press UIPlayingItemButtonEvent#1");
+        TouchTop(device, cell[0], cell[1], cell[2]);
+    }
+
+    /// <summary>
+    /// The cell on the ground the steps in front of the player.
+    /// </summary>
+    public static int[] Ahead(int[] feet, int[] ahead, int steps)
+    {
+        return new[] { feet[0] + steps * ahead[0], feet[1], feet[2] + steps * ahead[1] };
+    }
+
+    /// <summary>
+    /// A finger on a widget whose taps NGUI hands to its UIEventListener.
+    /// </summary>
+    public static void Press(Device device, dynamic widget)
+    {
+        IList listeners = All(device, "UIEventListener");
+        for (int i = 0; i < listeners.Count; i++)
+        {
+            if (((dynamic)listeners[i]).gameObject == widget.gameObject)
+            {
+                device.Do("press UIEventListener#" + i);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The scene's components of a type, in the order in which the start numbers them ("Type#n").
+    /// </summary>
+    public static IList All(Device device, string type)
+    {
+        return (IList)device.GameType("UnityEngine.Engine").GetMethod("FindAll").MakeGenericMethod(device.GameType(type)).Invoke(null, null);
     }
 
     /// <summary>

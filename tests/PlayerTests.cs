@@ -187,7 +187,7 @@ public class PlayerTests : GameTest
 
             // A chest faces the player; a cactus stands on sand, not on the chest.
             int[] chest = cell(3, 0);
-            Place(device, CHEST, chest);
+            Play.Place(device, CHEST, chest);
             Assert.Equal(CHEST, Play.BlockAt(device, chest[0], chest[1], chest[2]));
             Assert.Equal(FacingMeta(chest, feet), Play.MetaAt(device, chest[0], chest[1], chest[2]));
             int cacti = world.itemPackage.GetItemCount(CACTUS);
@@ -196,7 +196,7 @@ public class PlayerTests : GameTest
             Assert.Equal(0, Play.BlockAt(device, chest[0], chest[1] + 1, chest[2]));
             Assert.Equal(cacti, world.itemPackage.GetItemCount(CACTUS));
             int[] sand = cell(3, 1);
-            Place(device, SAND, sand);
+            Play.Place(device, SAND, sand);
             Play.PutInHand(device, CACTUS);
             Play.TouchTop(device, sand[0], sand[1], sand[2]);
             Assert.Equal(CACTUS, Play.BlockAt(device, sand[0], sand[1] + 1, sand[2]));
@@ -204,29 +204,29 @@ public class PlayerTests : GameTest
             // Fences side by side connect; a bed is two long, away from the player; a door two high.
             int[] fenceFar = cell(2, 1);
             int[] fenceNear = cell(1, 1);
-            Place(device, FENCE, fenceFar);
-            Place(device, FENCE, fenceNear);
+            Play.Place(device, FENCE, fenceFar);
+            Play.Place(device, FENCE, fenceNear);
             Assert.NotEqual(0, Play.MetaAt(device, fenceFar[0], fenceFar[1], fenceFar[2]));
             Assert.NotEqual(0, Play.MetaAt(device, fenceNear[0], fenceNear[1], fenceNear[2]));
             int[] bed = cell(2, -1);
-            Place(device, BED_FEET, bed);
+            Play.Place(device, BED_FEET, bed);
             Assert.Equal(BED_FEET, Play.BlockAt(device, bed[0], bed[1], bed[2]));
             Assert.Equal(BED_HEAD, Play.BlockAt(device, bed[0] + ahead[0], bed[1], bed[2] + ahead[1]));
             int[] door = cell(2, 0);
-            Place(device, WOOD_DOOR, door);
+            Play.Place(device, WOOD_DOOR, door);
             Assert.Equal(WOOD_DOOR, Play.BlockAt(device, door[0], door[1], door[2]));
             Assert.Equal(WOOD_DOOR_TOP, Play.BlockAt(device, door[0], door[1] + 1, door[2]));
 
             // A torch lights its cell fully.
             int[] torch = cell(1, -1);
-            Place(device, TORCH, torch);
+            Play.Place(device, TORCH, torch);
             Assert.Equal(TORCH, Play.BlockAt(device, torch[0], torch[1], torch[2]));
             Assert.Equal(15, (int)world.obleTro_Map.GetBlockLight(torch[0], torch[1], torch[2]));
 
             // A block placed leaves the package; none goes into the player's own cell.
             int[] stone = cell(1, 0);
             int stones = world.itemPackage.GetItemCount(STONE);
-            Place(device, STONE, stone);
+            Play.Place(device, STONE, stone);
             Assert.Equal(stones - 1, world.itemPackage.GetItemCount(STONE));
             Play.TouchFront(device, stone[0], stone[1], stone[2], ahead);
             Assert.Equal(0, Play.BlockAt(device, feet[0], feet[1], feet[2]));
@@ -251,29 +251,29 @@ public class PlayerTests : GameTest
             dynamic scene = device.Find("GameSceneController");
 
             // The crafting table, the furnace, the oven, the chest and the portal base open their screens.
-            Use(device, CRAFTING_TABLE, cell(3, 0));
+            Play.Use(device, CRAFTING_TABLE, cell(3, 0));
             Assert.True(scene.uiPackage.gameObject.activeSelf);
             Assert.True(scene.uiPackage.objCrafting.activeSelf);
             device.Do("tap NewUIPackage.HideUIPackage");
-            Use(device, FURNACE, cell(3, 1));
+            Play.Use(device, FURNACE, cell(3, 1));
             Assert.True(scene.uiConverter.gameObject.activeSelf);
             Assert.True(scene.uiConverter.titleFurnance.enabled);
             device.Do("tap NewUIConverter.HandleExitEvent");
-            Use(device, OVEN, cell(3, -1));
+            Play.Use(device, OVEN, cell(3, -1));
             Assert.True(scene.uiConverter.gameObject.activeSelf);
             Assert.True(scene.uiConverter.titleOven.enabled);
             device.Do("tap NewUIConverter.HandleExitEvent");
-            Use(device, CHEST, cell(2, 1));
+            Play.Use(device, CHEST, cell(2, 1));
             Assert.True(scene.uiChest.gameObject.activeSelf);
             device.Do("tap GameSceneController.HideChestInterface");
-            Use(device, PORTAL_BASE, cell(2, -1));
+            Play.Use(device, PORTAL_BASE, cell(2, -1));
             Assert.True(scene.uiPortal.gameObject.activeSelf);
             device.Do("tap GameSceneController.HidePortalInterface");
             Assert.True(scene.uiPlaying.gameObject.activeSelf);
 
             // A door opens and closes; so does a fence gate; a chair turns round and back.
             int[] door = cell(2, 0);
-            Place(device, WOOD_DOOR, door);
+            Play.Place(device, WOOD_DOOR, door);
             device.Do("press UIPlayingItemButtonEvent#1");
             int closed = Play.MetaAt(device, door[0], door[1], door[2]);
             Play.TouchBlock(device, door[0], door[1] + 1, door[2]);
@@ -284,7 +284,7 @@ public class PlayerTests : GameTest
             foreach (int[] placed in new[] { new[] { FENCE_GATE, 1, 1 }, new[] { CHAIR, 1, -1 } })
             {
                 int[] at = cell(placed[1], placed[2]);
-                Place(device, placed[0], at);
+                Play.Place(device, placed[0], at);
                 device.Do("press UIPlayingItemButtonEvent#1");
                 int before = Play.MetaAt(device, at[0], at[1], at[2]);
                 Play.TouchBlock(device, at[0], at[1], at[2]);
@@ -312,31 +312,15 @@ public class PlayerTests : GameTest
                     mount = creature;
                 }
             }
-            // It may have walked on while the camera turned: the camera follows it once more.
-            for (int i = 0; i < 2; i++)
+            // It may walk on while the camera turns: the camera follows it and taps again.
+            for (int i = 0; i < 5 && !player.isRiding; i++)
             {
                 dynamic box = mount.aabb;
                 Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
+                device.Do("touch 640 360");
             }
-            device.Do("touch 640 360");
             Assert.True(player.isRiding);
         }
-    }
-
-    // Places the block on the ground at the cell and taps it with a free hand (an empty hotbar slot).
-    private static void Use(Device device, int item, int[] cell)
-    {
-        Place(device, item, cell);
-        device.Do("press UIPlayingItemButtonEvent#1");
-        Play.TouchTop(device, cell[0], cell[1], cell[2]);
-    }
-
-    // Puts the item in hand (in the first hotbar slot) and taps the top of the ground below the cell.
-    private static void Place(Device device, int item, int[] cell)
-    {
-        device.Do("press UIPlayingItemButtonEvent#0");
-        Play.PutInHand(device, item);
-        Play.TouchTop(device, cell[0], cell[1] - 1, cell[2]);
     }
 
     // The metadata of a block placed facing the player who stands in the middle of the feet cell: by the axis along

@@ -128,7 +128,8 @@ public class TravelTests : GameTest
             Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
             Assert.False(portal.gameObject.activeSelf);
             int[] arrived = Play.Feet(device);
-            Assert.Equal(far[1] + 1, arrived[1]);
+            // He lands a little beside the base's middle: on it, or on the ground by it.
+            Assert.InRange(arrived[1], far[1], far[1] + 1);
             Assert.InRange(arrived[0], far[0] - 1, far[0] + 1);
             Assert.InRange(arrived[2], far[2] - 1, far[2] + 1);
         }
@@ -189,7 +190,7 @@ public class TravelTests : GameTest
             device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal", "wait loaded");
             Assert.False(world.isInBossStage);
             int[] back = Play.Feet(device);
-            Assert.Equal(portal[1] + 1, back[1]);
+            Assert.InRange(back[1], portal[1], portal[1] + 1);
             Assert.InRange(back[0], portal[0] - 1, portal[0] + 1);
             Assert.InRange(back[2], portal[2] - 1, portal[2] + 1);
         }
