@@ -62,14 +62,6 @@ public class BlockCrop : Block
 			{
 				int probability = (chunk.GetBlockMetaData(x, y - 1, z) != 0) ? this.growthWetProbability : this.growthProbability;
 				int growth = passedTicks / probability;
-				if (growth != this.growthProbability)
-				{
-					growth = 200;
-				}
-				else
-				{
-					growth = 250;
-				}
 				if (growth == 0)
 				{
 					if (world.worldRandom.Next(probability) == 0)

@@ -42,9 +42,9 @@ public class BlockFarmLand : Block
 		if (!flag && blockMetaData == 1)
 		{
 			flag = true;
-			blockMetaData = 0;
+			chunk.SetBlockMetaData(x, y, z, 0);
 		}
-		else if (!flag && blockMetaData == 0 && y >= 127)
+		else if (!flag && blockMetaData == 0 && y < 127)
 		{
 			BlockType blockType = chunk.GetBlockType(x, y + 1, z);
 			if (blockType != BlockType.Wheat && blockType != BlockType.Sugarbeet)

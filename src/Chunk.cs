@@ -475,7 +475,7 @@ public class Chunk
     // 从文件读取chunk数据后需要调用此函数进行一次更新,
     public void UpdateTickAfterLoadFromFile(World world)
     {
-        int tickOffset = world.timeTicks;
+        int tickOffset = world.timeTicks - lastUpdateTicks;
         lastUpdateTicks = world.timeTicks;
         for (int i = 0; i < updateBlockList.size; i++)
         {

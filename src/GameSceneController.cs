@@ -290,7 +290,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	}
 	public void EnterNewWorldFromTutorial()
 	{
-		WorldInfo worldInfo = WorldInfoManager.GetCurWorldInfo(WorldInfoManager.worldInfoList.Count - 1);
+		WorldInfo worldInfo = WorldInfoManager.worldInfoList.Count > 0 ? WorldInfoManager.worldInfoList[WorldInfoManager.worldInfoList.Count - 1] : null;
 		Time.timeScale = 1;
 		if (worldInfo != null) 
 		{

@@ -39,6 +39,9 @@ public class TutorialManager : MonoInstance<TutorialManager>
     // Ticks of growth that ripen the planted wheat at once.
     private const int RIPEN_TICKS = 1000;
 
+    // Where the lesson's crafting table stands from the player's feet: in front of him as he starts.
+    private static readonly Vector3i tableOffset = new Vector3i(1, 0, 2);
+
     private static readonly Vector3i[] grassOffsets =
     {
         new Vector3i(-1, 0, -1), new Vector3i(-1, 0, 0), new Vector3i(-1, 0, 1), new Vector3i(0, 0, -1),
@@ -166,7 +169,9 @@ public class TutorialManager : MonoInstance<TutorialManager>
                 break;
             case Step.CraftPlanks:
                 package.AddItem(Block.wood.blockID, 2);
-                ShowStepMessage("Here is some wood. Open your package and craft wood planks from it.");
+                // Recipes are made at a crafting table: one stands in front of the player.
+                SetBlock(world.obleTro_Map, GetPlayerBlock() + tableOffset, BlockType.CraftingTable);
+                ShowStepMessage("Here is some wood. Tap the crafting table in front of you and craft wood planks from it.");
                 break;
             case Step.CraftTable:
                 ShowStepMessage("Now craft a crafting table from four wood planks.");

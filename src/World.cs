@@ -824,7 +824,8 @@ public class World : MonoInstance<World>
         string path = saveFolder + "/" + WORLD_FILE_NAME;
         if (!File.Exists(path))
         {
-            seed = new System.Random().Next();
+            // A world keeps the seed it got when it was created; the tutorial gets a new one on each entry.
+            seed = isTutorial ? new System.Random().Next() : PlayerPrefs.GetInt(WorldInfoManager.SEED_TAG + GlobalData.worldID, new System.Random().Next());
             worldRandom = new System.Random(seed);
             return;
         }

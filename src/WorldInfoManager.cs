@@ -12,6 +12,11 @@ public class WorldInfoManager
 
     public const string DEFAULT_NAME = "Your Village Name.";
 
+    /// <summary>
+    /// The PlayerPrefs key (followed by the world's id) of the seed that a world gets when it is created.
+    /// </summary>
+    public const string SEED_TAG = "worldseed";
+
     public static List<WorldInfo> worldInfoList = new List<WorldInfo>();
 
     public static void LoadWorldData()
@@ -43,6 +48,7 @@ public class WorldInfoManager
         string name = string.IsNullOrEmpty(S_ProduceWorld.worldName) ? DEFAULT_NAME : S_ProduceWorld.worldName;
         WorldInfo worldInfo = new WorldInfo(id, name, GlobalData.GameModel, GlobalData.GameDifficulty);
         worldInfoList.Add(worldInfo);
+        PlayerPrefs.SetInt(SEED_TAG + id, new System.Random().Next());
         SaveWorldData();
         return worldInfo;
     }
