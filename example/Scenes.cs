@@ -337,32 +337,24 @@ public static class Scenes
         return tiles;
     }
 
-    // One prefab for each AnimalType, carrying the creature component of its kind.
+    // One prefab for each AnimalType, carrying the creature component of its kind with the Inspector values of that
+    // kind: monsters are stronger than animals and bosses than monsters, a mount (a row of Animal_Feeding) runs
+    // faster than the player walks, and a creature drops what Item_Basic has of it.
     private static GameObject[] CreaturePrefabs()
     {
+        List<string> mounts = new List<string>();
+        foreach (string[] row in Rows("Animal_Feeding"))
+        {
+            mounts.Add(row[0]);
+        }
         GameObject[] prefabs = new GameObject[AnimalCreator.ANIMAL_COUNT];
         for (int i = 0; i < prefabs.Length; i++)
         {
             AnimalType type = (AnimalType)i;
             GameObject prefab = new GameObject(type.ToString());
-            EntityLiving entity;
-            if (type == AnimalType.wolf)
-            {
-                entity = prefab.AddComponent<EntityWolf>();
-            }
-            else if (type == AnimalType.vampire)
-            {
-                entity = prefab.AddComponent<EntityVampire>();
-            }
-            else if (type == AnimalType.werewolf)
-            {
-                entity = prefab.AddComponent<EntityWerewolf>();
-            }
-            else
-            {
-                entity = prefab.AddComponent<EntityLiving>();
-            }
+            EntityLiving entity = Creature(prefab, type);
             entity.animalType = type;
+            entity.maxHealth = 10f;
             switch (type)
             {
                 case AnimalType.hag:
@@ -373,7 +365,20 @@ public static class Scenes
                 case AnimalType.pumpkin:
                 case AnimalType.unicorn:
                     entity.livingType = EntityLivingType.Monster;
+                    entity.maxHealth = 20f;
+                    entity.damage = 2f;
                     break;
+                case AnimalType.vampire:
+                case AnimalType.werewolf:
+                case AnimalType.dragon:
+                    entity.livingType = EntityLivingType.Monster;
+                    entity.maxHealth = 100f;
+                    entity.damage = 4f;
+                    break;
+            }
+            if (mounts.Contains(i.ToString()))
+            {
+                entity.moveSpeed = 6f;
             }
             entity.particleSpawnPos = Child(prefab, "ParticleSpawnPos").transform;
             entity.particleSpawnPos.localPosition = new Vector3(0f, entity.Height, 0f);
@@ -381,6 +386,71 @@ public static class Scenes
             prefabs[i] = prefab;
         }
         return prefabs;
+    }
+
+    // The component of a kind, with the values that only that kind has: its drop, its magic and how it flies.
+    private static EntityLiving Creature(GameObject prefab, AnimalType type)
+    {
+        switch (type)
+        {
+            case AnimalType.alpaca:
+                return Drop(prefab.AddComponent<EntityLiving>(), Item.wool.id);
+            case AnimalType.cow:
+                return Drop(prefab.AddComponent<EntityLiving>(), Item.milkBottle.id);
+            case AnimalType.skeleton:
+                return Drop(prefab.AddComponent<EntityLiving>(), Item.arrow.id);
+            case AnimalType.snowman:
+                return Drop(prefab.AddComponent<EntityLiving>(), (int)BlockType.Snow);
+            case AnimalType.hag:
+                EntityHag hag = prefab.AddComponent<EntityHag>();
+                hag.attackRadius = 10f;
+                return Drop(hag, Item.magicCrystal.id);
+            case AnimalType.spider:
+                EntitySpider spider = prefab.AddComponent<EntitySpider>();
+                spider.magicSpawnPosition = MagicSpawnPos(prefab);
+                spider.magicAttackRadius = 10f;
+                spider.magicHitTime = 0.3f;
+                spider.magicAttackDuration = 0.8f;
+                spider.magicCooltime = 3f;
+                return spider;
+            case AnimalType.pumpkin:
+                return prefab.AddComponent<EntityPumpkin>();
+            case AnimalType.wolf:
+                return prefab.AddComponent<EntityWolf>();
+            case AnimalType.werewolf:
+                return prefab.AddComponent<EntityWerewolf>();
+            case AnimalType.vampire:
+                EntityVampire vampire = prefab.AddComponent<EntityVampire>();
+                vampire.magicSpawnPosition = MagicSpawnPos(prefab);
+                vampire.crawlSpeed = 4f;
+                vampire.healthLinePercentage = 50f;
+                vampire.magicAttackRadius = 10f;
+                vampire.magicHitTime = 0.3f;
+                vampire.magicAttackDuration = 0.8f;
+                vampire.magicCooltime = 3f;
+                return vampire;
+            case AnimalType.dragon:
+                EntityDragon dragon = prefab.AddComponent<EntityDragon>();
+                dragon.magicSpawnPosition = MagicSpawnPos(prefab);
+                dragon.attackRadius = 20f;
+                dragon.isGravity = false;
+                return dragon;
+        }
+        return prefab.AddComponent<EntityLiving>();
+    }
+
+    // Where a creature's magic comes out: in front of its head.
+    private static Transform MagicSpawnPos(GameObject prefab)
+    {
+        Transform magicSpawn = Child(prefab, "MagicSpawnPos").transform;
+        magicSpawn.localPosition = new Vector3(0f, 1f, 0.5f);
+        return magicSpawn;
+    }
+
+    private static EntityLiving Drop(EntityLiving entity, int itemId)
+    {
+        entity.dropoutItems = new List<DropoutUnion> { new DropoutUnion(itemId, 100) };
+        return entity;
     }
 
     private static void GameAudio()
@@ -433,6 +503,7 @@ public static class Scenes
         down.gameObject.SetActive(false);
         input.flybtn = down.gameObject;
         Listener<UIPlayingDismountButtonEvent>(playing.gameObject, "Mount").transform.localPosition = new Vector3(420f, -60f, 0f);
+        Listener<UIPlayingMagicButtonEvent>(playing.gameObject, "Magic").transform.localPosition = new Vector3(420f, 80f, 0f);
 
         JoyStick joyStick = Listener<JoyStick>(playing.gameObject, "JoyStick");
         joyStick.transform.localPosition = new Vector3(-480f, -200f, 0f);
@@ -562,7 +633,9 @@ public static class Scenes
         mount.txtFavorability = Panel<UILabel>(mount.gameObject, "Favorability", true);
         mount.favorabilityBar = Panel<UISlider>(mount.gameObject, "FavorabilityBar", true);
         mount.ojLocked = Child(mount.gameObject, "Locked");
+        Panel<UIButton>(mount.ojLocked, "Buy", true).onClick.Add(new EventDelegate(mount.BuyMount));
         mount.btFeed = Child(mount.gameObject, "Feed");
+        mount.btFeed.AddComponent<UIButton>().onClick.Add(new EventDelegate(mount.ShowDialogFeed));
         mount.ojDialogFeed = Child(mount.gameObject, "DialogFeed");
         Listener<UIMountFeedBackgroundTouchEvent>(mount.ojDialogFeed, "Background").uiMount = mount;
         mount.feedList = Panel<UIScrollView>(mount.ojDialogFeed, "FeedList", true);
@@ -579,10 +652,15 @@ public static class Scenes
     {
         NewUITabSkill skill = Panel<NewUITabSkill>(parent, "TabSkill", false);
         skill.txtLevel = Panel<UILabel>(skill.gameObject, "Level", true);
-        skill.skillEntrys = new UISkillEntry[2];
+        skill.txtSkillPoint = Panel<UILabel>(skill.gameObject, "SkillPoint", true);
+        skill.txtDescription = Panel<UILabel>(skill.gameObject, "Description", true);
+        Panel<UIButton>(skill.gameObject, "Learn", true).onClick.Add(new EventDelegate(skill.LearnSkill));
+        // The combat magics of the fire, ice and arcane routes, then the passive double jump.
+        string[] names = { "Fireball", "IceLance", "Arcana", "DoubleJump" };
+        skill.skillEntrys = new UISkillEntry[names.Length];
         for (int i = 0; i < skill.skillEntrys.Length; i++)
         {
-            UISkillEntry entry = Panel<UISkillEntry>(skill.gameObject, "Skill" + i, true);
+            UISkillEntry entry = Panel<UISkillEntry>(skill.gameObject, names[i], true);
             entry.gameObject.AddComponent<UIButton>();
             entry.normalSpriteName = "bt_skill";
             entry.selectSpriteName = "bt_skill_on";
@@ -591,7 +669,8 @@ public static class Scenes
             UISkillButtonEvent button = entry.gameObject.AddComponent<UISkillButtonEvent>();
             entry.gameObject.AddComponent<UIEventListener>();
             button.uiSkill = skill;
-            button.magicType = i == 0 ? UISkillButtonEvent.MagicType.Combat : UISkillButtonEvent.MagicType.Passive;
+            button.magicType = i < 3 ? UISkillButtonEvent.MagicType.Combat : UISkillButtonEvent.MagicType.Passive;
+            button.routeIndex = i < 3 ? i : 0;
             entry.buttonEvent = button;
             skill.skillEntrys[i] = entry;
         }

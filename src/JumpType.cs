@@ -1,10 +1,12 @@
 /// <summary>
-/// What a purchase confirmation was opened for: refilling a hotbar item, a blueprint, a furnace queue slot or a shop refresh.
+/// What a purchase confirmation was opened for: refilling a hotbar item, a blueprint, a furnace queue slot, a shop
+/// refresh or a mount.
 /// </summary>
 public enum JumpType
 {
     AddItem,
     Drawing,
     Furnance,
-    ShopRefresh
+    ShopRefresh,
+    Mount
 }

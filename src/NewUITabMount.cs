@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The package screen's tab of mounts: one page button per mount (locked or unlocked, the one to summon ticked),
-/// the chosen mount's summoning favour, and a dialog of its foods to feed it, which raises that favour.
+/// a locked mount's buy button, the chosen mount's summoning favour, and a dialog of its foods to feed it, which
+/// raises that favour.
 /// </summary>
 public class NewUITabMount : MonoBehaviour
 {
@@ -182,6 +183,25 @@ public class NewUITabMount : MonoBehaviour
     public void SetSelectPrev()
     {
         SetSelect((currentSelect + pageButtons.Length - 1) % pageButtons.Length);
+    }
+
+    /// <summary>
+    /// The buy button of a locked mount: buys the chosen mount for its price (Animal_Feeding) through the purchase
+    /// confirmation, which refuses it without enough coins or gems.
+    /// </summary>
+    public void BuyMount()
+    {
+        MonoInstance<AudioManager>.instance.PlayButtonSound();
+        TamedEntity tamedEntity = MonoInstance<World>.instance.tamedEntityManager.entitiesCanBeTamed[currentSelect];
+        MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_buy_mount"], tamedEntity.price, tamedEntity.moneyType, new PurchaseCallBack(UnlockCurrentSelect), JumpType.Mount);
+    }
+
+    // The bought mount is the player's for good (kept in the profile, as the login reward's).
+    private void UnlockCurrentSelect()
+    {
+        GlobalData.mountUnlockArray[currentSelect] = true;
+        GlobalDataFile.SaveData();
+        Select(currentSelect);
     }
 
     /// <summary>

@@ -111,7 +111,8 @@ public static class PhysicsHelper
         }
         if (includeEntity)
         {
-            if (layer == Entity.CollideLayer.Player || layer == Entity.CollideLayer.All)
+            // A creature does not take the player's box for a step or for ground: it comes right up to the player.
+            if ((layer == Entity.CollideLayer.Player || layer == Entity.CollideLayer.All) && !(entity is EntityLiving))
             {
                 AddCollidingEntity(list, entity, world.obleTro_Man, aabb);
             }

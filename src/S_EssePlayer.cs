@@ -11,6 +11,10 @@ public class S_EssePlayer : Entity
     // Falling faster than this when landing plays the landing sound.
     private const float JUMP_DOWN_SPEED = 10f;
 
+    // A magic shot starts this far in front of the eyes (clear of the player's own box) and flies this fast.
+    private const float MAGIC_SPAWN_DISTANCE = 1.5f;
+    private const float MAGIC_SPEED = 15f;
+
     /// <summary>
     /// How many times the player has died; reviving for gems costs twice as many gems.
     /// </summary>
@@ -115,6 +119,25 @@ public class S_EssePlayer : Entity
             result += weapon.damage;
         }
         return result;
+    }
+
+    /// <summary>
+    /// Shoots the combat magic of skillMgr_SM.currentRoute where the camera looks, at the damage of its level; false
+    /// when that magic is not learned.
+    /// </summary>
+    public bool ShootMagic()
+    {
+        EnhanceNode node = skillMgr_SM.combatNodes[skillMgr_SM.currentRoute];
+        if (IsDead || node.level == 0)
+        {
+            return false;
+        }
+        ProjectileType type = (ProjectileType)skillMgr_SM.currentRoute;
+        Transform eyes = Camera.mainCamera.transform;
+        MonoInstance<ProjectileFactory>.instance.Create(type, eyes.position + eyes.forward * MAGIC_SPAWN_DISTANCE, eyes.rotation, eyes.rotation, MAGIC_SPEED, node.GetDamage(), CollideLayer.All, pos, node.level);
+        MonoInstance<AudioManager>.instance.PlayMagicAudio(type);
+        OnActionComplete(PlayerAction.Attack);
+        return true;
     }
 
     public void OnActionComplete(PlayerAction action)
