@@ -368,7 +368,6 @@ public static class Scenes
                     entity.maxHealth = 20f;
                     entity.damage = 2f;
                     break;
-                case AnimalType.vampire:
                 case AnimalType.werewolf:
                 case AnimalType.dragon:
                     entity.livingType = EntityLivingType.Monster;
@@ -420,15 +419,7 @@ public static class Scenes
             case AnimalType.werewolf:
                 return prefab.AddComponent<EntityWerewolf>();
             case AnimalType.vampire:
-                EntityVampire vampire = prefab.AddComponent<EntityVampire>();
-                vampire.magicSpawnPosition = MagicSpawnPos(prefab);
-                vampire.crawlSpeed = 4f;
-                vampire.healthLinePercentage = 50f;
-                vampire.magicAttackRadius = 10f;
-                vampire.magicHitTime = 0.3f;
-                vampire.magicAttackDuration = 0.8f;
-                vampire.magicCooltime = 3f;
-                return vampire;
+                return prefab.AddComponent<EntityVampire>();
             case AnimalType.dragon:
                 EntityDragon dragon = prefab.AddComponent<EntityDragon>();
                 dragon.magicSpawnPosition = MagicSpawnPos(prefab);

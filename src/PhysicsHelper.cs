@@ -111,8 +111,7 @@ public static class PhysicsHelper
         }
         if (includeEntity)
         {
-            // A creature does not take the player's box for a step or for ground: it comes right up to the player.
-            if ((layer == Entity.CollideLayer.Player || layer == Entity.CollideLayer.All) && !(entity is EntityLiving))
+            if (layer == Entity.CollideLayer.Player || layer == Entity.CollideLayer.All)
             {
                 AddCollidingEntity(list, entity, world.obleTro_Man, aabb);
             }

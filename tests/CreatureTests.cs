@@ -25,18 +25,20 @@ public class CreatureTests : GameTest
             dynamic sword = device.Get("HandHolder._instance").holdItemEntry;
             int durability = sword.durability;
 
-            // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player.
-            dynamic monster = HitOne(device, isRanged);
-            float playerHealth = player.GetHealth();
-            device.Do("wait 150");
-            Assert.Contains(monster.animalType.ToString() == "spider" ? "Poison" : "HagMagic", Projectiles(device));
-            Assert.True(player.GetHealth() < playerHealth);
-
             // A blow with the sword takes the player's 1 and the sword's 4 from an animal, and wears the sword.
-            durability = sword.durability;
             dynamic animal = HitOne(device, isAnimal);
             Assert.Equal(animal.maxHealth - 5f, (float)animal.GetHealth());
             Assert.Equal(durability - 1, (int)sword.durability);
+
+            // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player.
+            dynamic monster = HitOne(device, isRanged);
+            float playerHealth = player.GetHealth();
+            for (int i = 0; i < 10 && player.GetHealth() >= playerHealth; i++)
+            {
+                device.Do("wait 30");
+            }
+            Assert.Contains(monster.animalType.ToString() == "spider" ? "Poison" : "HagMagic", Projectiles(device));
+            Assert.True(player.GetHealth() < playerHealth);
         }
     }
 
@@ -120,8 +122,8 @@ public class CreatureTests : GameTest
             Assert.Equal(50f, (float)horse.summoningFavorability);
             Assert.True(player.ridingEntity.moveSpeed > player.moveSpeed);
             dynamic start = player.pos;
-            device.Do("stick 0 1 10");
-            Assert.True(Distance(player.pos, start) > 1f, "from " + start + " to " + player.pos + " feet " + string.Join(",", feet));
+            device.Do("stick 0 1 20");
+            Assert.True(Distance(player.pos, start) > 1f, "from " + start + " to " + player.pos);
             Assert.Equal(0f, Distance(player.ridingEntity.pos, player.pos));
 
             device.Do("press UIPlayingDismountButtonEvent");

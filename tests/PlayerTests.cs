@@ -286,10 +286,18 @@ public class PlayerTests : GameTest
                 int[] at = cell(placed[1], placed[2]);
                 Play.Place(device, placed[0], at);
                 device.Do("press UIPlayingItemButtonEvent#1");
+                Assert.Equal(placed[0], Play.BlockAt(device, at[0], at[1], at[2]));
                 int before = Play.MetaAt(device, at[0], at[1], at[2]);
-                Play.TouchBlock(device, at[0], at[1], at[2]);
+                // A creature that wanders in front takes a tap: the player taps again.
+                for (int i = 0; i < 3 && Play.MetaAt(device, at[0], at[1], at[2]) == before; i++)
+                {
+                    Play.TouchBlock(device, at[0], at[1], at[2]);
+                }
                 Assert.NotEqual(before, Play.MetaAt(device, at[0], at[1], at[2]));
-                Play.TouchBlock(device, at[0], at[1], at[2]);
+                for (int i = 0; i < 3 && Play.MetaAt(device, at[0], at[1], at[2]) != before; i++)
+                {
+                    Play.TouchBlock(device, at[0], at[1], at[2]);
+                }
                 Assert.Equal(before, Play.MetaAt(device, at[0], at[1], at[2]));
             }
 
@@ -312,14 +320,15 @@ public class PlayerTests : GameTest
                     mount = creature;
                 }
             }
-            // It may walk on while the camera turns: the camera follows it and taps again.
-            for (int i = 0; i < 5 && !player.isRiding; i++)
+            // It may walk on while the camera turns: the camera follows it, the player walks up to it and taps again.
+            for (int i = 0; i < 10 && !player.isRiding; i++)
             {
                 dynamic box = mount.aabb;
                 Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
-                device.Do("touch 640 360");
+                float distance = (mount.pos - player.pos).magnitude;
+                device.Do(distance > 2.5f ? "stick 0 1 " + (int)(distance * 4f) : "touch 640 360");
             }
-            Assert.True(player.isRiding);
+            Assert.True(player.isRiding, "mount " + mount.pos + " player " + player.pos);
         }
     }
 

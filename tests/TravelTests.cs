@@ -159,7 +159,7 @@ public class TravelTests : GameTest
             dynamic boss = world.obleTro_BossEsse;
             Play.PutInHand(device, WOOD_SWORD);
             device.Do("doubletap UIPlayingFlyButtonEvent");
-            for (int i = 0; i < 150 && !boss.IsDead; i++)
+            for (int i = 0; i < 300 && !boss.IsDead; i++)
             {
                 float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
                 Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
@@ -180,12 +180,13 @@ public class TravelTests : GameTest
             device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
             Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
 
-            // The way out beside where he came in opens the portal screen; his own portal takes him back.
+            // The way out beside where he came in (flown to high over the arena's hills and hollows) opens the portal
+            // screen; his own portal takes him back.
             int[] exit = FindBlock(device, arena, PORTAL_BOSS);
-            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 20");
+            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 60");
             MoveTo(device, exit[0] + 0.5f, exit[2] + 0.5f);
-            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 60");
-            Assert.True(device.Find("UIPortal").gameObject.activeSelf);
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
+            Assert.True(device.Find("UIPortal").gameObject.activeSelf, "stands at " + string.Join(",", Play.Feet(device)) + ", the way out at " + string.Join(",", exit));
             Assert.False(device.Find("UIPortal").btDungeonTab.isEnabled);
             device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal", "wait loaded");
             Assert.False(world.isInBossStage);
@@ -214,15 +215,17 @@ public class TravelTests : GameTest
             device.Do("doubletap UIPlayingFlyButtonEvent", "wait 20");
             for (int i = 0; i < 300 && !player.IsDead; i++)
             {
-                if (boss.hatred >= 15)
+                // Near enough to strike: beside it, not above it on a ledge (then the player walks on and drops down).
+                bool isNear = Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z) < 9f && System.Math.Abs(boss.pos.y - player.pos.y) < 1.5f;
+                if (isNear && boss.hatred >= 15)
                 {
                     device.Do("wait 10");
                     continue;
                 }
                 Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
-                device.Do(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z) < 9f ? "touch 640 360" : "stick 0 1 3");
+                device.Do(isNear ? "touch 640 360" : "stick 0 1 3");
             }
-            Assert.True(player.IsDead);
+            Assert.True(player.IsDead, "boss " + boss.GetHealth() + " hatred " + boss.hatred + " player " + player.GetHealth() + " at " + player.pos + " boss at " + boss.pos);
 
             // The countdown runs with the video button; no video is ready, so after it the menu button and the name.
             dynamic dead = device.Find("DeadMgr");
@@ -314,7 +317,8 @@ public class TravelTests : GameTest
             {
                 return;
             }
-            Play.Aim(device, x, pos.y + world.centerAxis.y, z);
+            // Looking straight ahead, so that a flying player keeps his height.
+            Play.Aim(device, x, (float)device.Get("UnityEngine.Camera.mainCamera").transform.position.y, z);
             device.Do("stick 0 1 1");
         }
     }

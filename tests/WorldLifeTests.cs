@@ -70,6 +70,11 @@ public class WorldLifeTests : GameTest
             Play.Use(device, PORTAL_BASE, portal);
             device.Do("tap UIPortal.ChangePortalState", "tap GameSceneController.HidePortalInterface");
             Play.PutInHand(device, GLASS);
+            // Creatures come about with time where there are none yet.
+            for (int i = 0; i < 30 && Creatures(device).Count == 0; i++)
+            {
+                device.Do("wait 60");
+            }
             device.Do("stick 1 0 10");
 
             place = PlayerPlace(device);
