@@ -290,17 +290,20 @@ public class ItemTests : GameTest
     }
 
     // The new world's shop stall: a roof of coloured wood (blue, green, orange, red or yellow) three blocks above
-    // the player's level, a few blocks away.
+    // the level the player was put at, a few blocks away (he may have come down a little from there since).
     private static bool HasShopRoof(dynamic map, int[] feet)
     {
         for (int x = feet[0] - 15; x <= feet[0] + 15; x++)
         {
             for (int z = feet[2] - 15; z <= feet[2] + 15; z++)
             {
-                int block = (int)map.GetBlockType(x, feet[1] + 3, z);
-                if (block == 51 || block == 52 || block == 53 || block == 55 || block == 57)
+                for (int y = feet[1] + 3; y <= feet[1] + 6; y++)
                 {
-                    return true;
+                    int block = (int)map.GetBlockType(x, y, z);
+                    if (block == 51 || block == 52 || block == 53 || block == 55 || block == 57)
+                    {
+                        return true;
+                    }
                 }
             }
         }

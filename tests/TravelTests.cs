@@ -213,11 +213,12 @@ public class TravelTests : GameTest
             device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 20");
             MoveTo(device, boss.pos.x + world.centerAxis.x - 2f, boss.pos.z + world.centerAxis.z);
             device.Do("doubletap UIPlayingFlyButtonEvent", "wait 20");
-            for (int i = 0; i < 300 && !player.IsDead; i++)
+            for (int i = 0; i < 600 && !player.IsDead; i++)
             {
                 // Near enough to strike: beside it, not above it on a ledge (then the player walks on and drops down).
+                // He strikes again only once it has calmed down, so that it does not die first.
                 bool isNear = Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z) < 9f && System.Math.Abs(boss.pos.y - player.pos.y) < 1.5f;
-                if (isNear && boss.hatred >= 15)
+                if (isNear && boss.hatred > 0)
                 {
                     device.Do("wait 10");
                     continue;
