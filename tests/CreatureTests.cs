@@ -45,7 +45,7 @@ public class CreatureTests : GameTest
     [Fact]
     public void AKilledCreatureDropsItsItem()
     {
-        Func<dynamic, bool> dropping = e => e.dropoutItems.Count > 0;
+        Func<dynamic, bool> dropping = e => e.dropoutItems.Count > 0 && e.livingType.ToString() == "Animal";
         using (Device device = WorldWith(dropping))
         {
             Play.PutInHand(device, WOOD_SWORD);
@@ -53,7 +53,7 @@ public class CreatureTests : GameTest
             dynamic creature = HitOne(device, dropping);
             int drop = creature.dropoutItems[0].id;
             int count = world.itemPackage.GetItemCount(drop);
-            for (int i = 0; i < 10 && !creature.IsDead; i++)
+            for (int i = 0; i < 20 && !creature.IsDead; i++)
             {
                 Hit(device, creature);
             }

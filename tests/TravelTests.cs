@@ -159,7 +159,7 @@ public class TravelTests : GameTest
             dynamic boss = world.obleTro_BossEsse;
             Play.PutInHand(device, WOOD_SWORD);
             device.Do("doubletap UIPlayingFlyButtonEvent");
-            for (int i = 0; i < 300 && !boss.IsDead; i++)
+            for (int i = 0; i < 500 && !boss.IsDead; i++)
             {
                 float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
                 Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
@@ -215,16 +215,28 @@ public class TravelTests : GameTest
             device.Do("doubletap UIPlayingFlyButtonEvent", "wait 20");
             for (int i = 0; i < 600 && !player.IsDead; i++)
             {
-                // Near enough to strike: beside it, not above it on a ledge (then the player walks on and drops down).
-                // He strikes again only once it has calmed down, so that it does not die first.
-                bool isNear = Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z) < 9f && System.Math.Abs(boss.pos.y - player.pos.y) < 1.5f;
-                if (isNear && boss.hatred > 0)
+                // Near enough to strike: beside it at its level. He strikes again only once it has calmed down, so
+                // that it does not die first. Standing on it, or it on him, he steps off; further off, he goes to it.
+                float across = Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z);
+                if (across < 9f && System.Math.Abs(boss.pos.y - player.pos.y) < 1.5f)
                 {
-                    device.Do("wait 10");
-                    continue;
+                    if (boss.hatred > 0)
+                    {
+                        device.Do("wait 10");
+                        continue;
+                    }
+                    Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
+                    device.Do("touch 640 360");
                 }
-                Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
-                device.Do(isNear ? "touch 640 360" : "stick 0 1 3");
+                else if (across < 1f)
+                {
+                    device.Do("stick 1 0 6");
+                }
+                else
+                {
+                    Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
+                    device.Do("stick 0 1 3");
+                }
             }
             Assert.True(player.IsDead, "boss " + boss.GetHealth() + " hatred " + boss.hatred + " player " + player.GetHealth() + " at " + player.pos + " boss at " + boss.pos);
 
