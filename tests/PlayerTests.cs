@@ -309,7 +309,7 @@ public class PlayerTests : GameTest
             Assert.True(player.isRiding);
             device.Do("doubletap UIPlayingFlyButtonEvent");
             Assert.True(player.isGravity);
-            device.Do("press UIPlayingDismountButtonEvent", "stick 1 0 9");
+            device.Do("press UIPlayingDismountButtonEvent", "stick 1 0 4");
             Assert.False(player.isRiding);
             dynamic mount = null;
             for (int i = 0; device.Has("EntityLiving#" + i); i++)
@@ -326,7 +326,7 @@ public class PlayerTests : GameTest
                 dynamic box = mount.aabb;
                 Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
                 float distance = (mount.pos - player.pos).magnitude;
-                device.Do(distance > 2.5f ? "stick 0 1 " + (int)(distance * 4f) : "touch 640 360");
+                device.Do(distance > 2.5f ? "stick 0 1 " + (int)(distance * 6f) : "touch 640 360");
             }
             Assert.True(player.isRiding, "mount " + mount.pos + " player " + player.pos);
         }
