@@ -311,25 +311,43 @@ public class PlayerTests : GameTest
             Assert.True(player.isGravity);
             device.Do("press UIPlayingDismountButtonEvent", "stick 1 0 4");
             Assert.False(player.isRiding);
-            dynamic mount = null;
-            for (int i = 0; device.Has("EntityLiving#" + i); i++)
-            {
-                dynamic creature = device.Find("EntityLiving#" + i);
-                if (creature.isTamed && creature.gameObject.activeInHierarchy)
-                {
-                    mount = creature;
-                }
-            }
             // It may walk on while the camera turns: the camera follows it, the player walks up to it and taps again.
+            // Left on its back, he steps off; when it has run far, he calls it with the mount button and gets off.
+            dynamic mount = TamedMount(device);
             for (int i = 0; i < 10 && !player.isRiding; i++)
             {
+                float distance = (mount.pos - player.pos).magnitude;
+                if (distance > 6f)
+                {
+                    device.Do("press UIPlayingDismountButtonEvent", "press UIPlayingDismountButtonEvent", "stick 1 0 6");
+                    mount = TamedMount(device);
+                    continue;
+                }
+                if (player.pos.y - mount.pos.y > 1f)
+                {
+                    device.Do("stick 1 0 6");
+                    continue;
+                }
                 dynamic box = mount.aabb;
                 Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
-                float distance = (mount.pos - player.pos).magnitude;
                 device.Do(distance > 2.5f ? "stick 0 1 " + (int)(distance * 6f) : "touch 640 360");
             }
             Assert.True(player.isRiding, "mount " + mount.pos + " player " + player.pos);
         }
+    }
+
+    // The player's tamed mount in the scene.
+    private static dynamic TamedMount(Device device)
+    {
+        for (int i = 0; device.Has("EntityLiving#" + i); i++)
+        {
+            dynamic creature = device.Find("EntityLiving#" + i);
+            if (creature.isTamed && creature.gameObject.activeInHierarchy)
+            {
+                return creature;
+            }
+        }
+        return null;
     }
 
     // The metadata of a block placed facing the player who stands in the middle of the feet cell: by the axis along

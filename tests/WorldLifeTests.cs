@@ -218,9 +218,13 @@ public class WorldLifeTests : GameTest
             Assert.True(dayNight.IsAtNight());
             Assert.NotEqual(dayFog, device.Get("UnityEngine.RenderSettings.fogColor"));
 
-            // At night the bed skips to the next morning.
+            // At night the bed skips to the next morning. A creature that comes in front takes a tap: the player taps
+            // again.
             int night = world.timeTicks;
-            Play.TouchBlock(device, bed[0], bed[1], bed[2]);
+            for (int i = 0; i < 3 && dayNight.IsSkyDark(); i++)
+            {
+                Play.TouchBlock(device, bed[0], bed[1], bed[2]);
+            }
             Assert.False(dayNight.IsSkyDark());
             int morning = night - night % 900 + 900 + 253;
             Assert.InRange((int)world.timeTicks, morning, morning + 1);
