@@ -16,7 +16,8 @@ public class CreatureTests : GameTest
     [Fact]
     public void AnAnimalAndAMonsterAreFought()
     {
-        Func<dynamic, bool> isAnimal = e => e.livingType.ToString() == "Animal";
+        // The animal is one that does not bite back (not a wolf), so that the player lives to go after the monster.
+        Func<dynamic, bool> isAnimal = e => e.livingType.ToString() == "Animal" && e.animalType.ToString() != "wolf";
         Func<dynamic, bool> isRanged = e => e.animalType.ToString() == "spider" || e.animalType.ToString() == "hag";
         using (Device device = WorldWith(isAnimal, isRanged))
         {
@@ -33,11 +34,12 @@ public class CreatureTests : GameTest
             // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player.
             dynamic monster = HitOne(device, isRanged);
             float playerHealth = player.GetHealth();
-            for (int i = 0; i < 10 && player.GetHealth() >= playerHealth; i++)
+            string magic = monster.animalType.ToString() == "spider" ? "Poison" : "HagMagic";
+            for (int i = 0; i < 20 && !(Projectiles(device).Contains(magic) && player.GetHealth() < playerHealth); i++)
             {
                 device.Do("wait 30");
             }
-            Assert.Contains(monster.animalType.ToString() == "spider" ? "Poison" : "HagMagic", Projectiles(device));
+            Assert.Contains(magic, Projectiles(device));
             Assert.True(player.GetHealth() < playerHealth);
         }
     }
@@ -173,16 +175,18 @@ public class CreatureTests : GameTest
         }
     }
 
-    // A new Hard Survival world (where monsters are most) in which a creature of each kind has come about. Worlds are
-    // random: when none comes for a while, another world is made.
+    // A new Peaceful Survival world in which a creature of each kind has come about. Its hags and spiders are as many
+    // as at any difficulty (AnimalCreator.ModelInit), without the skeletons, pumpkins and unicorns that would kill the
+    // player on his way to one. Worlds are random: when none comes for a while, or a hag comes first and kills the
+    // player, another world is made.
     private static Device WorldWith(params Func<dynamic, bool>[] kinds)
     {
         for (int world = 0; ; world++)
         {
             Device device = new Device();
-            device.Do("tap MenuSelect.ToCreateNewWorldPn", "tap S_ProduceWorld.SelectSurvivalModel", "tap S_ProduceWorld.SetHard",
+            device.Do("tap MenuSelect.ToCreateNewWorldPn", "tap S_ProduceWorld.SelectSurvivalModel", "tap S_ProduceWorld.SetSpeace",
                 "tap S_ProduceWorld.CreateNewWorld", "wait loaded");
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 20 && Play.World(device).obleTro_Man.GetHealth() > 0; i++)
             {
                 if (Array.TrueForAll(kinds, kind => Nearest(device, kind) != null))
                 {
@@ -191,7 +195,7 @@ public class CreatureTests : GameTest
                 device.Do("wait 60");
             }
             device.Dispose();
-            Assert.True(world < 3, "No such creature came about in four worlds.");
+            Assert.True(world < 5, "No such creature came about in six worlds.");
         }
     }
 
@@ -214,15 +218,17 @@ public class CreatureTests : GameTest
     }
 
     // Goes up to the nearest creature of the kind and hits it; one that cannot be reached is left for the next
-    // nearest, and while there is none about the player waits for one. The creature hit.
+    // nearest, and while there is none about the player waits for one, and tries again those that have moved on. The
+    // creature hit.
     private static dynamic HitOne(Device device, Func<dynamic, bool> kind)
     {
         List<object> tried = new List<object>();
-        for (int i = 0; i < 30 && tried.Count < 5; i++)
+        for (int i = 0, missed = 0; i < 30 && missed < 6; i++)
         {
             dynamic creature = Nearest(device, e => kind(e) && !tried.Contains(e));
             if (creature == null)
             {
+                tried.Clear();
                 device.Do("wait 60");
             }
             else if (Hit(device, creature))
@@ -232,6 +238,7 @@ public class CreatureTests : GameTest
             else
             {
                 tried.Add(creature);
+                missed++;
             }
         }
         throw new InvalidOperationException("No creature could be hit.");
@@ -259,8 +266,8 @@ public class CreatureTests : GameTest
         return creature.GetHealth() != health;
     }
 
-    // Walks toward a point until it is within reach of the player's eyes (or feet); where the way is blocked, or the
-    // point is high above, the player flies up, and lands again once past.
+    // Walks toward a point until it is within reach of the player's eyes (or feet), and off a ledge toward one below;
+    // where the way is blocked, or the point is high above, the player flies up, and lands again once past.
     private static bool GoTo(Device device, Func<double[]> point, bool fromFeet, double reach)
     {
         dynamic player = Play.World(device).obleTro_Man;
@@ -282,7 +289,7 @@ public class CreatureTests : GameTest
             {
                 device.Do("press UIPlayingJumpButtonEvent 15");
             }
-            if (across > reach / 2)
+            if (across > reach / 2 || (across > 0.1 && y < -1))
             {
                 double yaw = device.Get("UnityEngine.Camera.mainCamera").transform.eulerAngles.y * Math.PI / 180;
                 device.Do(string.Format(CultureInfo.InvariantCulture, "stick {0:0.00} {1:0.00} {2}", (x * Math.Cos(yaw) - z * Math.Sin(yaw)) / across,
