@@ -19,7 +19,7 @@ public class CreatureTests : GameTest
         // The animal is one that does not bite back (not a wolf), so that the player lives to go after the monster.
         Func<dynamic, bool> isAnimal = e => e.livingType.ToString() == "Animal" && e.animalType.ToString() != "wolf";
         Func<dynamic, bool> isRanged = e => e.animalType.ToString() == "spider" || e.animalType.ToString() == "hag";
-        using (Device device = WorldWith(isAnimal, isRanged))
+        InWorldWith(device =>
         {
             Play.PutInHand(device, WOOD_SWORD);
             dynamic player = Play.World(device).obleTro_Man;
@@ -31,24 +31,29 @@ public class CreatureTests : GameTest
             Assert.Equal(animal.maxHealth - 5f, (float)animal.GetHealth());
             Assert.Equal(durability - 1, (int)sword.durability);
 
-            // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player.
+            // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player. Its anger
+            // lasts 20 s (EntityLiving.HATRED_TIME): one that has not come by then is hit again.
             dynamic monster = HitOne(device, isRanged);
             float playerHealth = player.GetHealth();
             string magic = monster.animalType.ToString() == "spider" ? "Poison" : "HagMagic";
-            for (int i = 0; i < 20 && !(Projectiles(device).Contains(magic) && player.GetHealth() < playerHealth); i++)
+            for (int i = 0; i < 40 && !(Projectiles(device).Contains(magic) && player.GetHealth() < playerHealth); i++)
             {
+                if (i == 20)
+                {
+                    Hit(device, monster);
+                }
                 device.Do("wait 30");
             }
             Assert.Contains(magic, Projectiles(device));
             Assert.True(player.GetHealth() < playerHealth);
-        }
+        }, isAnimal, isRanged);
     }
 
     [Fact]
     public void AKilledCreatureDropsItsItem()
     {
         Func<dynamic, bool> dropping = e => e.dropoutItems.Count > 0 && e.livingType.ToString() == "Animal";
-        using (Device device = WorldWith(dropping))
+        InWorldWith(device =>
         {
             Play.PutInHand(device, WOOD_SWORD);
             dynamic world = Play.World(device);
@@ -72,7 +77,7 @@ public class CreatureTests : GameTest
             }
             device.Do("wait 10");
             Assert.Equal(count + 1, world.itemPackage.GetItemCount(drop));
-        }
+        }, dropping);
     }
 
     [Fact]
@@ -199,7 +204,35 @@ public class CreatureTests : GameTest
         }
     }
 
-    // The nearest creature about that is alive, wild and of the kind asked for, if any.
+    // Plays the job in a new world where creatures of the kinds are about. Where the world's terrain keeps the player
+    // from reaching one, or a monster kills him on the way, the job is played again in another world.
+    private static void InWorldWith(Action<Device> job, params Func<dynamic, bool>[] kinds)
+    {
+        for (int world = 0; ; world++)
+        {
+            using (Device device = WorldWith(kinds))
+            {
+                try
+                {
+                    job(device);
+                    return;
+                }
+                catch (OutOfReach) when (world < 2)
+                {
+                }
+            }
+        }
+    }
+
+    private class OutOfReach : Exception
+    {
+        public OutOfReach() : base("No creature could be hit.")
+        {
+        }
+    }
+
+    // The nearest creature about that is alive, wild and of the kind asked for, if any. One in a cave or under a tree
+    // cannot be walked up to, and one far off is soon let go (AnimalCreator.distanceXZToRecycle): those are left out.
     private static dynamic Nearest(Device device, Func<dynamic, bool> kind)
     {
         dynamic player = Play.World(device).obleTro_Man;
@@ -208,13 +241,29 @@ public class CreatureTests : GameTest
         {
             foreach (dynamic creature in creatures)
             {
-                if (!creature.IsDead && !creature.isTamed && kind(creature) && (nearest == null || Across(creature.pos, player.pos) < Across(nearest.pos, player.pos)))
+                if (!creature.IsDead && !creature.isTamed && kind(creature) && Across(creature.pos, player.pos) < 96 && UnderTheSky(device, creature) &&
+                    (nearest == null || Across(creature.pos, player.pos) < Across(nearest.pos, player.pos)))
                 {
                     nearest = creature;
                 }
             }
         }
         return nearest;
+    }
+
+    private static bool UnderTheSky(Device device, dynamic creature)
+    {
+        dynamic axis = Play.World(device).centerAxis;
+        int x = (int)Math.Floor((float)creature.pos.x) + (int)axis.x;
+        int z = (int)Math.Floor((float)creature.pos.z) + (int)axis.z;
+        for (int y = (int)Math.Floor((float)creature.pos.y + (float)creature.Height) + 1; y < 128; y++)
+        {
+            if (Play.BlockAt(device, x, y, z) != 0)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     // Goes up to the nearest creature of the kind and hits it; one that cannot be reached is left for the next
@@ -241,7 +290,7 @@ public class CreatureTests : GameTest
                 missed++;
             }
         }
-        throw new InvalidOperationException("No creature could be hit.");
+        throw new OutOfReach();
     }
 
     // Goes up to the creature, looks at it and taps it, until a blow of the hand lands; a tap that misses (something

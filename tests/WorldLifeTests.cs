@@ -210,13 +210,16 @@ public class WorldLifeTests : GameTest
             Play.TouchBlock(device, bed[0], bed[1], bed[2]);
             Assert.InRange((int)world.timeTicks, time, time + 1);
 
-            // Ticks pass, one a second, until the sky darkens and the night falls.
+            // Ticks pass, one a second, until the sky darkens and the night falls. The player waits high in the air, out
+            // of the way of the monsters that come out at night (AnimalBehavior_MoveToTarget), and lands again by the bed.
+            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 400");
             for (int i = 0; i < 60 && !dayNight.IsAtNight(); i++)
             {
                 device.Do("wait 300");
             }
             Assert.True(dayNight.IsAtNight());
             Assert.NotEqual(dayFog, device.Get("UnityEngine.RenderSettings.fogColor"));
+            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 120");
 
             // At night the bed skips to the next morning. A creature that comes in front takes a tap: the player taps
             // again.
