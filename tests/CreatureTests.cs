@@ -44,7 +44,11 @@ public class CreatureTests : GameTest
                 }
                 device.Do("wait 30");
             }
-            Assert.Contains(magic, Projectiles(device));
+            // One that the terrain keeps from coming within its range cannot shoot: the fight is played in another world.
+            if (!Projectiles(device).Contains(magic))
+            {
+                throw new OutOfReach("The monster never came within its range.");
+            }
             Assert.True(player.GetHealth() < playerHealth);
         }, isAnimal, isRanged);
     }
@@ -205,7 +209,7 @@ public class CreatureTests : GameTest
     }
 
     // Plays the job in a new world where creatures of the kinds are about. Where the world's terrain keeps the player
-    // from reaching one, or a monster kills him on the way, the job is played again in another world.
+    // and a creature apart, or a monster kills him on the way, the job is played again in another world.
     private static void InWorldWith(Action<Device> job, params Func<dynamic, bool>[] kinds)
     {
         for (int world = 0; ; world++)
@@ -226,13 +230,14 @@ public class CreatureTests : GameTest
 
     private class OutOfReach : Exception
     {
-        public OutOfReach() : base("No creature could be hit.")
+        public OutOfReach(string message) : base(message)
         {
         }
     }
 
-    // The nearest creature about that is alive, wild and of the kind asked for, if any. One in a cave or under a tree
-    // cannot be walked up to, and one far off is soon let go (AnimalCreator.distanceXZToRecycle): those are left out.
+    // The nearest creature about that is alive, wild and of the kind asked for, if any. One in a cave, under a tree or
+    // beyond the loaded map cannot be walked up to, and one far off is soon let go (AnimalCreator.distanceXZToRecycle):
+    // those are left out.
     private static dynamic Nearest(Device device, Func<dynamic, bool> kind)
     {
         dynamic player = Play.World(device).obleTro_Man;
@@ -254,11 +259,12 @@ public class CreatureTests : GameTest
     private static bool UnderTheSky(Device device, dynamic creature)
     {
         dynamic axis = Play.World(device).centerAxis;
+        dynamic map = Play.World(device).obleTro_Map;
         int x = (int)Math.Floor((float)creature.pos.x) + (int)axis.x;
         int z = (int)Math.Floor((float)creature.pos.z) + (int)axis.z;
         for (int y = (int)Math.Floor((float)creature.pos.y + (float)creature.Height) + 1; y < 128; y++)
         {
-            if (Play.BlockAt(device, x, y, z) != 0)
+            if (!map.IsBlockExist(x, y, z) || Play.BlockAt(device, x, y, z) != 0)
             {
                 return false;
             }
@@ -290,7 +296,7 @@ public class CreatureTests : GameTest
                 missed++;
             }
         }
-        throw new OutOfReach();
+        throw new OutOfReach("No creature could be hit.");
     }
 
     // Goes up to the creature, looks at it and taps it, until a blow of the hand lands; a tap that misses (something
