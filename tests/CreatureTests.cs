@@ -76,7 +76,10 @@ public class CreatureTests : GameTest
             {
                 if (item.gameObject.activeSelf)
                 {
-                    GoTo(device, () => new double[] { item.position.x, item.position.y, item.position.z }, true, 1.2);
+                    if (!GoTo(device, () => new double[] { item.position.x, item.position.y, item.position.z }, true, 1.2))
+                    {
+                        throw new OutOfReach("The drop fell out of reach.");
+                    }
                 }
             }
             device.Do("wait 10");

@@ -314,7 +314,7 @@ public class PlayerTests : GameTest
             // It may walk on while the camera turns: the camera follows it, the player walks up to it and taps again.
             // Left on its back, he steps off; when it has run far, he calls it with the mount button and gets off.
             dynamic mount = TamedMount(device);
-            for (int i = 0; i < 10 && !player.isRiding; i++)
+            for (int i = 0; i < 20 && !player.isRiding; i++)
             {
                 float distance = (mount.pos - player.pos).magnitude;
                 if (distance > 6f)

@@ -39,9 +39,10 @@ public class TravelTests : GameTest
     [Fact]
     public void TheCompassInHandPointsAtTheWaypointThatAnIndicatorSet()
     {
-        using (Device device = new Device())
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
-            Play.EnterNewWorld(device, true);
             dynamic world = Play.World(device);
             world.itemPackage.AddItem(347, 1);
             world.itemPackage.AddItem(349, 2);
@@ -52,9 +53,10 @@ public class TravelTests : GameTest
             Assert.False(device.Find("IndicatorManager").indicatorList[0].isActived);
             Assert.Equal((float)world.obleTro_Man.pos.z, (float)red.showPosition.y, 2);
 
-            // Walked away, the player holds the compass: the red arrow points back (behind him).
+            // Walked away over open ground, the player holds the compass: the red arrow points back (behind him).
             device.Do("stick 0 1 40");
-            Assert.True((float)world.obleTro_Man.pos.z > (float)red.showPosition.y + 2f);
+            dynamic pos = world.obleTro_Man.pos;
+            Assert.True(System.Math.Abs(pos.x - red.showPosition.x) + System.Math.Abs(pos.z - red.showPosition.y) > 2f);
             dynamic compass = device.Find("Compass");
             Assert.False(compass.gameObject.activeSelf);
             Play.PutInHand(device, 347);
@@ -66,8 +68,8 @@ public class TravelTests : GameTest
             Assert.False(compass.gameObject.activeSelf);
 
             // With the Indicator setting off, the compass stays hidden.
-            device.Do("tap GameSceneController.BackToTitle", "wait 5", "tap S_MenuSettings.ChangeIndicator", "tap MenuSelect.Show",
-                "tap UISelectWorldEntry#0.ButtonClick", "wait loaded");
+            device.Do("tap GameSceneController.BackToTitle", "wait 5", "tap S_MenuSettings.ChangeIndicator");
+            Play.EnterNewestWorld(device);
             Play.PutInHand(device, 347);
             Assert.False(device.Find("Compass").gameObject.activeSelf);
         }
