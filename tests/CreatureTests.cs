@@ -249,8 +249,8 @@ public class CreatureTests : GameTest
         {
             foreach (dynamic creature in creatures)
             {
-                if (!creature.IsDead && !creature.isTamed && kind(creature) && Across(creature.pos, player.pos) < 96 && UnderTheSky(device, creature) &&
-                    (nearest == null || Across(creature.pos, player.pos) < Across(nearest.pos, player.pos)))
+                if (!creature.IsDead && !creature.isTamed && kind(creature) && Across(creature.pos, player.pos) < 96 &&
+                    (nearest == null || Across(creature.pos, player.pos) < Across(nearest.pos, player.pos)) && UnderTheSky(device, creature))
                 {
                     nearest = creature;
                 }
@@ -261,13 +261,12 @@ public class CreatureTests : GameTest
 
     private static bool UnderTheSky(Device device, dynamic creature)
     {
-        dynamic axis = Play.World(device).centerAxis;
-        dynamic map = Play.World(device).obleTro_Map;
-        int x = (int)Math.Floor((float)creature.pos.x) + (int)axis.x;
-        int z = (int)Math.Floor((float)creature.pos.z) + (int)axis.z;
+        dynamic world = Play.World(device);
+        int x = (int)Math.Floor((float)creature.pos.x) + (int)world.centerAxis.x;
+        int z = (int)Math.Floor((float)creature.pos.z) + (int)world.centerAxis.z;
         for (int y = (int)Math.Floor((float)creature.pos.y + (float)creature.Height) + 1; y < 128; y++)
         {
-            if (!map.IsBlockExist(x, y, z) || Play.BlockAt(device, x, y, z) != 0)
+            if (!world.obleTro_Map.IsBlockExist(x, y, z) || Play.BlockAt(device, x, y, z) != 0)
             {
                 return false;
             }
