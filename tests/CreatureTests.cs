@@ -13,6 +13,9 @@ public class CreatureTests : GameTest
     private const int WOOD_SWORD = 260;
     private const int RIPE_WHEAT = 282;
 
+    // The durability of the tool in hand just before Hit's last tap.
+    private static int durabilityBeforeLastTap;
+
     [Fact]
     public void AnAnimalAndAMonsterAreFought()
     {
@@ -24,12 +27,12 @@ public class CreatureTests : GameTest
             Play.PutInHand(device, WOOD_SWORD);
             dynamic player = Play.World(device).obleTro_Man;
             dynamic sword = device.Get("HandHolder._instance").holdItemEntry;
-            int durability = sword.durability;
 
-            // A blow with the sword takes the player's 1 and the sword's 4 from an animal, and wears the sword.
+            // A blow with the sword takes the player's 1 and the sword's 4 from an animal, and wears the sword (a
+            // creature that passed in between may have taken an earlier tap).
             dynamic animal = HitOne(device, isAnimal);
             Assert.Equal(animal.maxHealth - 5f, (float)animal.GetHealth());
-            Assert.Equal(durability - 1, (int)sword.durability);
+            Assert.Equal(durabilityBeforeLastTap - 1, (int)sword.durability);
 
             // A spider or a hag, once hit, comes after the player: it shoots its magic and hurts the player. Its anger
             // lasts 20 s (EntityLiving.HATRED_TIME): one that has not come by then is hit again.
@@ -317,6 +320,7 @@ public class CreatureTests : GameTest
             double[] middle = Middle(creature);
             double lead = 1.5 / 30;
             Play.Aim(device, (float)(middle[0] + creature.velocity.x * lead) + axis.x, (float)middle[1], (float)(middle[2] + creature.velocity.z * lead) + axis.z);
+            durabilityBeforeLastTap = device.Get("HandHolder._instance").holdItemEntry.durability;
             device.Do("touch 640 360");
         }
         Fly(device, false);

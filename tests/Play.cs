@@ -102,13 +102,17 @@ public static class Play
     }
 
     /// <summary>
-    /// Puts the item in hand (in the first hotbar slot) and taps the top of the ground below the cell, to place it there.
+    /// Puts the item in hand (in the first hotbar slot) and taps the top of the ground below the cell, to place it there;
+    /// again when a creature that wandered in between took the tap.
     /// </summary>
     public static void Place(Device device, int item, int[] cell)
     {
         device.Do("press UIPlayingItemButtonEvent#0");
         PutInHand(device, item);
-        TouchTop(device, cell[0], cell[1] - 1, cell[2]);
+        for (int i = 0; i < 3 && BlockAt(device, cell[0], cell[1], cell[2]) == 0; i++)
+        {
+            TouchTop(device, cell[0], cell[1] - 1, cell[2]);
+        }
     }
 
     /// <summary>

@@ -197,8 +197,7 @@ public class PlayerTests : GameTest
             Assert.Equal(cacti, world.itemPackage.GetItemCount(CACTUS));
             int[] sand = cell(3, 1);
             Play.Place(device, SAND, sand);
-            Play.PutInHand(device, CACTUS);
-            Play.TouchTop(device, sand[0], sand[1], sand[2]);
+            Play.Place(device, CACTUS, new[] { sand[0], sand[1] + 1, sand[2] });
             Assert.Equal(CACTUS, Play.BlockAt(device, sand[0], sand[1] + 1, sand[2]));
 
             // Fences side by side connect; a bed is two long, away from the player; a door two high.
@@ -304,6 +303,8 @@ public class PlayerTests : GameTest
             // An owned mount comes and is ridden from the mount button (no flying on it), and once left it is mounted
             // again with a tap.
             device.Get("GlobalData.mountUnlockArray")[0] = true;
+            // Fed full, it comes each time it is called while it runs faster than the player walks.
+            world.tamedEntityManager.entitiesCanBeTamed[0].summoningFavorability = 100f;
             dynamic player = world.obleTro_Man;
             device.Do("press UIPlayingDismountButtonEvent");
             Assert.True(player.isRiding);

@@ -173,12 +173,24 @@ public class TravelTests : GameTest
                 {
                     device.Do("press UIPlayingDownButtonEvent 4");
                 }
-                device.Do(distance < 1.5f ? "stick 0 -1 2" : distance < 3f ? "touch 640 360" : "stick 0 1 3");
+                // Too near, he also steps back and aside (a wall may stand behind him).
+                device.Do(distance < 3f ? "touch 640 360" : "stick 0 1 3");
+                if (distance < 1.5f)
+                {
+                    device.Do("stick 1 -1 2");
+                }
             }
             Assert.True(boss.IsDead);
 
             // Landed where it fell, the player picks up its sure drop, an amethyst.
-            MoveTo(device, boss.pos.x + world.centerAxis.x, boss.pos.z + world.centerAxis.z);
+            device.Do("wait 10");
+            foreach (dynamic item in device.Find("FallObjectController").transform)
+            {
+                if (item.gameObject.activeSelf)
+                {
+                    MoveTo(device, item.position.x + world.centerAxis.x, item.position.z + world.centerAxis.z);
+                }
+            }
             device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
             Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
 
@@ -319,13 +331,19 @@ public class TravelTests : GameTest
             "wait loaded");
     }
 
-    // Turns toward the world column (x, z) and walks or flies on to its middle.
+    // Turns toward the world column (x, z) and walks or flies on to its middle; he rises where something stops him.
     private static void MoveTo(Device device, float x, float z)
     {
         dynamic world = Play.World(device);
+        dynamic last = world.obleTro_Man.pos;
         for (int i = 0; i < 200; i++)
         {
             dynamic pos = world.obleTro_Man.pos;
+            if (i > 0 && (pos - last).magnitude < 0.01f)
+            {
+                device.Do("press UIPlayingJumpButtonEvent 6");
+            }
+            last = pos;
             float dx = x - world.centerAxis.x - pos.x;
             float dz = z - world.centerAxis.z - pos.z;
             if (dx * dx + dz * dz < 0.09f)

@@ -173,12 +173,14 @@ public class WorldLifeTests : GameTest
             Play.PutInHand(device, WHEAT);
             Play.TouchTop(device, farmland[0], farmland[1], farmland[2]);
             Assert.Equal(WHEAT, Play.BlockAt(device, farmland[0], farmland[1] + 1, farmland[2]));
-            Assert.Equal(0, Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]));
+            // Planted young (a tick may already have grown it a stage).
+            int planted = Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]);
+            Assert.InRange(planted, 0, 1);
 
             // Going to the title and back at once passes no time: the crop is not ripened by the reload.
             device.Do("tap GameSceneController.BtPause", "tap GameSceneController.BackToTitle");
             Play.EnterNewestWorld(device);
-            Assert.InRange(Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]), 0, 1);
+            Assert.InRange(Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]), planted, planted + 1);
 
             // Away while more than four growth stages of ticks (40 each) pass: the chunk catches up when it is back.
             FlyAway(device);
