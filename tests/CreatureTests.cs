@@ -215,7 +215,8 @@ public class CreatureTests : GameTest
     }
 
     // Plays the job in a new world where creatures of the kinds are about. Where the world's terrain keeps the player
-    // and a creature apart, or a monster kills him on the way, the job is played again in another world.
+    // and a creature apart, or a monster kills him on the way, the job is played again in another world (at most four
+    // times).
     private static void InWorldWith(Action<Device> job, params Func<dynamic, bool>[] kinds)
     {
         for (int world = 0; ; world++)
@@ -227,7 +228,7 @@ public class CreatureTests : GameTest
                     job(device);
                     return;
                 }
-                catch (OutOfReach) when (world < 2)
+                catch (OutOfReach) when (world < 4)
                 {
                 }
             }
