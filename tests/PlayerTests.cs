@@ -313,25 +313,29 @@ public class PlayerTests : GameTest
             device.Do("press UIPlayingDismountButtonEvent", "stick 1 0 4");
             Assert.False(player.isRiding);
             // It may walk on while the camera turns: the camera follows it, the player walks up to it and taps again.
-            // Left on its back, he steps off; when it has run far, he calls it with the mount button and gets off.
+            // Left on its back, he steps off; when it has run far, he calls it with the mount button, gets off and taps
+            // it before it runs again.
             dynamic mount = TamedMount(device);
             for (int i = 0; i < 20 && !player.isRiding; i++)
             {
                 float distance = (mount.pos - player.pos).magnitude;
                 if (distance > 6f)
                 {
-                    device.Do("press UIPlayingDismountButtonEvent", "press UIPlayingDismountButtonEvent", "stick 1 0 6");
+                    device.Do("press UIPlayingDismountButtonEvent", "press UIPlayingDismountButtonEvent");
                     mount = TamedMount(device);
-                    continue;
+                    distance = 0f;
                 }
-                if (player.pos.y - mount.pos.y > 1f)
+                else if (player.pos.y - mount.pos.y > 1f)
                 {
                     device.Do("stick 1 0 6");
                     continue;
                 }
+                // A free hand reaches 5 m from the eyes; the tap lands two frames on, where the running mount will be.
                 dynamic box = mount.aabb;
-                Play.Aim(device, (box.minX + box.maxX) / 2f + world.centerAxis.x, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f + world.centerAxis.z);
-                device.Do(distance > 2.5f ? "stick 0 1 " + (int)(distance * 6f) : "touch 640 360");
+                float lead = 1.5f / 30f;
+                Play.Aim(device, (box.minX + box.maxX) / 2f + mount.velocity.x * lead + world.centerAxis.x, (box.minY + box.maxY) / 2f,
+                    (box.minZ + box.maxZ) / 2f + mount.velocity.z * lead + world.centerAxis.z);
+                device.Do(distance > 4f ? "stick 0 1 " + (int)(distance * 6f) : "touch 640 360");
             }
             Assert.True(player.isRiding, "mount " + mount.pos + " player " + player.pos);
         }
