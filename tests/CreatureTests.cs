@@ -316,11 +316,8 @@ public class CreatureTests : GameTest
             {
                 return false;
             }
-            // The tap lands two frames on: the camera turns to where the creature will then be.
-            dynamic axis = Play.World(device).centerAxis;
             double[] middle = Middle(creature);
-            double lead = 1.5 / 30;
-            Play.Aim(device, (float)(middle[0] + creature.velocity.x * lead) + axis.x, (float)middle[1], (float)(middle[2] + creature.velocity.z * lead) + axis.z);
+            Play.AimAhead(device, creature, (float)middle[0], (float)middle[1], (float)middle[2]);
             durabilityBeforeLastTap = device.Get("HandHolder._instance").holdItemEntry.durability;
             device.Do("touch 640 360");
         }

@@ -228,6 +228,17 @@ public static class Play
         Drag(device, yaw / DEGREES_PER_PIXEL, -pitch / PITCH_DEGREES_PER_PIXEL);
     }
 
+    /// <summary>
+    /// Aims at a point of a moving creature (given as its own position is, in map coordinates) where it will be when a
+    /// tap lands, two frames on.
+    /// </summary>
+    public static void AimAhead(Device device, dynamic creature, float x, float y, float z)
+    {
+        dynamic world = World(device);
+        float lead = 1.5f / 30f;
+        Aim(device, x + creature.velocity.x * lead + world.centerAxis.x, y, z + creature.velocity.z * lead + world.centerAxis.z);
+    }
+
     // A drag that begins beside the game view's middle (so that a short one is no tap), slow enough that no frame
     // turns the camera by more than it takes.
     private static void Drag(Device device, float pixelsX, float pixelsY)

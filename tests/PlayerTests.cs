@@ -330,11 +330,9 @@ public class PlayerTests : GameTest
                     device.Do("stick 1 0 6");
                     continue;
                 }
-                // A free hand reaches 5 m from the eyes; the tap lands two frames on, where the running mount will be.
+                // A free hand reaches 5 m from the eyes.
                 dynamic box = mount.aabb;
-                float lead = 1.5f / 30f;
-                Play.Aim(device, (box.minX + box.maxX) / 2f + mount.velocity.x * lead + world.centerAxis.x, (box.minY + box.maxY) / 2f,
-                    (box.minZ + box.maxZ) / 2f + mount.velocity.z * lead + world.centerAxis.z);
+                Play.AimAhead(device, mount, (box.minX + box.maxX) / 2f, (box.minY + box.maxY) / 2f, (box.minZ + box.maxZ) / 2f);
                 device.Do(distance > 4f ? "stick 0 1 " + (int)(distance * 6f) : "touch 640 360");
             }
             Assert.True(player.isRiding, "mount " + mount.pos + " player " + player.pos);
