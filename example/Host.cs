@@ -12,7 +12,8 @@ using UnityEngine;
 ///   type Type[#n].field T text typed into that UIInput field
 ///   key Name              a key press (KeyCode name, e.g. Escape)
 ///   wait N                N frames; "wait loaded": until the world has loaded
-///   look                  what the screen shows: each shown panel and its labels' text, and where the player is
+///   look                  what the screen shows: each shown panel, its icons' items and its labels' text, where the
+///                         player is and the creatures in view
 /// and in the game scene what a finger gives:
 ///   touch X Y [N]         a finger on the game view at screen point (X, Y), held N frames (1: a tap)
 ///   drag X1 Y1 X2 Y2 [N]  a finger moved across the game view over N frames
@@ -188,17 +189,20 @@ public static class Host
         return found[index];
     }
 
-    // Nothing is drawn: the screen is told as the shown panels (NewUIBase screens, and the game's scripts that show
-    // some text) and their labels.
+    // Nothing is drawn: the screen is told as the shown panels (NewUIBase screens, the map, the compass, and the game's
+    // scripts that show some text), the item that each of their icons shows and their labels; in a world, the creatures
+    // in view.
     private static void Look()
     {
         Assembly game = typeof(GlobalData).Assembly;
-        foreach (Component panel in Engine.FindAll<MonoBehaviour>().Where(c => c.GetType().Assembly == game && c.gameObject.activeInHierarchy))
+        foreach (Component panel in Engine.FindAll<MonoBehaviour>().Where(c => IsPanel(c.transform) && c.GetType().Assembly == game && c.gameObject.activeInHierarchy))
         {
-            List<string> texts = panel.GetComponents<UILabel>().Concat(Labels(panel.transform))
+            List<string> texts = panel.GetComponents<UISprite>().Concat(Widgets<UISprite>(panel.transform))
+                .Where(icon => icon.enabled && icon.gameObject.activeInHierarchy).Select(ItemName).Where(name => name != null)
+                .Concat(panel.GetComponents<UILabel>().Concat(Widgets<UILabel>(panel.transform))
                 .Where(label => label.enabled && label.gameObject.activeInHierarchy && label.text.Length > 0)
-                .Select(label => label.name + ": " + label.text).ToList();
-            if (texts.Count > 0 || panel is NewUIBase)
+                .Select(label => label.name + ": " + label.text)).ToList();
+            if (texts.Count > 0 || panel is NewUIBase || panel is MapCon || panel is Compass)
             {
                 Console.WriteLine("[" + panel.GetType().Name + "] " + string.Join(" | ", texts));
             }
@@ -217,20 +221,53 @@ public static class Host
             }
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down, at {5}",
                 feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x, aim));
+            List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(c))
+                .OrderBy(c => (c.pos - world.obleTro_Man.pos).magnitude)
+                .Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m", c.animalType, (c.pos - world.obleTro_Man.pos).magnitude)).ToList();
+            if (creatures.Count > 0)
+            {
+                Console.WriteLine("[Creatures] " + string.Join(" | ", creatures));
+            }
         }
     }
 
-    private static IEnumerable<UILabel> Labels(Transform parent)
+    // The name of the item whose icon the sprite shows, with the sprite's name; null for any other sprite.
+    private static string ItemName(UISprite icon)
+    {
+        int id = scene == "Game" && !string.IsNullOrEmpty(icon.spriteName) ? Array.IndexOf(MonoInstance<UIItemIconFactory>.instance.spriteNames, icon.spriteName) : -1;
+        return id > 0 && Item.itemPropertyList[id] != null ? icon.name + ": " + Item.itemPropertyList[id].description.name : null;
+    }
+
+    // Whether the creature's middle is on the screen with nothing between it and the camera.
+    private static bool IsInView(EntityLiving creature)
+    {
+        Vector3 middle = creature.pos + new Vector3(0f, creature.Height / 2f, 0f);
+        Vector3 view = Camera.mainCamera.WorldToViewportPoint(middle);
+        Vector3 eyes = Camera.mainCamera.transform.position;
+        float distance = (middle - eyes).magnitude;
+        PhysicsHelper.RayHitInfo hit;
+        return view.z > 0f && view.x >= 0f && view.x <= 1f && view.y >= 0f && view.y <= 1f
+            && (!PhysicsHelper.RayCast(new Ray(eyes, middle - eyes), out hit, distance, distance, false, true) || hit.blockEntityUnion.entity == creature);
+    }
+
+    // An object that holds a game script and no widget is a panel of its own; a game script on a widget (such as an
+    // icon's tap event) is told with the panel above it.
+    private static bool IsPanel(Transform t)
+    {
+        return t.GetComponent<UIWidget>() == null && t.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == typeof(GlobalData).Assembly);
+    }
+
+    private static IEnumerable<T> Widgets<T>(Transform parent) where T : Component
     {
         foreach (Transform child in parent)
         {
-            if (child.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == typeof(GlobalData).Assembly))
+            if (IsPanel(child))
             {
                 continue;
             }
-            foreach (UILabel label in child.GetComponents<UILabel>().Concat(Labels(child)))
+            foreach (T widget in child.GetComponents<T>().Concat(Widgets<T>(child)))
             {
-                yield return label;
+                yield return widget;
             }
         }
     }

@@ -539,7 +539,7 @@ public static class Scenes
         return compass;
     }
 
-    // The package screen: seven tabs (items first) and the crafting list.
+    // The package screen: seven tabs (items first), the craft button and the crafting list.
     private static NewUIPackage Package(GameObject root)
     {
         NewUIPackage package = Panel<NewUIPackage>(root, "Package", false);
@@ -569,6 +569,8 @@ public static class Scenes
             tabHolder.tabButtons[i] = button.gameObject.AddComponent<UISprite>();
         }
         package.tabHolder = tabHolder;
+        // Beside the tabs, the craft button: the recipes made by hand.
+        Panel<UIButton>(package.objTabs, "Craft", true).onClick.Add(new EventDelegate(package.ShowCraftingByHand));
 
         package.craftList = Panel<UIScrollView>(package.objCrafting, "CraftList", true);
         package.craftFirstItemPos = Child(package.objCrafting, "CraftFirstItemPos").transform;

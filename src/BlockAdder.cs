@@ -149,8 +149,8 @@ public class BlockAdder
                         Vector3 playerPos = MonoInstance<World>.instance.obleTro_Man.pos;
                         int subX = worldX - MonoInstance<World>.instance.centerAxis.x;
                         int subZ = worldZ - MonoInstance<World>.instance.centerAxis.z;
-                        float subPlayerX = subX - playerPos.x;
-                        float subPlayerZ = subZ - playerPos.z;
+                        float subPlayerX = subX + 0.5f - playerPos.x;
+                        float subPlayerZ = subZ + 0.5f - playerPos.z;
                         if (Mathf.Abs(subPlayerX) > Mathf.Abs(subPlayerZ))
                         {
                             metaData = subPlayerX > 0 ? 4 : 3;

@@ -393,6 +393,11 @@ public class InputHandler : MonoBehaviour
 			} else {
 				player.velocity.x = 0;
 				player.velocity.z = 0;
+				// Let go on a ladder, the player stays where he is; off it, he falls.
+				player.isInLadder = GetInBlock() == BlockType.Ladder;
+				if (player.isInLadder) {
+					player.velocity.y = 0;
+				}
 			}
 		} else if (isMovable) {
 			BlockType inBlock = GetInBlock();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The package screen: its tabs (items, food, flowers, furniture, tools, mounts, skills) when opened from the HUD,
-/// or the recipe list when opened at a crafting table.
+/// and the recipe list: from its craft button the recipes that need no crafting table, at a crafting table all.
 /// </summary>
 public class NewUIPackage : NewUIBase
 {
@@ -23,6 +23,7 @@ public class NewUIPackage : NewUIBase
 
     private ItemConverter itemConverter;
     private Compound[] craftCompounds;
+    private Compound[] tableCompounds;
     private bool hasInstanceCraftItem;
 
     /// <summary>
@@ -103,17 +104,17 @@ public class NewUIPackage : NewUIBase
                 count++;
             }
         }
-        craftCompounds = new Compound[count];
+        tableCompounds = new Compound[count];
         count = 0;
         for (int i = 0; i < CompundTable.availableCompounds.Count; i++)
         {
             if (!CompundTable.availableCompounds[i].needFurnance && !CompundTable.availableCompounds[i].needOven)
             {
-                craftCompounds[count++] = CompundTable.availableCompounds[i];
+                tableCompounds[count++] = CompundTable.availableCompounds[i];
             }
         }
 
-        uiItemCraftEntrys = new NewUIItemCraftEntry[craftCompounds.Length];
+        uiItemCraftEntrys = new NewUIItemCraftEntry[tableCompounds.Length];
         for (int i = 0; i < uiItemCraftEntrys.Length; i++)
         {
             GameObject go = NGUITools.AddChild(craftList.gameObject, prefabCraftItem);
@@ -127,6 +128,8 @@ public class NewUIPackage : NewUIBase
     {
         for (int i = 0; i < uiItemCraftEntrys.Length; i++)
         {
+            NGUITools.SetActive(uiItemCraftEntrys[i].gameObject, i < craftCompounds.Length);
+            if (i >= craftCompounds.Length) continue;
             Compound compound = craftCompounds[i];
             uiItemCraftEntrys[i].imgIcon.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[compound.itemTo];
             uiItemCraftEntrys[i].txtNum.text = (itemConverter.GetCanConvertCompoundCount(compound) * compound.itemToCount).ToString();
@@ -203,11 +206,25 @@ public class NewUIPackage : NewUIBase
     /// </summary>
     public void ShowCrafting()
     {
+        ShowRecipes(true);
+    }
+
+    /// <summary>
+    /// The craft button of the package screen: the recipes that need no crafting table.
+    /// </summary>
+    public void ShowCraftingByHand()
+    {
+        ShowRecipes(false);
+    }
+
+    private void ShowRecipes(bool atCraftingTable)
+    {
         base.Show();
         NGUITools.SetActive(objTabs, false);
         NGUITools.SetActive(objCrafting, true);
         itemConverter = new ItemConverter(MonoInstance<World>.instance.itemPackage);
         InstanceCraftItems();
+        craftCompounds = System.Array.FindAll(tableCompounds, compound => atCraftingTable || !compound.needCraftingTable);
         itemConverter.SortCompounds(craftCompounds);
         craftListSelect = -1;
         RefreshCraftList();

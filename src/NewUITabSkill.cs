@@ -13,6 +13,8 @@ public class NewUITabSkill : MonoBehaviour
     public UILabel txtDescription;
     public UISkillButtonEvent currentSkill;
 
+    private bool isStarted;
+
     public void HandleSkillEvent(UISkillButtonEvent skillButton)
     {
         MonoInstance<AudioManager>.instance.PlayButtonSound();
@@ -45,9 +47,16 @@ public class NewUITabSkill : MonoBehaviour
         Refresh();
     }
 
+    // The first time the tab shows, its skill entries wake after it: it is filled once they have, at Start.
+    private void Start()
+    {
+        isStarted = true;
+        Refresh();
+    }
+
     private void OnEnable()
     {
-        if (MonoInstance<World>.instance.obleTro_Man == null) return;
+        if (!isStarted || MonoInstance<World>.instance.obleTro_Man == null) return;
 
         Refresh();
     }

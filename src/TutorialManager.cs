@@ -39,9 +39,6 @@ public class TutorialManager : MonoInstance<TutorialManager>
     // Ticks of growth that ripen the planted wheat at once.
     private const int RIPEN_TICKS = 1000;
 
-    // Where the lesson's crafting table stands from the player's feet: in front of him as he starts.
-    private static readonly Vector3i tableOffset = new Vector3i(1, 0, 2);
-
     private static readonly Vector3i[] grassOffsets =
     {
         new Vector3i(-1, 0, -1), new Vector3i(-1, 0, 0), new Vector3i(-1, 0, 1), new Vector3i(0, 0, -1),
@@ -169,9 +166,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
                 break;
             case Step.CraftPlanks:
                 package.AddItem(Block.wood.blockID, 2);
-                // Recipes are made at a crafting table: one stands in front of the player.
-                SetBlock(world.obleTro_Map, GetPlayerBlock() + tableOffset, BlockType.CraftingTable);
-                ShowStepMessage("Here is some wood. Tap the crafting table in front of you and craft wood planks from it.");
+                ShowStepMessage("Here is some wood. Open your package, tap Craft and make wood planks from it.");
                 break;
             case Step.CraftTable:
                 ShowStepMessage("Now craft a crafting table from four wood planks.");
@@ -185,6 +180,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
                 break;
             case Step.DigGrass:
                 PlaceGrassAroundPlayer();
+                LookAtGrass();
                 fullDropProbability = true;
                 mockInput.TouchPosition = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
                 mockInput.TouchType = MockInput.InputType.Down;
@@ -277,6 +273,26 @@ public class TutorialManager : MonoInstance<TutorialManager>
                 grassPositions.Add(p);
             }
         }
+    }
+
+    // The camera turns to the laid grass nearest to where it looks, so that the finger in the middle of the screen digs
+    // that grass.
+    private void LookAtGrass()
+    {
+        Transform eyes = Camera.mainCamera.transform;
+        Vector3 nearest = eyes.forward;
+        float bestDot = -1f;
+        for (int i = 0; i < grassPositions.Count; i++)
+        {
+            Vector3 direction = ((Vector3)(grassPositions[i] - MonoInstance<World>.instance.centerAxis) + new Vector3(0.5f, 0.3f, 0.5f) - eyes.position).normalized;
+            float dot = Vector3.Dot(direction, eyes.forward);
+            if (dot > bestDot)
+            {
+                bestDot = dot;
+                nearest = direction;
+            }
+        }
+        eyes.parent.rotation = Quaternion.LookRotation(nearest);
     }
 
     private void PlaceFarmlandBesidePlayer()

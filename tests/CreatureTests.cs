@@ -168,9 +168,15 @@ public class CreatureTests : GameTest
             device.Do("tap GameSceneController.BtPause", "tap UIQuestCheckButtonEvent#0.ButtonClick", "tap UIQuestCheckButtonEvent#1.ButtonClick", "tap GameSceneController.OnResume");
             Assert.Equal(4, player.skillMgr_SM.Level);
 
+            // Opened the first time, the skill tab shows each skill's level, without an error.
             device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#6.ButtonClick");
             dynamic tab = device.Find("NewUITabSkill");
             Assert.Equal("3", tab.txtSkillPoint.text);
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Equal("0", device.Find("UISkillEntry#" + i).skillLevel.text);
+            }
+            Assert.DoesNotContain("Exception", device.Output);
             device.Do("tap UISkillButtonEvent#0.ButtonClick");
             Assert.Equal("[00ffb4]Damage: 0[f4e200]+4", tab.txtDescription.text);
             PressButton(device, "Learn");

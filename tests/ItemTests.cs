@@ -44,6 +44,66 @@ public class ItemTests : GameTest
     }
 
     [Fact]
+    public void APlayerCraftsATableByHandAndAtItTheFurnaceOvenChestAndPortalBase()
+    {
+        int[] feet;
+        int[] ahead;
+        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        {
+            dynamic package = Play.World(device).itemPackage;
+
+            // The package's craft button offers the recipes made by hand: planks from the starting wood, then a crafting
+            // table from them; the sword, made at a table, is not offered. Without planks left, no table is crafted.
+            device.Do("press UIPackageButtonEvent", "press UIButton#" + IndexOf(Play.All(device, "UIButton"), "Craft"));
+            Assert.True(device.Find("NewUIPackage").objCrafting.activeSelf);
+            Assert.Throws<InvalidOperationException>(() => CraftEntry(device, "Wood Sword"));
+            device.Do("look");
+            Assert.Contains("[NewUIItemCraftEntry] imgIcon: Crafting Table | txtNum: 0", device.Output);
+            Craft(device, "Wood Plank");
+            Craft(device, "Crafting Table");
+            Assert.Equal(0, package.GetItemCount(5));
+            Assert.Equal(0, package.GetItemCount(33));
+            Assert.Equal(1, package.GetItemCount(252));
+            Craft(device, "Crafting Table");
+            Assert.Equal(1, package.GetItemCount(252));
+            device.Do("tap NewUIPackage.HideUIPackage");
+
+            // At the placed table: the furnace and the oven from stone, the chest from planks, the portal base from stone
+            // and an amethyst, all gathered in the world. Each placed opens its screen.
+            int stone = package.GetItemCount(4);
+            package.AddItem(4, 20);
+            package.AddItem(33, 8);
+            package.AddItem(287, 1);
+            int[] side = { ahead[1], -ahead[0] };
+            Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
+            Play.Use(device, 252, cell(3, 0));
+            foreach (string name in new[] { "Furnace", "Oven", "Chest", "Portal Base" })
+            {
+                Craft(device, name);
+            }
+            device.Do("tap NewUIPackage.HideUIPackage");
+            Assert.Equal(stone, package.GetItemCount(4));
+            Assert.Equal(0, package.GetItemCount(33) + package.GetItemCount(287));
+            dynamic scene = device.Find("GameSceneController");
+            Play.Use(device, 253, cell(3, 1));
+            Assert.True(scene.uiConverter.gameObject.activeSelf);
+            Assert.True(scene.uiConverter.titleFurnance.enabled);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+            Play.Use(device, 241, cell(3, -1));
+            Assert.True(scene.uiConverter.gameObject.activeSelf);
+            Assert.True(scene.uiConverter.titleOven.enabled);
+            device.Do("tap NewUIConverter.HandleExitEvent");
+            Play.Use(device, 242, cell(2, 1));
+            Assert.True(scene.uiChest.gameObject.activeSelf);
+            device.Do("tap GameSceneController.HideChestInterface");
+            Play.Use(device, 250, cell(2, -1));
+            Assert.True(scene.uiPortal.gameObject.activeSelf);
+            device.Do("tap GameSceneController.HidePortalInterface");
+            Assert.True(scene.uiPlaying.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void ABlueprintIsUnlockedWithGemsOnlyWhenThePlayerHasThem()
     {
         int[] feet;

@@ -22,11 +22,7 @@ public class PlayerTests : GameTest
     private const int BED_FEET = 244;
     private const int FENCE = 245;
     private const int CHAIR = 9;
-    private const int OVEN = 241;
     private const int FENCE_GATE = 246;
-    private const int PORTAL_BASE = 250;
-    private const int CRAFTING_TABLE = 252;
-    private const int FURNACE = 253;
     private const int GOLD_ORE = 286;
 
     [Fact]
@@ -77,14 +73,21 @@ public class PlayerTests : GameTest
             device.Do("press UIPlayingJumpButtonEvent 20");
             Assert.True(player.pos.y > pool[1] + 0.5f);
 
-            // Walking on, out of the water and up the ladders onto the wall, which no jump reaches.
-            bool hasClimbed = false;
-            for (int i = 0; i < 20 && player.pos.y < feet[1] + 2; i++)
+            // Walking on, out of the water and up the ladders onto the wall, which no jump reaches. Let go halfway up,
+            // the player stays on the ladder where he is.
+            bool hasStayed = false;
+            for (int i = 0; i < 30 && player.pos.y < feet[1] + 2; i++)
             {
                 device.Do("stick 0 1 2");
-                hasClimbed |= player.isInLadder;
+                if (!hasStayed && player.isInLadder && player.pos.y > feet[1] + 0.5f)
+                {
+                    float held = player.pos.y;
+                    device.Do("wait 30");
+                    Assert.True(System.Math.Abs(held - player.pos.y) < 0.01f, held + " then " + player.pos.y);
+                    hasStayed = true;
+                }
             }
-            Assert.True(hasClimbed);
+            Assert.True(hasStayed);
             Assert.True(player.pos.y >= feet[1] + 2);
         }
     }
@@ -238,37 +241,23 @@ public class PlayerTests : GameTest
     {
         int[] feet;
         int[] ahead;
-        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        // The workstations' screens open in ItemTests.APlayerCraftsATableByHandAndAtItTheFurnaceOvenChestAndPortalBase.
+        // Facing any way but -x, the open ground ahead holds the cell on the player's +x side too.
+        Device device = Play.EnterOpenGround(out feet, out ahead);
+        while (ahead[0] == -1)
+        {
+            device.Dispose();
+            device = Play.EnterOpenGround(out feet, out ahead);
+        }
+        using (device)
         {
             dynamic world = Play.World(device);
-            foreach (int item in new[] { CHAIR, OVEN, CHEST, WOOD_DOOR, FENCE_GATE, PORTAL_BASE, CRAFTING_TABLE, FURNACE })
+            foreach (int item in new[] { CHAIR, CHEST, WOOD_DOOR, FENCE_GATE })
             {
                 world.itemPackage.AddItem(item, 10);
             }
             int[] side = { ahead[1], -ahead[0] };
             System.Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
-            dynamic scene = device.Find("GameSceneController");
-
-            // The crafting table, the furnace, the oven, the chest and the portal base open their screens.
-            Play.Use(device, CRAFTING_TABLE, cell(3, 0));
-            Assert.True(scene.uiPackage.gameObject.activeSelf);
-            Assert.True(scene.uiPackage.objCrafting.activeSelf);
-            device.Do("tap NewUIPackage.HideUIPackage");
-            Play.Use(device, FURNACE, cell(3, 1));
-            Assert.True(scene.uiConverter.gameObject.activeSelf);
-            Assert.True(scene.uiConverter.titleFurnance.enabled);
-            device.Do("tap NewUIConverter.HandleExitEvent");
-            Play.Use(device, OVEN, cell(3, -1));
-            Assert.True(scene.uiConverter.gameObject.activeSelf);
-            Assert.True(scene.uiConverter.titleOven.enabled);
-            device.Do("tap NewUIConverter.HandleExitEvent");
-            Play.Use(device, CHEST, cell(2, 1));
-            Assert.True(scene.uiChest.gameObject.activeSelf);
-            device.Do("tap GameSceneController.HideChestInterface");
-            Play.Use(device, PORTAL_BASE, cell(2, -1));
-            Assert.True(scene.uiPortal.gameObject.activeSelf);
-            device.Do("tap GameSceneController.HidePortalInterface");
-            Assert.True(scene.uiPlaying.gameObject.activeSelf);
 
             // A door opens and closes; so does a fence gate; a chair turns round and back.
             int[] door = cell(2, 0);
@@ -299,6 +288,11 @@ public class PlayerTests : GameTest
                 }
                 Assert.Equal(before, Play.MetaAt(device, at[0], at[1], at[2]));
             }
+
+            // A chest placed on the player's +x side, as he stands in the middle of his cell, faces him.
+            int[] east = { feet[0] + 1, feet[1], feet[2] };
+            Play.Place(device, CHEST, east);
+            Assert.Equal(FacingMeta(east, feet), Play.MetaAt(device, east[0], east[1], east[2]));
 
             // An owned mount comes and is ridden from the mount button (no flying on it), and once left it is mounted
             // again with a tap.

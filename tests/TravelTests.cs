@@ -23,8 +23,9 @@ public class TravelTests : GameTest
             Play.EnterNewWorld(device, true);
             dynamic map = device.Find("MapCon");
             Assert.False(map.gameObject.activeSelf);
-            device.Do("tap NewUIPlaying.SwitchMap");
+            device.Do("tap NewUIPlaying.SwitchMap", "look");
             Assert.True(map.gameObject.activeSelf);
+            Assert.Contains("[MapCon]", device.Output);
             float yaw = map.cameraHolder.eulerAngles.y;
             float x = map.Campos.position.x;
             device.Do("drag 640 360 900 360 10");

@@ -248,11 +248,11 @@ public class WorldLifeTests : GameTest
             device.Do("tap S_MenuCrouseSelect.Show", "tap UISelectTutorialEntry#0.OnClick", "wait loaded", "wait 200");
             dynamic world = Play.World(device);
             Assert.True(world.isTutorial);
-            Assert.Equal("Here is some wood. Tap the crafting table in front of you and craft wood planks from it.", Message(device));
+            Assert.Equal("Here is some wood. Open your package, tap Craft and make wood planks from it.", Message(device));
 
-            // At the crafting table in front: planks, then a crafting table, which is placed on the ground.
+            // By hand, from the package: planks, then a crafting table, which is placed on the ground.
             int[] feet = Play.Feet(device);
-            Play.TouchBlock(device, feet[0] + 1, feet[1], feet[2] + 2);
+            device.Do("press UIPackageButtonEvent", "tap NewUIPackage.ShowCraftingByHand");
             TapCraft(device, WOOD_PLANK);
             device.Do("tap NewUIPackage.HandleCraftEvent", "tap NewUIPackage.HandleCraftEvent");
             Assert.Equal("Now craft a crafting table from four wood planks.", Message(device));
@@ -261,16 +261,15 @@ public class WorldLifeTests : GameTest
             Play.PutInHand(device, CRAFTING_TABLE);
             Play.TouchTop(device, feet[0] - 1, feet[1] - 1, feet[2] + 3);
             Assert.Equal("Here is a stick. Tap the crafting table and make a wood sword.", Message(device));
-            Play.TouchBlock(device, feet[0] + 1, feet[1], feet[2] + 2);
+            Play.TouchBlock(device, feet[0] - 1, feet[1], feet[2] + 3);
             TapCraft(device, WOOD_SWORD);
             device.Do("tap NewUIPackage.HandleCraftEvent", "tap NewUIPackage.HideUIPackage");
             Assert.Equal(1, world.itemPackage.GetItemCount(WOOD_SWORD));
 
-            // Grass grows around the player: a finger held on it digs it (after the lesson's own 3 s show).
+            // Grass grows around the player: the lesson's own finger, held for 3 s where the camera turns to, digs it.
             Assert.Equal("Hold your finger on the grass to dig it.", Message(device));
             device.Do("wait 100");
-            Play.Aim(device, feet[0] + 0.5f, feet[1] + 0.4f, feet[2] + 1.5f);
-            device.Do("touch 640 360 40");
+            Assert.Equal(CRAFTING_TABLE, Play.BlockAt(device, feet[0] - 1, feet[1], feet[2] + 3));
 
             // Wheat planted on the farmland beside the player ripens and is harvested.
             Assert.Equal("You found wheat seeds. Plant them on the farmland.", Message(device));
