@@ -222,8 +222,8 @@ public static class Host
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down, at {5}",
                 feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x, aim));
             List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(c))
-                .OrderBy(c => (c.pos - world.obleTro_Man.pos).magnitude)
-                .Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m", c.animalType, (c.pos - world.obleTro_Man.pos).magnitude)).ToList();
+                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude }).OrderBy(c => c.distance)
+                .Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m", c.kind, c.distance)).ToList();
             if (creatures.Count > 0)
             {
                 Console.WriteLine("[Creatures] " + string.Join(" | ", creatures));

@@ -74,9 +74,7 @@ public class ItemTests : GameTest
             package.AddItem(4, 20);
             package.AddItem(33, 8);
             package.AddItem(287, 1);
-            int[] side = { ahead[1], -ahead[0] };
-            Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
-            Play.Use(device, 252, cell(3, 0));
+            Play.Use(device, 252, Play.Ahead(feet, ahead, 3));
             foreach (string name in new[] { "Furnace", "Oven", "Chest", "Portal Base" })
             {
                 Craft(device, name);
@@ -85,18 +83,18 @@ public class ItemTests : GameTest
             Assert.Equal(stone, package.GetItemCount(4));
             Assert.Equal(0, package.GetItemCount(33) + package.GetItemCount(287));
             dynamic scene = device.Find("GameSceneController");
-            Play.Use(device, 253, cell(3, 1));
+            Play.Use(device, 253, Play.Ahead(feet, ahead, 3, 1));
             Assert.True(scene.uiConverter.gameObject.activeSelf);
             Assert.True(scene.uiConverter.titleFurnance.enabled);
             device.Do("tap NewUIConverter.HandleExitEvent");
-            Play.Use(device, 241, cell(3, -1));
+            Play.Use(device, 241, Play.Ahead(feet, ahead, 3, -1));
             Assert.True(scene.uiConverter.gameObject.activeSelf);
             Assert.True(scene.uiConverter.titleOven.enabled);
             device.Do("tap NewUIConverter.HandleExitEvent");
-            Play.Use(device, 242, cell(2, 1));
+            Play.Use(device, 242, Play.Ahead(feet, ahead, 2, 1));
             Assert.True(scene.uiChest.gameObject.activeSelf);
             device.Do("tap GameSceneController.HideChestInterface");
-            Play.Use(device, 250, cell(2, -1));
+            Play.Use(device, 250, Play.Ahead(feet, ahead, 2, -1));
             Assert.True(scene.uiPortal.gameObject.activeSelf);
             device.Do("tap GameSceneController.HidePortalInterface");
             Assert.True(scene.uiPlaying.gameObject.activeSelf);
@@ -154,7 +152,7 @@ public class ItemTests : GameTest
             device.Set("GlobalData.coins", 200);
             device.Set("GlobalData.gems", 4);
             int[] furnace = Play.Ahead(feet, ahead, 2);
-            int[] oven = { furnace[0] + ahead[1], furnace[1], furnace[2] - ahead[0] };
+            int[] oven = Play.Ahead(feet, ahead, 2, 1);
 
             // The furnace: the pickaxe's blueprint is bought for 200 coins, a second queue slot for 4 gems.
             Play.Use(device, 253, furnace);

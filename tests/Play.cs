@@ -126,11 +126,11 @@ public static class Play
     }
 
     /// <summary>
-    /// The cell on the ground the steps in front of the player.
+    /// The cell on the ground the steps in front of the player, and across cells to the side (x, z) = (ahead z, -ahead x).
     /// </summary>
-    public static int[] Ahead(int[] feet, int[] ahead, int steps)
+    public static int[] Ahead(int[] feet, int[] ahead, int steps, int across = 0)
     {
-        return new[] { feet[0] + steps * ahead[0], feet[1], feet[2] + steps * ahead[1] };
+        return new[] { feet[0] + steps * ahead[0] + across * ahead[1], feet[1], feet[2] + steps * ahead[1] - across * ahead[0] };
     }
 
     /// <summary>

@@ -185,8 +185,7 @@ public class PlayerTests : GameTest
             {
                 world.itemPackage.AddItem(item, 10);
             }
-            int[] side = { ahead[1], -ahead[0] };
-            System.Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
+            System.Func<int, int, int[]> cell = (forward, across) => Play.Ahead(feet, ahead, forward, across);
 
             // A chest faces the player; a cactus stands on sand, not on the chest.
             int[] chest = cell(3, 0);
@@ -256,8 +255,7 @@ public class PlayerTests : GameTest
             {
                 world.itemPackage.AddItem(item, 10);
             }
-            int[] side = { ahead[1], -ahead[0] };
-            System.Func<int, int, int[]> cell = (forward, across) => new[] { feet[0] + forward * ahead[0] + across * side[0], feet[1], feet[2] + forward * ahead[1] + across * side[1] };
+            System.Func<int, int, int[]> cell = (forward, across) => Play.Ahead(feet, ahead, forward, across);
 
             // A door opens and closes; so does a fence gate; a chair turns round and back.
             int[] door = cell(2, 0);
