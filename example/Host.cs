@@ -18,7 +18,9 @@ using UnityEngine;
 ///   touch X Y [N]         a finger on the game view at screen point (X, Y), held N frames (1: a tap)
 ///   drag X1 Y1 X2 Y2 [N]  a finger moved across the game view over N frames
 ///   stick DX DY [N]       the joystick held toward (DX, DY) (each -1 to 1) for N frames
-///   press Type[#n] [N]    a finger on that NGUI widget for N frames, then lifted (NGUI's OnPress, then OnClick)
+///   press Type[#n] [N]    a finger on that NGUI widget for N frames, then lifted (NGUI's OnPress, then OnClick); the
+///                         target may also be a game object's name, or Type[#n].field, the widget that field holds; a
+///                         widget that is not shown is not pressed
 ///   doubletap Type[#n]    two quick taps on that widget (the second also gives OnDoubleClick)
 ///   submit Type[#n].field Enter in that UIInput field
 ///   background            the app goes to the background (OnApplicationPause); foreground: it comes back
@@ -89,11 +91,18 @@ public static class Host
                 PressWidget(Find("JoyStick").gameObject, Point(words, 1) * STICK_RADIUS, Number(words, 3, 1), false);
                 break;
             case "press":
-                PressWidget(Find(words[1]).gameObject, Vector2.zero, Number(words, 2, 1), false);
-                break;
             case "doubletap":
-                PressWidget(Find(words[1]).gameObject, Vector2.zero, 1, false);
-                PressWidget(Find(words[1]).gameObject, Vector2.zero, 1, true);
+                GameObject widget = words[1].Contains('.') ? Field(words[1]) as GameObject ?? ((Component)Field(words[1])).gameObject : Find(words[1]).gameObject;
+                if (!widget.activeInHierarchy)
+                {
+                    Console.WriteLine(words[1] + " is not shown.");
+                    return;
+                }
+                PressWidget(widget, Vector2.zero, words[0] == "press" ? Number(words, 2, 1) : 1, false);
+                if (words[0] == "doubletap")
+                {
+                    PressWidget(widget, Vector2.zero, 1, true);
+                }
                 break;
             case "submit":
                 ((UIInput)Field(words[1])).Submit();
@@ -175,13 +184,18 @@ public static class Host
     }
 
     /// <summary>
-    /// The n-th instance of a game type (by its name or a base type's name) in the scene.
+    /// The n-th instance of a game type (by its name or a base type's name) in the scene, else the n-th game object of
+    /// that name (its transform).
     /// </summary>
     public static Component Find(string target)
     {
         string[] parts = target.Split('#');
         int index = parts.Length > 1 ? int.Parse(parts[1]) : 0;
         List<Component> found = Engine.FindAll<Component>().Where(c => IsNamed(c.GetType(), parts[0])).ToList();
+        if (found.Count == 0)
+        {
+            found = Engine.FindAll<Transform>().Where(t => t.name == parts[0]).ToList<Component>();
+        }
         if (index >= found.Count)
         {
             throw new ArgumentException("There is no " + target + " in scene " + scene);

@@ -45,6 +45,7 @@ public class UIPurchaseComfirmation : MonoBehaviour {
 
 	public void Hide() {
 		NGUITools.SetActive(gameObject, false);
+		NewUIPlaying._instance.money.SetActive(true);
 	}
 
 

@@ -842,6 +842,13 @@ public class World : MonoInstance<World>
             SetPendingPosition(new Vector3(GetFloat(player, "x"), GetFloat(player, "y"), GetFloat(player, "z")), false);
             obleTro_Man.SetHealth(GetFloat(player, "health"));
             obleTro_Man.skillMgr_SM.AddExperience(player.Get<NbtInt>("experience").Value);
+            byte[] skills = player.Get<NbtByteArray>("skills").Value;
+            obleTro_Man.skillMgr_SM.EnableDoubleJump = skills[0] == 1;
+            for (int i = 0; i < obleTro_Man.skillMgr_SM.combatNodes.Length; i++)
+            {
+                obleTro_Man.skillMgr_SM.combatNodes[i].level = skills[i + 1];
+            }
+            obleTro_Man.skillMgr_SM.currentRoute = player.Get<NbtInt>("magic").Value;
         }
 
         itemPackage.Clear();
@@ -933,6 +940,15 @@ public class World : MonoInstance<World>
             AddFloat(player, "z", playerPos.z);
             AddFloat(player, "health", obleTro_Man.GetHealth());
             player.Tags.Add(new NbtInt("experience", obleTro_Man.skillMgr_SM.experience));
+            // What was learned with it: the double jump, then each combat magic's level; and the magic shot.
+            byte[] skills = new byte[obleTro_Man.skillMgr_SM.combatNodes.Length + 1];
+            skills[0] = (byte)(obleTro_Man.skillMgr_SM.EnableDoubleJump ? 1 : 0);
+            for (int i = 0; i < obleTro_Man.skillMgr_SM.combatNodes.Length; i++)
+            {
+                skills[i + 1] = (byte)obleTro_Man.skillMgr_SM.combatNodes[i].level;
+            }
+            player.Tags.Add(new NbtByteArray("skills", skills));
+            player.Tags.Add(new NbtInt("magic", obleTro_Man.skillMgr_SM.currentRoute));
             file.RootTag.Tags.Add(player);
         }
 

@@ -107,7 +107,7 @@ public class CreatureTests : GameTest
             Assert.True(device.Find("NewUITabMount").ojLocked.activeSelf);
 
             // The horse costs 500 coins: with 100 the purchase is refused and the coin store opens instead.
-            PressButton(device, "Buy");
+            device.Do("press Buy");
             Assert.Equal("Buy this mount?", device.Find("UIPurchaseComfirmation").txtDescription.text);
             Assert.Equal("500", device.Find("UIPurchaseComfirmation").txtPriceBuy.text);
             device.Do("tap UIPurchaseComfirmation.OnComfirmBuy");
@@ -117,15 +117,17 @@ public class CreatureTests : GameTest
             device.Do("tap UIInAppPurchase.Hide");
 
             device.Set("GlobalData.coins", 600);
-            PressButton(device, "Buy");
+            device.Do("press Buy");
             device.Do("tap UIPurchaseComfirmation.OnComfirmBuy");
             Assert.True(device.Get("GlobalData.mountUnlockArray")[0]);
             Assert.Equal(100, device.Get("GlobalData.coins"));
             Assert.False(device.Find("NewUITabMount").ojLocked.activeSelf);
+            Assert.True(device.Find("NewUIPlaying").money.activeSelf);
+            Assert.Equal("100", device.Find("NewUIPlaying").txtCoin.text);
 
             // Fed a ripe wheat from the package, its favour grows by the wheat's favour increase.
             Assert.Equal(50f, (float)horse.summoningFavorability);
-            PressButton(device, "Feed");
+            device.Do("press Feed");
             Assert.True(device.Find("NewUITabMount").ojDialogFeed.activeSelf);
             device.Do("press UIMountFeedSelectEvent#0");
             Assert.Equal(60f, (float)horse.summoningFavorability);
@@ -179,15 +181,24 @@ public class CreatureTests : GameTest
             Assert.DoesNotContain("Exception", device.Output);
             device.Do("tap UISkillButtonEvent#0.ButtonClick");
             Assert.Equal("[00ffb4]Damage: 0[f4e200]+4", tab.txtDescription.text);
-            PressButton(device, "Learn");
+            device.Do("press Learn");
             device.Do("tap UISkillButtonEvent#3.ButtonClick");
-            PressButton(device, "Learn");
+            device.Do("press Learn");
             Assert.Equal("1", device.Find("UISkillEntry#0").skillLevel.text);
             Assert.Equal("1", device.Find("UISkillEntry#3").skillLevel.text);
             Assert.Equal("1", tab.txtSkillPoint.text);
             // The double jump has its one level: another point does not learn it again.
-            PressButton(device, "Learn");
+            device.Do("press Learn");
             Assert.Equal("1", tab.txtSkillPoint.text);
+            device.Do("tap NewUIPackage.HideUIPackage");
+
+            // Entered again, the world keeps what was learned and the points spent.
+            device.Do("tap GameSceneController.BackToTitle", "wait 5");
+            Play.EnterNewestWorld(device);
+            device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#6.ButtonClick");
+            Assert.Equal("1", device.Find("UISkillEntry#0").skillLevel.text);
+            Assert.Equal("1", device.Find("UISkillEntry#3").skillLevel.text);
+            Assert.Equal("1", device.Find("NewUITabSkill").txtSkillPoint.text);
             device.Do("tap NewUIPackage.HideUIPackage");
 
             Assert.True(JumpTwice(device) > 2f);
@@ -409,19 +420,6 @@ public class CreatureTests : GameTest
             names += projectile.name + " ";
         }
         return names;
-    }
-
-    // A finger on the NGUI button of that name: the scene names what it does.
-    private static void PressButton(Device device, string name)
-    {
-        for (int i = 0; ; i++)
-        {
-            if (device.Find("UIButton#" + i).gameObject.name == name)
-            {
-                device.Do("press UIButton#" + i);
-                return;
-            }
-        }
     }
 
     private static float Distance(dynamic a, dynamic b)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Xunit;
 
@@ -54,7 +53,7 @@ public class ItemTests : GameTest
 
             // The package's craft button offers the recipes made by hand: planks from the starting wood, then a crafting
             // table from them; the sword, made at a table, is not offered. Without planks left, no table is crafted.
-            device.Do("press UIPackageButtonEvent", "press UIButton#" + IndexOf(Play.All(device, "UIButton"), "Craft"));
+            device.Do("press UIPackageButtonEvent", "press Craft");
             Assert.True(device.Find("NewUIPackage").objCrafting.activeSelf);
             Assert.Throws<InvalidOperationException>(() => CraftEntry(device, "Wood Sword"));
             device.Do("look");
@@ -247,7 +246,7 @@ public class ItemTests : GameTest
             package.AddItem(286, 3);
             device.Set("GlobalData.coins", 100);
 
-            device.Do("press UIButton#" + IndexOf(Play.All(device, "UIButton"), "ShopButton"));
+            device.Do("press ShopButton");
             dynamic uiShop = device.Find("UIShop");
             Assert.True(uiShop.gameObject.activeSelf);
             Assert.False(device.Find("NewUIPlaying").gameObject.activeSelf);
@@ -394,17 +393,5 @@ public class ItemTests : GameTest
             }
         }
         throw new InvalidOperationException("No recipe " + name);
-    }
-
-    // The index, among the components, of the one on the game object of the name.
-    private static int IndexOf(IList components, string name)
-    {
-        for (int i = 0; ; i++)
-        {
-            if (((dynamic)components[i]).gameObject.name == name)
-            {
-                return i;
-            }
-        }
     }
 }
