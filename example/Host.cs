@@ -13,7 +13,7 @@ using UnityEngine;
 ///   key Name              a key press (KeyCode name, e.g. Escape)
 ///   wait N                N frames; "wait loaded": until the world has loaded
 ///   look                  what the screen shows: each shown panel, its icons' items and its labels' text, where the
-///                         player is and the creatures in view
+///                         player is and looks, and the creatures in view, how far and in which direction
 /// and in the game scene what a finger gives:
 ///   touch X Y [N]         a finger on the game view at screen point (X, Y), held N frames (1: a tap)
 ///   drag X1 Y1 X2 Y2 [N]  a finger moved across the game view over N frames
@@ -235,9 +235,12 @@ public static class Host
             }
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down, at {5}",
                 feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x, aim));
+            // Each creature's direction from the eyes to its middle, in the terms of the player's look.
+            Vector3 camera = Camera.mainCamera.transform.position;
             List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(c))
-                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude }).OrderBy(c => c.distance)
-                .Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m", c.kind, c.distance)).ToList();
+                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude, to = c.pos + new Vector3(0f, c.Height / 2f, 0f) - camera })
+                .OrderBy(c => c.distance).Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m, {2:0} degrees round, {3:0} down", c.kind, c.distance,
+                    (Math.Atan2(c.to.x, c.to.z) * 180.0 / Math.PI + 360.0) % 360.0, -Math.Atan2(c.to.y, Math.Sqrt(c.to.x * c.to.x + c.to.z * c.to.z)) * 180.0 / Math.PI)).ToList();
             if (creatures.Count > 0)
             {
                 Console.WriteLine("[Creatures] " + string.Join(" | ", creatures));

@@ -114,8 +114,9 @@ public class TravelTests : GameTest
             device.Do("press UIPlayingItemButtonEvent#1");
             Play.TouchTop(device, far[0], far[1], far[2]);
             Assert.True(portal.gameObject.activeSelf);
-            device.Do("tap UIPortal.ChangePortalState", "type UIPortal.inputField Home", "submit UIPortal.inputField",
-                "tap GameSceneController.HidePortalInterface");
+            device.Do("tap UIPortal.ChangePortalState", "type UIPortal.inputField Home", "submit UIPortal.inputField");
+            Assert.Equal("Home", portal.inputField.label.text);
+            device.Do("tap GameSceneController.HidePortalInterface");
             Assert.Equal(1, Play.MetaAt(device, far[0], far[1], far[2]));
             Assert.Equal(2, world.itemPackage.GetItemCount(AMETHYST));
 

@@ -113,7 +113,7 @@ public class UIInput : MonoBehaviour
         EventDelegate.Execute(onSubmit);
     }
 
-    // Typing or setting a new value runs the onChange callbacks, as NGUI does.
+    // Typing or setting a new value shows it in the label and runs the onChange callbacks, as NGUI does.
     public string value
     {
         get { return text; }
@@ -122,6 +122,10 @@ public class UIInput : MonoBehaviour
             if (text != value)
             {
                 text = value;
+                if (label != null)
+                {
+                    label.text = value;
+                }
                 EventDelegate.Execute(onChange);
             }
         }
