@@ -71,7 +71,11 @@ public class CreatureTests : GameTest
             {
                 Hit(device, creature);
             }
-            Assert.True(creature.IsDead);
+            // One that fled where the player cannot follow lives: the job is played in another world.
+            if (!creature.IsDead)
+            {
+                throw new OutOfReach("The creature fled out of reach.");
+            }
 
             // It drops its item where it died; the item goes into the package when the player comes to it.
             device.Do("wait 60");
