@@ -92,7 +92,8 @@ public static class Host
                 break;
             case "press":
             case "doubletap":
-                GameObject widget = words[1].Contains('.') ? Field(words[1]) as GameObject ?? ((Component)Field(words[1])).gameObject : Find(words[1]).gameObject;
+                object target = words[1].Contains('.') ? Field(words[1]) : Find(words[1]);
+                GameObject widget = target as GameObject ?? ((Component)target).gameObject;
                 if (!widget.activeInHierarchy)
                 {
                     Console.WriteLine(words[1] + " is not shown.");
@@ -238,7 +239,7 @@ public static class Host
             // Each creature's direction from the eyes to its middle, in the terms of the player's look.
             Vector3 camera = Camera.mainCamera.transform.position;
             List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(c))
-                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude, to = c.pos + new Vector3(0f, c.Height / 2f, 0f) - camera })
+                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude, to = Middle(c) - camera })
                 .OrderBy(c => c.distance).Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m, {2:0} degrees round, {3:0} down", c.kind, c.distance,
                     (Math.Atan2(c.to.x, c.to.z) * 180.0 / Math.PI + 360.0) % 360.0, -Math.Atan2(c.to.y, Math.Sqrt(c.to.x * c.to.x + c.to.z * c.to.z)) * 180.0 / Math.PI)).ToList();
             if (creatures.Count > 0)
@@ -255,10 +256,15 @@ public static class Host
         return id > 0 && Item.itemPropertyList[id] != null ? icon.name + ": " + Item.itemPropertyList[id].description.name : null;
     }
 
+    private static Vector3 Middle(EntityLiving creature)
+    {
+        return creature.pos + new Vector3(0f, creature.Height / 2f, 0f);
+    }
+
     // Whether the creature's middle is on the screen with nothing between it and the camera.
     private static bool IsInView(EntityLiving creature)
     {
-        Vector3 middle = creature.pos + new Vector3(0f, creature.Height / 2f, 0f);
+        Vector3 middle = Middle(creature);
         Vector3 view = Camera.mainCamera.WorldToViewportPoint(middle);
         Vector3 eyes = Camera.mainCamera.transform.position;
         float distance = (middle - eyes).magnitude;
