@@ -369,6 +369,7 @@ public static class Scenes
                     entity.damage = 2f;
                     break;
                 case AnimalType.werewolf:
+                case AnimalType.vampire:
                 case AnimalType.dragon:
                     entity.livingType = EntityLivingType.Monster;
                     entity.maxHealth = 100f;
@@ -419,7 +420,15 @@ public static class Scenes
             case AnimalType.werewolf:
                 return prefab.AddComponent<EntityWerewolf>();
             case AnimalType.vampire:
-                return prefab.AddComponent<EntityVampire>();
+                EntityVampire vampire = prefab.AddComponent<EntityVampire>();
+                vampire.magicSpawnPosition = MagicSpawnPos(prefab);
+                vampire.healthLinePercentage = 50f;
+                vampire.magicAttackRadius = 25f;
+                vampire.magicHitTime = 0.3f;
+                vampire.magicAttackDuration = 0.9f;
+                vampire.magicCooltime = 3f;
+                vampire.crawlSpeed = 4f;
+                return vampire;
             case AnimalType.dragon:
                 EntityDragon dragon = prefab.AddComponent<EntityDragon>();
                 dragon.magicSpawnPosition = MagicSpawnPos(prefab);

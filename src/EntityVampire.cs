@@ -47,6 +47,12 @@ public class EntityVampire : EntityBoss {
         wrSelector.AddChildNode(bevIdle, 1);
     }
     
+    // Below its health line the vampire flies: gravity no longer holds it as it wanders in the air and casts.
+    protected override void UpdateEntity(float deltaTime) {
+        isGravity = GetHealth() >= healthLinePercentage * maxHealth / 100.0f;
+        base.UpdateEntity(deltaTime);
+    }
+
     public override void MoveEntity(float x, float y, float z) {
         float dt = UnityEngine.Time.deltaTime;
         x += pushVelocity[0] * dt;

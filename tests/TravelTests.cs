@@ -157,32 +157,52 @@ public class TravelTests : GameTest
             Assert.True(world.isInBossStage);
             Assert.Equal(0, world.itemPackage.GetItemCount(AMETHYST));
 
-            // Flying, the player comes near the boss and strikes it with the sword until it dies.
+            // With the points of his level the player learns the fireball to its third level. Flying a few steps from the
+            // boss, above it while it walks, out of reach of its bite, he shoots fireballs at it until it dies; below its
+            // health line it flies, and casts its magic at him.
             int[] arena = Play.Feet(device);
             dynamic player = world.obleTro_Man;
             dynamic boss = world.obleTro_BossEsse;
-            Play.PutInHand(device, WOOD_SWORD);
-            device.Do("doubletap UIPlayingFlyButtonEvent");
-            for (int i = 0; i < 500 && !boss.IsDead; i++)
+            float ground = boss.pos.y;
+            float highest = ground;
+            bool isHurtByMagic = false;
+            device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#6.ButtonClick", "tap UISkillButtonEvent#0.ButtonClick",
+                "press Learn", "press Learn", "press Learn", "tap NewUIPackage.HideUIPackage", "doubletap UIPlayingFlyButtonEvent");
+            for (int i = 0; i < 500 && !boss.IsDead && !player.IsDead; i++)
             {
+                bool isFlying = boss.GetHealth() < boss.healthLinePercentage * boss.maxHealth / 100f;
+                float health = player.GetHealth();
                 float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
-                Play.Aim(device, boss.pos.x + world.centerAxis.x, boss.pos.y + 1f, boss.pos.z + world.centerAxis.z);
-                if (player.pos.y < boss.pos.y + 1f)
+                // Up or down to the height he keeps (not after it as it leaps), at the speed he flies up and down.
+                float rise = boss.pos.y + (isFlying ? 0f : 3f) - player.pos.y;
+                if ((boss.isGrounded || isFlying) && System.Math.Abs(rise) > 0.5f)
                 {
-                    device.Do("press UIPlayingJumpButtonEvent 4");
+                    device.Do((rise > 0f ? "press UIPlayingJumpButtonEvent " : "press UIPlayingDownButtonEvent ") + (int)(System.Math.Abs(rise) * 12f + 1f));
                 }
-                else if (player.pos.y > boss.pos.y + 2f)
+                if (distance < 4f || distance > 9f)
                 {
-                    device.Do("press UIPlayingDownButtonEvent 4");
+                    // Back from it or on toward it, looking straight ahead so that he keeps his height.
+                    Play.Aim(device, boss.pos.x + world.centerAxis.x, (float)device.Get("UnityEngine.Camera.mainCamera").transform.position.y, boss.pos.z + world.centerAxis.z);
+                    device.Do((distance < 4f ? "stick 0 -1 " : "stick 0 1 ") + (int)(System.Math.Abs(distance - 6f) * 6f + 1f));
                 }
-                // Too near, he also steps back and aside (a wall may stand behind him).
-                device.Do(distance < 3f ? "touch 640 360" : "stick 0 1 3");
-                if (distance < 1.5f)
+                else if (isFlying && boss.pos.y < ground + 1.5f)
                 {
-                    device.Do("stick 1 -1 2");
+                    // Once it flies he lets it rise before he shoots on.
+                    device.Do("wait 5");
                 }
+                else
+                {
+                    // Where it will be when the fireball comes.
+                    float lead = distance / 15f + 0.2f;
+                    Play.Aim(device, boss.pos.x + boss.velocity.x * lead + world.centerAxis.x, boss.pos.y + 0.9f, boss.pos.z + boss.velocity.z * lead + world.centerAxis.z);
+                    device.Do("press UIPlayingMagicButtonEvent");
+                }
+                highest = System.Math.Max(highest, (float)boss.pos.y);
+                isHurtByMagic |= isFlying && player.GetHealth() <= health - boss.damage;
             }
             Assert.True(boss.IsDead);
+            Assert.True(highest > ground + 1.5f);
+            Assert.True(isHurtByMagic);
 
             // Landed where it fell, the player picks up its sure drop, an amethyst.
             device.Do("wait 10");
