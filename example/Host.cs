@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -6,14 +7,14 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Plays the part of Unity's player: builds a scene's objects when the game loads it, runs frames, and turns
-/// command-line input into what the device would deliver:
+/// Plays the part of Unity's player: builds a scene's objects when the game loads it, runs frames, and turns the
+/// start's commands (its arguments, or else the lines of standard input) into what the device would deliver:
 ///   tap Type[#n].Method   the button handler that NGUI would call on the n-th (from 0) instance of Type
 ///   type Type[#n].field T text typed into that UIInput field
 ///   key Name              a key press (KeyCode name, e.g. Escape)
 ///   wait N                N frames; "wait loaded": until the world has loaded
 ///   look                  what the screen shows: each shown panel, its icons' items and its labels' text, where the
-///                         player is and looks, and the creatures in view, how far and in which direction
+///                         player is and looks, and the creatures and items in view, how far and in which direction
 /// and in the game scene what a finger gives:
 ///   touch X Y [N]         a finger on the game view at screen point (X, Y), held N frames (1: a tap)
 ///   drag X1 Y1 X2 Y2 [N]  a finger moved across the game view over N frames
@@ -34,6 +35,9 @@ public static class Host
     // How far from its centre (in pixels) the joystick is held, and how long the world may take to load.
     private const float STICK_RADIUS = 60f;
     private const int MAX_LOAD_FRAMES = 3000;
+
+    // The middle of an item lying on the ground, above where it rests.
+    private static readonly Vector3 ITEM_MIDDLE = new Vector3(0f, 0.25f, 0f);
 
     private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
@@ -236,15 +240,22 @@ public static class Host
             }
             Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[Player] at {0:0.0}, {1:0.0}, {2:0.0} | looking {3:0} degrees round, {4:0} down, at {5}",
                 feet.x, feet.y, feet.z, eyes.y, eyes.x > 180f ? eyes.x - 360f : eyes.x, aim));
-            // Each creature's direction from the eyes to its middle, in the terms of the player's look.
-            Vector3 camera = Camera.mainCamera.transform.position;
-            List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(c))
-                .Select(c => new { kind = c.animalType, distance = (c.pos - world.obleTro_Man.pos).magnitude, to = Middle(c) - camera })
-                .OrderBy(c => c.distance).Select(c => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0} m, {2:0} degrees round, {3:0} down", c.kind, c.distance,
-                    (Math.Atan2(c.to.x, c.to.z) * 180.0 / Math.PI + 360.0) % 360.0, -Math.Atan2(c.to.y, Math.Sqrt(c.to.x * c.to.x + c.to.z * c.to.z)) * 180.0 / Math.PI)).ToList();
+            // The creatures and the items lying in view, nearest first, as FallObjectController keeps the items.
+            List<string> creatures = Engine.FindAll<EntityLiving>().Where(c => c.gameObject.activeInHierarchy && !c.IsDead && IsInView(Middle(c), c))
+                .OrderBy(c => (c.pos - world.obleTro_Man.pos).magnitude).Select(c => c.animalType + " " + Whereabouts(c.pos, Middle(c))).ToList();
+            IList lying = (IList)typeof(FallObjectController).GetField("fallObjects", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MonoInstance<FallObjectController>.instance);
+            Type fallObject = lying.GetType().GetGenericArguments()[0];
+            List<string> items = lying.Cast<object>()
+                .Select(o => new { at = ((GameObject)fallObject.GetField("gameObject").GetValue(o)).transform.position, id = (int)fallObject.GetField("id").GetValue(o) })
+                .Where(o => IsInView(o.at + ITEM_MIDDLE, null)).OrderBy(o => (o.at - world.obleTro_Man.pos).magnitude)
+                .Select(o => Item.itemPropertyList[o.id].description.name + " " + Whereabouts(o.at, o.at + ITEM_MIDDLE)).ToList();
             if (creatures.Count > 0)
             {
                 Console.WriteLine("[Creatures] " + string.Join(" | ", creatures));
+            }
+            if (items.Count > 0)
+            {
+                Console.WriteLine("[Items] " + string.Join(" | ", items));
             }
         }
     }
@@ -261,16 +272,24 @@ public static class Host
         return creature.pos + new Vector3(0f, creature.Height / 2f, 0f);
     }
 
-    // Whether the creature's middle is on the screen with nothing between it and the camera.
-    private static bool IsInView(EntityLiving creature)
+    // How far a thing stands from the player's feet, and in which direction from the eyes its middle is, in the terms
+    // of the player's look.
+    private static string Whereabouts(Vector3 pos, Vector3 middle)
     {
-        Vector3 middle = Middle(creature);
-        Vector3 view = Camera.mainCamera.WorldToViewportPoint(middle);
+        Vector3 to = middle - Camera.mainCamera.transform.position;
+        return string.Format(CultureInfo.InvariantCulture, "{0:0.0} m, {1:0} degrees round, {2:0} down", (pos - MonoInstance<World>.instance.obleTro_Man.pos).magnitude,
+            (Math.Atan2(to.x, to.z) * 180.0 / Math.PI + 360.0) % 360.0, -Math.Atan2(to.y, Math.Sqrt(to.x * to.x + to.z * to.z)) * 180.0 / Math.PI);
+    }
+
+    // Whether the point is on the screen with nothing between it and the camera but the creature it is the middle of.
+    private static bool IsInView(Vector3 point, EntityLiving creature)
+    {
+        Vector3 view = Camera.mainCamera.WorldToViewportPoint(point);
         Vector3 eyes = Camera.mainCamera.transform.position;
-        float distance = (middle - eyes).magnitude;
+        float distance = (point - eyes).magnitude;
         PhysicsHelper.RayHitInfo hit;
         return view.z > 0f && view.x >= 0f && view.x <= 1f && view.y >= 0f && view.y <= 1f
-            && (!PhysicsHelper.RayCast(new Ray(eyes, middle - eyes), out hit, distance, distance, false, true) || hit.blockEntityUnion.entity == creature);
+            && (!PhysicsHelper.RayCast(new Ray(eyes, point - eyes), out hit, distance, distance, false, true) || creature != null && hit.blockEntityUnion.entity == creature);
     }
 
     // An object that holds a game script and no widget is a panel of its own; a game script on a widget (such as an
