@@ -188,7 +188,7 @@ public class ItemTests : GameTest
             Play.Press(device, converter.uiQueueEntrys[0].imgBt);
             Assert.Equal(bread + 1, package.GetItemCount(306));
             device.Do("tap NewUIConverter.HandleExitEvent");
-            Play.TouchTop(device, furnace[0], furnace[1], furnace[2]);
+            Play.Open(device, furnace);
             Assert.True(converter.titleFurnance.enabled);
             int pickaxes = package.GetItemCount(291);
             Play.Press(device, converter.uiQueueEntrys[0].imgBt);

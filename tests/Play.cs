@@ -122,7 +122,19 @@ public static class Play
     {
         Place(device, item, cell);
         device.Do("press UIPlayingItemButtonEvent#1");
-        TouchTop(device, cell[0], cell[1], cell[2]);
+        Open(device, cell);
+    }
+
+    /// <summary>
+    /// Taps the top of the block at the cell with what is in hand until its screen hides the playing HUD: again when a
+    /// creature that passed in between took the tap.
+    /// </summary>
+    public static void Open(Device device, int[] cell)
+    {
+        for (int i = 0; i < 3 && device.Find("NewUIPlaying").gameObject.activeSelf; i++)
+        {
+            TouchTop(device, cell[0], cell[1], cell[2]);
+        }
     }
 
     /// <summary>

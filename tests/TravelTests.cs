@@ -103,16 +103,15 @@ public class TravelTests : GameTest
             // The far one first: the near one would stand between the player and the ground behind it.
             int[] far = { feet[0] + 3 * ahead[0], feet[1], feet[2] + 3 * ahead[1] };
             int[] near = { feet[0] + ahead[0], feet[1], feet[2] + ahead[1] };
-            Play.PutInHand(device, PORTAL_BASE);
-            Play.TouchTop(device, far[0], far[1] - 1, far[2]);
+            Play.Place(device, PORTAL_BASE, far);
             Assert.Equal(PORTAL_BASE, Play.BlockAt(device, far[0], far[1], far[2]));
-            Play.TouchTop(device, near[0], near[1] - 1, near[2]);
+            Play.Place(device, PORTAL_BASE, near);
             Assert.Equal(PORTAL_BASE, Play.BlockAt(device, near[0], near[1], near[2]));
 
             // With a free hand a tap opens the far portal: an amethyst activates it, and it is named.
             dynamic portal = device.Find("UIPortal");
             device.Do("press UIPlayingItemButtonEvent#1");
-            Play.TouchTop(device, far[0], far[1], far[2]);
+            Play.Open(device, far);
             Assert.True(portal.gameObject.activeSelf);
             device.Do("tap UIPortal.ChangePortalState", "type UIPortal.inputField Home", "submit UIPortal.inputField");
             Assert.Equal("Home", portal.inputField.label.text);
@@ -121,7 +120,7 @@ public class TravelTests : GameTest
             Assert.Equal(2, world.itemPackage.GetItemCount(AMETHYST));
 
             // The near one lists it by its name; it leads there only once selected and once this one is active too.
-            Play.TouchTop(device, near[0], near[1], near[2]);
+            Play.Open(device, near);
             dynamic message = device.Find("UIMessage");
             device.Do("tap UIPortal.EnterCurrentSelectedPortal");
             Assert.Equal("Select a portal first.", message.errorMessageEntry.txtMessage.text);
@@ -321,11 +320,8 @@ public class TravelTests : GameTest
         package.AddItem(PICKAXE, 1);
         package.AddItem(WOOD_SWORD, 1);
         portal = new[] { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
-        Play.PutInHand(device, PORTAL_BASE);
-        Play.TouchTop(device, portal[0], portal[1] - 1, portal[2]);
+        Play.Use(device, PORTAL_BASE, portal);
         Assert.Equal(PORTAL_BASE, Play.BlockAt(device, portal[0], portal[1], portal[2]));
-        device.Do("press UIPlayingItemButtonEvent#1");
-        Play.TouchTop(device, portal[0], portal[1], portal[2]);
         device.Do("tap UIPortal.ChangePortalState", "tap UIPortalSwitchTabEvent#1.ButtonClick", "tap UIPortalEntry#0.ButtonClick");
         return device;
     }
@@ -348,7 +344,7 @@ public class TravelTests : GameTest
         }
         Assert.Equal(5, Play.World(device).obleTro_Man.skillMgr_SM.Level);
         device.Do("press UIPlayingItemButtonEvent#2");
-        Play.TouchTop(device, portal[0], portal[1], portal[2]);
+        Play.Open(device, portal);
         device.Do("tap UIPortalSwitchTabEvent#1.ButtonClick", "tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal",
             "wait loaded");
     }
