@@ -9,7 +9,6 @@ public class TravelTests : GameTest
     private const int WOOD = 5;
     private const int MAGIC_CRYSTAL_BLOCK = 32;
     private const int PORTAL_BASE = 250;
-    private const int WOOD_SWORD = 260;
     private const int RIPE_WHEAT = 282;
     private const int AMETHYST = 287;
     private const int PICKAXE = 291;
@@ -318,7 +317,6 @@ public class TravelTests : GameTest
         package.AddItem(RIPE_WHEAT, 4);
         package.AddItem(MAGIC_CRYSTAL_BLOCK, 2);
         package.AddItem(PICKAXE, 1);
-        package.AddItem(WOOD_SWORD, 1);
         portal = new[] { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
         Play.Use(device, PORTAL_BASE, portal);
         Assert.Equal(PORTAL_BASE, Play.BlockAt(device, portal[0], portal[1], portal[2]));
