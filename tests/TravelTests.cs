@@ -185,8 +185,8 @@ public class TravelTests : GameTest
                 }
                 else if (isFlying && boss.pos.y < ground + 1.5f)
                 {
-                    // Once it flies he lets it rise before he shoots on.
-                    device.Do("wait 5");
+                    // Once it flies he lets it rise before he shoots on, stepping aside from its magic once it has hurt him.
+                    device.Do(isHurtByMagic ? "stick 1 0 5" : "wait 5");
                 }
                 else
                 {
