@@ -116,6 +116,18 @@ public static class Play
     }
 
     /// <summary>
+    /// Taps with what is in hand until the cell holds the block (0: until it is dug out): again when a creature that
+    /// passed in between took the tap.
+    /// </summary>
+    public static void Until(Device device, int[] cell, int block, Action tap)
+    {
+        for (int i = 0; i < 3 && BlockAt(device, cell[0], cell[1], cell[2]) != block; i++)
+        {
+            tap();
+        }
+    }
+
+    /// <summary>
     /// Places the block on the ground at the cell and taps it with a free hand (the empty second hotbar slot).
     /// </summary>
     public static void Use(Device device, int item, int[] cell)

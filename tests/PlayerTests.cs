@@ -28,68 +28,113 @@ public class PlayerTests : GameTest
     [Fact]
     public void TheJoystickWalksTheJumpButtonJumpsWaterHoldsUpAndALadderClimbs()
     {
-        int[] feet;
-        int[] ahead;
-        using (Device device = Play.EnterOpenGround(out feet, out ahead))
+        // A creature that hunts the player (AnimalBehavior_MoveToTarget) may come into his way and stay there: step
+        // onto his head in the pool, or stand on the ladder or the wall, which nothing promises that he gets past. When
+        // a check fails while one stands there, the job is played again in another world (at most four times).
+        for (int world = 0; ; world++)
         {
-            dynamic player = Play.World(device).obleTro_Man;
-            device.Do("press UIPlayingJumpButtonEvent");
-            Assert.True(player.pos.y > feet[1] + 0.5f);
-            device.Do("wait 30");
-            Assert.Equal(feet, Play.Feet(device));
-
-            // Ahead a pool two deep (a stone beside it holds its upper water), then two ladders against a wall two high.
-            dynamic package = Play.World(device).itemPackage;
-            package.AddItem(PICKAXE, 1);
-            package.AddItem(STONE, 10);
-            package.AddItem(WATER_BUCKET, 2);
-            package.AddItem(LADDER, 10);
-            int[] side = { ahead[1], -ahead[0] };
-            int[] pool = { feet[0] + ahead[0], feet[1] - 1, feet[2] + ahead[1] };
-            int[] ladder = { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
-            int[] wall = { feet[0] + 3 * ahead[0], feet[1], feet[2] + 3 * ahead[1] };
-            Play.PutInHand(device, STONE);
-            Play.TouchTop(device, pool[0] + side[0], pool[1], pool[2] + side[1]);
-            Play.TouchTop(device, wall[0], wall[1] - 1, wall[2]);
-            Play.TouchTop(device, wall[0], wall[1], wall[2]);
-            Play.PutInHand(device, LADDER);
-            Play.TouchFront(device, wall[0], wall[1], wall[2], ahead);
-            Play.TouchFront(device, wall[0], wall[1] + 1, wall[2], ahead);
-            Play.PutInHand(device, PICKAXE);
-            Play.TouchTop(device, pool[0], pool[1], pool[2], 20);
-            Play.PutInHand(device, WATER_BUCKET);
-            Play.TouchFront(device, ladder[0], ladder[1] - 1, ladder[2], ahead);
-            Play.PutInHand(device, WATER_BUCKET);
-            Play.TouchSide(device, pool[0] + side[0], pool[1] + 1, pool[2] + side[1], new[] { -side[0], -side[1] });
-            Assert.Equal(WATER_STILL, Play.BlockAt(device, pool[0], pool[1], pool[2]));
-            Assert.Equal(WATER_STILL, Play.BlockAt(device, pool[0], pool[1] + 1, pool[2]));
-            Assert.Equal(LADDER, Play.BlockAt(device, ladder[0], ladder[1] + 1, ladder[2]));
-
-            // The joystick walks into the pool; held down there, the jump button swims up.
-            Play.Aim(device, feet[0] + 0.5f + ahead[0] * 10, feet[1] + 1.6f, feet[2] + 0.5f + ahead[1] * 10);
-            device.Do("stick 0 1 6", "wait 30");
-            Assert.Equal(pool, Play.Feet(device));
-            Assert.True(player.isOnWater);
-            device.Do("press UIPlayingJumpButtonEvent 20");
-            Assert.True(player.pos.y > pool[1] + 0.5f);
-
-            // Walking on, out of the water and up the ladders onto the wall, which no jump reaches. Let go halfway up,
-            // the player stays on the ladder where he is.
-            bool hasStayed = false;
-            for (int i = 0; i < 30 && player.pos.y < feet[1] + 2; i++)
+            int[] feet;
+            int[] ahead;
+            using (Device device = Play.EnterOpenGround(out feet, out ahead))
             {
-                device.Do("stick 0 1 2");
-                if (!hasStayed && player.isInLadder && player.pos.y > feet[1] + 0.5f)
+                try
                 {
-                    float held = player.pos.y;
-                    device.Do("wait 30");
-                    Assert.True(System.Math.Abs(held - player.pos.y) < 0.01f, held + " then " + player.pos.y);
-                    hasStayed = true;
+                    SwimAndClimb(device, feet, ahead);
+                    return;
+                }
+                catch (Xunit.Sdk.XunitException) when (world < 4 && IsInTheWay(device, feet, ahead))
+                {
                 }
             }
-            Assert.True(hasStayed);
-            Assert.True(player.pos.y >= feet[1] + 2);
         }
+    }
+
+    private static void SwimAndClimb(Device device, int[] feet, int[] ahead)
+    {
+        dynamic player = Play.World(device).obleTro_Man;
+        device.Do("press UIPlayingJumpButtonEvent");
+        Assert.True(player.pos.y > feet[1] + 0.5f);
+        device.Do("wait 30");
+        Assert.Equal(feet, Play.Feet(device));
+
+        // Ahead a pool two deep (a stone beside it holds its upper water), then two ladders against a wall two high.
+        dynamic package = Play.World(device).itemPackage;
+        package.AddItem(PICKAXE, 1);
+        package.AddItem(STONE, 10);
+        package.AddItem(WATER_BUCKET, 2);
+        package.AddItem(LADDER, 10);
+        int[] side = { ahead[1], -ahead[0] };
+        int[] pool = { feet[0] + ahead[0], feet[1] - 1, feet[2] + ahead[1] };
+        int[] poolTop = { pool[0], pool[1] + 1, pool[2] };
+        int[] beside = { pool[0] + side[0], pool[1] + 1, pool[2] + side[1] };
+        int[] ladder = { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
+        int[] ladderTop = { ladder[0], ladder[1] + 1, ladder[2] };
+        int[] wall = { feet[0] + 3 * ahead[0], feet[1], feet[2] + 3 * ahead[1] };
+        int[] wallTop = { wall[0], wall[1] + 1, wall[2] };
+        Play.PutInHand(device, STONE);
+        Play.Until(device, beside, STONE, () => Play.TouchTop(device, beside[0], beside[1] - 1, beside[2]));
+        Play.Until(device, wall, STONE, () => Play.TouchTop(device, wall[0], wall[1] - 1, wall[2]));
+        Play.Until(device, wallTop, STONE, () => Play.TouchTop(device, wall[0], wall[1], wall[2]));
+        Play.PutInHand(device, LADDER);
+        Play.Until(device, ladder, LADDER, () => Play.TouchFront(device, wall[0], wall[1], wall[2], ahead));
+        Play.Until(device, ladderTop, LADDER, () => Play.TouchFront(device, wall[0], wall[1] + 1, wall[2], ahead));
+        Play.PutInHand(device, PICKAXE);
+        Play.Until(device, pool, 0, () => Play.TouchTop(device, pool[0], pool[1], pool[2], 20));
+        Play.PutInHand(device, WATER_BUCKET);
+        Play.Until(device, pool, WATER_STILL, () => Play.TouchFront(device, ladder[0], ladder[1] - 1, ladder[2], ahead));
+        Play.PutInHand(device, WATER_BUCKET);
+        Play.Until(device, poolTop, WATER_STILL, () => Play.TouchSide(device, beside[0], beside[1], beside[2], new[] { -side[0], -side[1] }));
+        Assert.Equal(WATER_STILL, Play.BlockAt(device, pool[0], pool[1], pool[2]));
+        Assert.Equal(WATER_STILL, Play.BlockAt(device, pool[0], pool[1] + 1, pool[2]));
+        Assert.Equal(LADDER, Play.BlockAt(device, ladder[0], ladder[1] + 1, ladder[2]));
+
+        // The joystick walks into the pool; held down there, the jump button swims up.
+        Play.Aim(device, feet[0] + 0.5f + ahead[0] * 10, feet[1] + 1.6f, feet[2] + 0.5f + ahead[1] * 10);
+        device.Do("stick 0 1 6", "wait 30");
+        Assert.Equal(pool, Play.Feet(device));
+        Assert.True(player.isOnWater);
+        device.Do("press UIPlayingJumpButtonEvent 20");
+        Assert.True(player.pos.y > pool[1] + 0.5f);
+
+        // Walking on, out of the water and up the ladders onto the wall, which no jump reaches. Let go halfway up, the
+        // player stays on the ladder where he is.
+        bool hasStayed = false;
+        for (int i = 0; i < 30 && player.pos.y < feet[1] + 2; i++)
+        {
+            device.Do("stick 0 1 2");
+            if (!hasStayed && player.isInLadder && player.pos.y > feet[1] + 0.5f)
+            {
+                float held = player.pos.y;
+                device.Do("wait 30");
+                Assert.True(System.Math.Abs(held - player.pos.y) < 0.01f, held + " then " + player.pos.y);
+                hasStayed = true;
+            }
+        }
+        Assert.True(hasStayed);
+        Assert.True(player.pos.y >= feet[1] + 2);
+    }
+
+    // Whether a creature stands where the player swims and climbs: in the columns of the pool, the ladder and the wall
+    // ahead, from the pool's floor to above the wall.
+    private static bool IsInTheWay(Device device, int[] feet, int[] ahead)
+    {
+        dynamic world = Play.World(device);
+        foreach (dynamic creature in Play.All(device, "EntityLiving"))
+        {
+            dynamic box = creature.aabb;
+            for (int steps = 1; steps <= 3; steps++)
+            {
+                int[] cell = Play.Ahead(feet, ahead, steps);
+                float x = cell[0] - world.centerAxis.x;
+                float z = cell[2] - world.centerAxis.z;
+                if (creature.gameObject.activeInHierarchy && !creature.IsDead && box.maxX > x && box.minX < x + 1 && box.maxZ > z
+                    && box.minZ < z + 1 && box.maxY > feet[1] - 1 && box.minY < feet[1] + 4)
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
     }
     [Fact]
     public void DoubleTappingTheFlyButtonFliesTheJumpButtonRisesAndTheDownButtonDescends()
