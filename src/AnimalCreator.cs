@@ -114,6 +114,8 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
         entity.gameObject.SetActiveRecursively(true);
 
         currUsingEntityList.Add(entity);
+        // In its chunk's save from the start: the world may be saved before its first step.
+        entity.UpdateSavedChunk();
 
         return entity;
     }

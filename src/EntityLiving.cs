@@ -370,8 +370,10 @@ public class EntityLiving : ESSEClass
         }
     }
 
-    // Keeps the creature in the save of the chunk it stands in; one that has left the loaded map goes back to the pool.
-    private void UpdateSavedChunk()
+    /// <summary>
+    /// Keeps the creature in the save of the chunk it stands in; one that has left the loaded map goes back to the pool.
+    /// </summary>
+    public void UpdateSavedChunk()
     {
         World world = MonoInstance<World>.instance;
         int chunkX = (MathHelper.FastFloor(pos.x) + world.centerAxis.x) >> Chunk.SIZE_X_BITS;
