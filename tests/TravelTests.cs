@@ -169,6 +169,13 @@ public class TravelTests : GameTest
             for (int i = 0; i < 500 && !boss.IsDead && !player.IsDead; i++)
             {
                 bool isFlying = boss.GetHealth() < boss.healthLinePercentage * boss.maxHealth / 100f;
+                // Until it flies it walks over the arena's hills and hollows: its rise is measured from where it last
+                // stood.
+                if (boss.isGrounded && !isFlying)
+                {
+                    ground = boss.pos.y;
+                    highest = ground;
+                }
                 float health = player.GetHealth();
                 float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
                 // Up or down to the height he keeps (not after it as it leaps), at the speed he flies up and down.
@@ -347,12 +354,13 @@ public class TravelTests : GameTest
             "wait loaded");
     }
 
-    // Turns toward the world column (x, z) and walks or flies on to its middle; he rises where something stops him.
+    // Turns toward the world column (x, z) and walks or flies on to its middle; he rises where something stops him. A
+    // dead player goes no further.
     private static void MoveTo(Device device, float x, float z)
     {
         dynamic world = Play.World(device);
         dynamic last = world.obleTro_Man.pos;
-        for (int i = 0; i < 200; i++)
+        for (int i = 0; i < 200 && !world.obleTro_Man.IsDead; i++)
         {
             dynamic pos = world.obleTro_Man.pos;
             if (i > 0 && (pos - last).magnitude < 0.01f)
@@ -372,7 +380,8 @@ public class TravelTests : GameTest
         }
     }
 
-    // The cell of the nearest block of the type within a few steps of the cell around.
+    // The cell of the nearest block of the type within a few steps of the cell around, above the world's bottom (an arena
+    // may lie low).
     private static int[] FindBlock(Device device, int[] around, int type)
     {
         for (int range = 0; range < 8; range++)
@@ -381,7 +390,7 @@ public class TravelTests : GameTest
             {
                 for (int z = around[2] - range; z <= around[2] + range; z++)
                 {
-                    for (int y = around[1] - 8; y <= around[1] + 8; y++)
+                    for (int y = System.Math.Max(around[1] - 8, 0); y <= around[1] + 8; y++)
                     {
                         if (Play.BlockAt(device, x, y, z) == type)
                         {
