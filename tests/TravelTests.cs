@@ -190,9 +190,10 @@ public class TravelTests : GameTest
                     Play.Aim(device, boss.pos.x + world.centerAxis.x, (float)device.Get("UnityEngine.Camera.mainCamera").transform.position.y, boss.pos.z + world.centerAxis.z);
                     device.Do((distance < 4f ? "stick 0 -1 " : "stick 0 1 ") + (int)(System.Math.Abs(distance - 6f) * 6f + 1f));
                 }
-                else if (isFlying && boss.pos.y < ground + 1.5f)
+                else if (isFlying && (boss.pos.y < ground + 1.5f || !isHurtByMagic))
                 {
-                    // Once it flies he lets it rise before he shoots on, stepping aside from its magic once it has hurt him.
+                    // Once it flies he lets it rise and cast its magic at him before he shoots on, stepping aside from its
+                    // magic once it has hurt him.
                     device.Do(isHurtByMagic ? "stick 1 0 5" : "wait 5");
                 }
                 else
