@@ -361,7 +361,7 @@ public class TravelTests : GameTest
     {
         dynamic world = Play.World(device);
         dynamic last = world.obleTro_Man.pos;
-        for (int i = 0; i < 200 && !world.obleTro_Man.IsDead; i++)
+        for (int i = 0; i < 600 && !world.obleTro_Man.IsDead; i++)
         {
             dynamic pos = world.obleTro_Man.pos;
             if (i > 0 && (pos - last).magnitude < 0.01f)
