@@ -140,102 +140,113 @@ public class TravelTests : GameTest
     [Fact]
     public void ADungeonAtItsLevelTakesItsItemsItsBossKilledDropsTheRewardAndItsPortalLeadsBack()
     {
-        int[] feet;
-        int[] portal;
-        using (Device device = OpenDungeonTab(out feet, out portal))
+        // A creature of his own world that hunts the player (AnimalBehavior_MoveToTarget) may hurt him before he goes in,
+        // which leaves too little for the bites and magic of the fight: then the job is played again in another world (at
+        // most four times).
+        for (int tries = 0; ; tries++)
         {
-            Assert.Equal("Defeat the vampire in the hell desert.", device.Find("UIPortal").txtDungeonDescription.text);
-            Assert.Equal("5", device.Find("UIPortal").txtDungeonLevelLimited.text);
-            device.Do("tap UIPortal.EnterCurrentSelectedPortal");
-            Assert.Equal("You don't have what this dungeon asks for.", device.Find("UIMessage").bigErrorMessageEntry.txtMessage.text);
-            dynamic world = Play.World(device);
-            Assert.False(world.isInBossStage);
-
-            GainLevelAndEnter(device, feet, portal);
-            Assert.True(world.isInBossStage);
-            Assert.Equal(0, world.itemPackage.GetItemCount(AMETHYST));
-
-            // With the points of his level the player learns the fireball to its third level. Flying a few steps from the
-            // boss, above it while it walks, out of reach of its bite, he shoots fireballs at it until it dies; below its
-            // health line it flies, and casts its magic at him.
-            int[] arena = Play.Feet(device);
-            dynamic player = world.obleTro_Man;
-            dynamic boss = world.obleTro_BossEsse;
-            float ground = boss.pos.y;
-            float highest = ground;
-            bool isHurtByMagic = false;
-            device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#6.ButtonClick", "tap UISkillButtonEvent#0.ButtonClick",
-                "press Learn", "press Learn", "press Learn", "tap NewUIPackage.HideUIPackage", "doubletap UIPlayingFlyButtonEvent");
-            for (int i = 0; i < 500 && !boss.IsDead && !player.IsDead; i++)
+            int[] feet;
+            int[] portal;
+            using (Device device = OpenDungeonTab(out feet, out portal))
             {
-                bool isFlying = boss.GetHealth() < boss.healthLinePercentage * boss.maxHealth / 100f;
-                // Until it flies it walks over the arena's hills and hollows: its rise is measured from where it last
-                // stood.
-                if (boss.isGrounded && !isFlying)
-                {
-                    ground = boss.pos.y;
-                    highest = ground;
-                }
-                float health = player.GetHealth();
-                float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
-                // Up or down to the height he keeps (not after it as it leaps), at the speed he flies up and down.
-                float rise = boss.pos.y + (isFlying ? 0f : 3f) - player.pos.y;
-                if ((boss.isGrounded || isFlying) && System.Math.Abs(rise) > 0.5f)
-                {
-                    device.Do((rise > 0f ? "press UIPlayingJumpButtonEvent " : "press UIPlayingDownButtonEvent ") + (int)(System.Math.Abs(rise) * 12f + 1f));
-                }
-                if (distance < 4f || distance > 9f)
-                {
-                    // Back from it or on toward it, looking straight ahead so that he keeps his height.
-                    Play.Aim(device, boss.pos.x + world.centerAxis.x, (float)device.Get("UnityEngine.Camera.mainCamera").transform.position.y, boss.pos.z + world.centerAxis.z);
-                    device.Do((distance < 4f ? "stick 0 -1 " : "stick 0 1 ") + (int)(System.Math.Abs(distance - 6f) * 6f + 1f));
-                }
-                else if (isFlying && (boss.pos.y < ground + 1.5f || !isHurtByMagic))
-                {
-                    // Once it flies he lets it rise and cast its magic at him before he shoots on, stepping aside from its
-                    // magic once it has hurt him.
-                    device.Do(isHurtByMagic ? "stick 1 0 5" : "wait 5");
-                }
-                else
-                {
-                    // Where it will be when the fireball comes.
-                    float lead = distance / 15f + 0.2f;
-                    Play.Aim(device, boss.pos.x + boss.velocity.x * lead + world.centerAxis.x, boss.pos.y + 0.9f, boss.pos.z + boss.velocity.z * lead + world.centerAxis.z);
-                    device.Do("press UIPlayingMagicButtonEvent");
-                }
-                highest = System.Math.Max(highest, (float)boss.pos.y);
-                isHurtByMagic |= isFlying && player.GetHealth() <= health - boss.damage;
-            }
-            Assert.True(boss.IsDead);
-            Assert.True(highest > ground + 1.5f);
-            Assert.True(isHurtByMagic);
+                Assert.Equal("Defeat the vampire in the hell desert.", device.Find("UIPortal").txtDungeonDescription.text);
+                Assert.Equal("5", device.Find("UIPortal").txtDungeonLevelLimited.text);
+                device.Do("tap UIPortal.EnterCurrentSelectedPortal");
+                Assert.Equal("You don't have what this dungeon asks for.", device.Find("UIMessage").bigErrorMessageEntry.txtMessage.text);
+                dynamic world = Play.World(device);
+                Assert.False(world.isInBossStage);
 
-            // Landed where it fell, the player picks up its sure drop, an amethyst.
-            device.Do("wait 10");
-            foreach (dynamic item in device.Find("FallObjectController").transform)
-            {
-                if (item.gameObject.activeSelf)
+                GainLevelAndEnter(device, feet, portal);
+                Assert.True(world.isInBossStage);
+                Assert.Equal(0, world.itemPackage.GetItemCount(AMETHYST));
+                dynamic player = world.obleTro_Man;
+                if (player.GetHealth() < player.maxHealth && tries < 4)
                 {
-                    MoveTo(device, item.position.x + world.centerAxis.x, item.position.z + world.centerAxis.z);
+                    continue;
                 }
-            }
-            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
-            Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
 
-            // The way out beside where he came in (flown to high over the arena's hills and hollows) opens the portal
-            // screen; his own portal takes him back.
-            int[] exit = FindBlock(device, arena, PORTAL_BOSS);
-            device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 60");
-            MoveTo(device, exit[0] + 0.5f, exit[2] + 0.5f);
-            device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
-            Assert.True(device.Find("UIPortal").gameObject.activeSelf, "stands at " + string.Join(",", Play.Feet(device)) + ", the way out at " + string.Join(",", exit));
-            Assert.False(device.Find("UIPortal").btDungeonTab.isEnabled);
-            device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal", "wait loaded");
-            Assert.False(world.isInBossStage);
-            int[] back = Play.Feet(device);
-            Assert.InRange(back[1], portal[1], portal[1] + 1);
-            Assert.InRange(back[0], portal[0] - 1, portal[0] + 1);
-            Assert.InRange(back[2], portal[2] - 1, portal[2] + 1);
+                // With the points of his level the player learns the fireball to its third level. Flying a few steps from
+                // the boss, above it while it walks, out of reach of its bite, he shoots fireballs at it until it dies;
+                // below its health line it flies, and casts its magic at him.
+                int[] arena = Play.Feet(device);
+                dynamic boss = world.obleTro_BossEsse;
+                float ground = boss.pos.y;
+                float highest = ground;
+                bool isHurtByMagic = false;
+                device.Do("press UIPackageButtonEvent", "tap UIPackageTabButtonEvent#6.ButtonClick", "tap UISkillButtonEvent#0.ButtonClick",
+                    "press Learn", "press Learn", "press Learn", "tap NewUIPackage.HideUIPackage", "doubletap UIPlayingFlyButtonEvent");
+                for (int i = 0; i < 500 && !boss.IsDead && !player.IsDead; i++)
+                {
+                    bool isFlying = boss.GetHealth() < boss.healthLinePercentage * boss.maxHealth / 100f;
+                    // Until it flies it walks over the arena's hills and hollows: its rise is measured from where it
+                    // last stood.
+                    if (boss.isGrounded && !isFlying)
+                    {
+                        ground = boss.pos.y;
+                        highest = ground;
+                    }
+                    float health = player.GetHealth();
+                    float distance = (float)System.Math.Sqrt(Square(boss.pos.x - player.pos.x) + Square(boss.pos.z - player.pos.z));
+                    // Up or down to the height he keeps (not after it as it leaps), at the speed he flies up and down.
+                    float rise = boss.pos.y + (isFlying ? 0f : 3f) - player.pos.y;
+                    if ((boss.isGrounded || isFlying) && System.Math.Abs(rise) > 0.5f)
+                    {
+                        device.Do((rise > 0f ? "press UIPlayingJumpButtonEvent " : "press UIPlayingDownButtonEvent ") + (int)(System.Math.Abs(rise) * 12f + 1f));
+                    }
+                    if (distance < 4f || distance > 9f)
+                    {
+                        // Back from it or on toward it, looking straight ahead so that he keeps his height.
+                        Play.Aim(device, boss.pos.x + world.centerAxis.x, (float)device.Get("UnityEngine.Camera.mainCamera").transform.position.y, boss.pos.z + world.centerAxis.z);
+                        device.Do((distance < 4f ? "stick 0 -1 " : "stick 0 1 ") + (int)(System.Math.Abs(distance - 6f) * 6f + 1f));
+                    }
+                    else if (isFlying && (boss.pos.y < ground + 1.5f || !isHurtByMagic))
+                    {
+                        // Once it flies he lets it rise and cast its magic at him before he shoots on, stepping aside from
+                        // its magic once it has hurt him.
+                        device.Do(isHurtByMagic ? "stick 1 0 5" : "wait 5");
+                    }
+                    else
+                    {
+                        // Where it will be when the fireball comes.
+                        float lead = distance / 15f + 0.2f;
+                        Play.Aim(device, boss.pos.x + boss.velocity.x * lead + world.centerAxis.x, boss.pos.y + 0.9f, boss.pos.z + boss.velocity.z * lead + world.centerAxis.z);
+                        device.Do("press UIPlayingMagicButtonEvent");
+                    }
+                    highest = System.Math.Max(highest, (float)boss.pos.y);
+                    isHurtByMagic |= isFlying && player.GetHealth() <= health - boss.damage;
+                }
+                Assert.True(boss.IsDead);
+                Assert.True(highest > ground + 1.5f);
+                Assert.True(isHurtByMagic);
+
+                // Landed where it fell, the player picks up its sure drop, an amethyst.
+                device.Do("wait 10");
+                foreach (dynamic item in device.Find("FallObjectController").transform)
+                {
+                    if (item.gameObject.activeSelf)
+                    {
+                        MoveTo(device, item.position.x + world.centerAxis.x, item.position.z + world.centerAxis.z);
+                    }
+                }
+                device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
+                Assert.Equal(1, world.itemPackage.GetItemCount(AMETHYST));
+
+                // The way out beside where he came in (flown to high over the arena's hills and hollows) opens the
+                // portal screen; his own portal takes him back.
+                int[] exit = FindBlock(device, arena, PORTAL_BOSS);
+                device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 60");
+                MoveTo(device, exit[0] + 0.5f, exit[2] + 0.5f);
+                device.Do("doubletap UIPlayingFlyButtonEvent", "wait 90");
+                Assert.True(device.Find("UIPortal").gameObject.activeSelf, "stands at " + string.Join(",", Play.Feet(device)) + ", the way out at " + string.Join(",", exit));
+                Assert.False(device.Find("UIPortal").btDungeonTab.isEnabled);
+                device.Do("tap UIPortalEntry#0.ButtonClick", "tap UIPortal.EnterCurrentSelectedPortal", "wait loaded");
+                Assert.False(world.isInBossStage);
+                int[] back = Play.Feet(device);
+                Assert.InRange(back[1], portal[1], portal[1] + 1);
+                Assert.InRange(back[0], portal[0] - 1, portal[0] + 1);
+                Assert.InRange(back[2], portal[2] - 1, portal[2] + 1);
+                return;
+            }
         }
     }
 

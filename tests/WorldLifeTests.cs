@@ -70,19 +70,21 @@ public class WorldLifeTests : GameTest
             Play.Use(device, PORTAL_BASE, portal);
             device.Do("tap UIPortal.ChangePortalState", "tap GameSceneController.HidePortalInterface");
             Play.PutInHand(device, GLASS);
-            // Creatures come about with time where there are none yet.
+            device.Do("stick 1 0 10");
+            // Creatures come about with time where there are none yet. (A monster that came by day flees the sun and
+            // is gone at the map's edge: those taken are the ones there when the game is paused.)
             for (int i = 0; i < 30 && Creatures(device).Count == 0; i++)
             {
                 device.Do("wait 60");
             }
-            device.Do("stick 1 0 10");
 
             place = PlayerPlace(device);
             int time = world.timeTicks;
             int[] hotbar = Hotbar(device);
             int glassCount = world.itemPackage.GetItemCount(GLASS);
+            device.Do("tap GameSceneController.BtPause");
             List<float[]> creatures = Creatures(device);
-            device.Do("tap GameSceneController.BtPause", "tap GameSceneController.BackToTitle");
+            device.Do("tap GameSceneController.BackToTitle");
             Assert.Equal("MainMenu", device.Get("Host.scene"));
             Play.EnterNewestWorld(device);
 
