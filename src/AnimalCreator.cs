@@ -133,7 +133,18 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     public int GetCurrentCount(AnimalType type)
     {
         int index = (int)type;
-        return _usingEntityTable[index].Count + createRequest.Count;
+        int count = _usingEntityTable[index].Count;
+        lock (createRequest)
+        {
+            foreach (AnimalCreateRequest request in createRequest)
+            {
+                if (request.animalType == type)
+                {
+                    count++;
+                }
+            }
+        }
+        return count;
     }
 
     /// <summary>

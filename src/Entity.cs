@@ -170,7 +170,7 @@ public class Entity : MonoBehaviour
     /// </summary>
     public virtual void MoveEntity(float x, float y, float z)
     {
-        float dt = Time.deltaTime;
+        float dt = Mathf.Min(Time.deltaTime, MAX_DELTA_TIME);
         x += pushVelocity[0] * dt;
         y += pushVelocity[1] * dt;
         z += pushVelocity[2] * dt;

@@ -200,8 +200,13 @@ public class MathHelper
 		float magnitude = vector.magnitude;
 		if (Mathf.Abs(num - speed_me) < 0.01f)
 		{
-			float num2 = magnitude / (2f * Mathf.Cos(f * 0.0174532924f));
-			return targetPos + normalized * num2;
+			float cos = Mathf.Cos(f * 0.0174532924f);
+			if (cos > 0f)
+			{
+				float num2 = magnitude / (2f * cos);
+				return targetPos + normalized * num2;
+			}
+			return result;
 		}
 		float num3 = 1f - Mathf.Pow(speed_me / num, 2f);
 		float num4 = -(2f * magnitude * Mathf.Cos(f * 0.0174532924f));
@@ -340,7 +345,8 @@ public class MathHelper
 	public static Vector2 GetRandomPosInRect(Rect rect)
 	{
 		float num = UnityEngine.Random.Range(0f, 1f);
-		return new Vector2(rect.x, rect.y) * num + new Vector2(rect.xMax, rect.yMax) * (1f - num);
+		float num2 = UnityEngine.Random.Range(0f, 1f);
+		return new Vector2(rect.x * num + rect.xMax * (1f - num), rect.y * num2 + rect.yMax * (1f - num2));
 	}
 
 	public static float GetSqrDistance(Vector3 vec1, Vector3 vec2)

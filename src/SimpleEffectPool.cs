@@ -55,6 +55,12 @@ public class SimpleEffectPool : MonoInstance<SimpleEffectPool>
         for (int i = playingEffects.Count - 1; i >= 0; i--)
         {
             SimpleEffect effect = playingEffects[i];
+            if (effect.particle == null)
+            {
+                // Destroyed with what it followed: it cannot go back to the pool.
+                playingEffects.RemoveAt(i);
+                continue;
+            }
             if (Time.time < effect.endTime)
             {
                 continue;

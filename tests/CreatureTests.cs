@@ -28,6 +28,16 @@ public class CreatureTests : GameTest
             dynamic player = Play.World(device).obleTro_Man;
             dynamic sword = device.Get("HandHolder._instance").holdItemEntry;
 
+            // A creature waiting to be made counts against the limit of its own kind only.
+            dynamic creator = device.Find("AnimalCreator");
+            dynamic wolf = Enum.Parse(device.GameType("AnimalType"), "wolf");
+            dynamic cow = Enum.Parse(device.GameType("AnimalType"), "cow");
+            int wolves = creator.GetCurrentCount(wolf);
+            int cows = creator.GetCurrentCount(cow);
+            creator.AddCreateRequest(Activator.CreateInstance(device.GameType("AnimalCreateRequest"), cow, player.pos, device.Get("UnityEngine.Quaternion.identity"), 10f, 0));
+            Assert.Equal(wolves, (int)creator.GetCurrentCount(wolf));
+            Assert.Equal(cows + 1, (int)creator.GetCurrentCount(cow));
+
             // A blow with the sword takes the player's 1 and the sword's 4 from an animal, and wears the sword (a
             // creature that passed in between may have taken an earlier tap).
             dynamic animal = HitOne(device, isAnimal);
