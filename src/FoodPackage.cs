@@ -43,6 +43,7 @@ public class FoodPackage {
         currentCapacity = MAX_CAPACITY;
         currentCapacity = capacity;
         foodEntrys = new ItemPackageEntry[capacity];
+        itemCountList = new int[MAX_ITEM_COUNT];
         for (int i = 0; i < capacity; i++) {
             foodEntrys[i] = ItemPackageEntry.emptyPackageEntry;
         }
@@ -81,7 +82,7 @@ public class FoodPackage {
                     int tempCount = 150 - foodEntrys[i].count;
                     foodEntrys[i].count += tempCount;
                     itemCountList[id] += tempCount;
-                    count = 0;
+                    count -= tempCount;
                     addItemCount += tempCount;
                 }
                 if (count <= 0) {
@@ -144,7 +145,7 @@ public class FoodPackage {
             Item item = Item.GetItem(id);
             bool canOverPlay = (item == null || item.canOverlap) ? true : false;
             int emptyIndex = -1;
-            for (int i = 0; i < currentCapacity; i++) {
+            for (int i = SHORT_BAR_COUNT; i < currentCapacity; i++) {
                 if (foodEntrys[i] == null || foodEntrys[i].id < 0) {
                     if (emptyIndex == -1) {
                         emptyIndex = i;
@@ -234,8 +235,14 @@ public class FoodPackage {
     public int GetItemCount(int id) {
         if (!MonoInstance<World>.instance.isTutorial) {
             int index = AddItemIndex(id);
-            if (index >= 0 && foodEntrys[index].count != itemCountList[id]) {
-                itemCountList[id] = foodEntrys[index].count;
+            if (index >= 0) {
+                int count = 0;
+                for (int i = index; i < currentCapacity; i++) {
+                    if (foodEntrys[i] != null && foodEntrys[i].id == id) {
+                        count += foodEntrys[i].count;
+                    }
+                }
+                itemCountList[id] = count;
             }
         }
         return itemCountList[id];
@@ -304,16 +311,16 @@ public class FoodPackage {
     public void SortPackage() {
         int checkIndex = 0;
         for (int i = SHORT_BAR_COUNT; i < currentCapacity - 1; i++) {
-            if (foodEntrys[i] == null) {
+            if (foodEntrys[i] == null || foodEntrys[i].id < 0) {
                 if (checkIndex < i + 1) {
                     checkIndex = i + 1;
                 }
                 bool hasItem = true;
                 for (int j = checkIndex; j < currentCapacity; j++) {
-                    if (foodEntrys[j] != null) {
+                    if (foodEntrys[j] != null && foodEntrys[j].id >= 0) {
                         checkIndex = j + 1;
                         foodEntrys[i] = foodEntrys[j];
-                        foodEntrys[j] = null;
+                        foodEntrys[j] = ItemPackageEntry.emptyPackageEntry;
                         hasItem = false;
                         break;
                     }

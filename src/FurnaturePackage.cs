@@ -57,6 +57,7 @@ public class FurnaturePackage {
 		currentCapacity = MAX_CAPACITY;
 		currentCapacity = capacity;
 		furnatureEntrys = new ItemPackageEntry[capacity];
+		itemCountList = new int[MAX_ITEM_COUNT];
 		for (int i = 0; i < capacity; i++)
 		{
 			furnatureEntrys[i] = ItemPackageEntry.emptyPackageEntry;
@@ -107,7 +108,7 @@ public class FurnaturePackage {
 					int tempCount = 150 - furnatureEntrys[i].count;
 					furnatureEntrys[i].count += tempCount;
 					itemCountList[id] += tempCount;
-					count = 0;
+					count -= tempCount;
 					addItemCount += tempCount;
 				}
 				if (count <= 0)
@@ -186,7 +187,7 @@ public class FurnaturePackage {
 			Item item = Item.GetItem(id);
 			bool canOverPlay = (item == null || item.canOverlap) ? true : false;
 			int emptyIndex = -1;
-			for (int i = 0; i < currentCapacity; i++)
+			for (int i = SHORT_BAR_COUNT; i < currentCapacity; i++)
 			{
 				if (furnatureEntrys[i] == null || furnatureEntrys[i].id < 0)
 				{
@@ -387,7 +388,7 @@ public class FurnaturePackage {
 		int checkIndex = 0;
 		for (int i = SHORT_BAR_COUNT; i < currentCapacity - 1; i++)
 		{
-			if (furnatureEntrys[i] == null)
+			if (furnatureEntrys[i] == null || furnatureEntrys[i].id < 0)
 			{
 				if (checkIndex < i + 1)
 				{
@@ -396,11 +397,11 @@ public class FurnaturePackage {
 				bool hasItem = true;
 				for (int j = checkIndex; j < currentCapacity; j++)
 				{
-					if (furnatureEntrys[j] != null)
+					if (furnatureEntrys[j] != null && furnatureEntrys[j].id >= 0)
 					{
 						checkIndex = j + 1;
 						furnatureEntrys[i] = furnatureEntrys[j];
-						furnatureEntrys[j] = null;
+						furnatureEntrys[j] = ItemPackageEntry.emptyPackageEntry;
 						hasItem = false;
 						break;
 					}

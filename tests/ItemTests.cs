@@ -18,12 +18,13 @@ public class ItemTests : GameTest
             dynamic package = Play.World(device).itemPackage;
             package.AddItem(252, 1);
             package.AddItem(5, 2);
+            int wood = package.GetItemCount(5);
             Play.Use(device, 252, Play.Ahead(feet, ahead, 2));
             Assert.True(device.Find("NewUIPackage").objCrafting.activeSelf);
 
             // Planks and sticks need no table, the sword does; all are crafted here.
             Craft(device, "Wood Plank");
-            Assert.Equal(2, package.GetItemCount(5));
+            Assert.Equal(wood - 1, package.GetItemCount(5));
             Assert.Equal(4, package.GetItemCount(33));
             Craft(device, "Wood Stick");
             Craft(device, "Wood Sword");
@@ -58,9 +59,10 @@ public class ItemTests : GameTest
             Assert.Throws<InvalidOperationException>(() => CraftEntry(device, "Wood Sword"));
             device.Do("look");
             Assert.Contains("[NewUIItemCraftEntry] imgIcon: Crafting Table | txtNum: 0", device.Output);
+            int wood = package.GetItemCount(5);
             Craft(device, "Wood Plank");
             Craft(device, "Crafting Table");
-            Assert.Equal(0, package.GetItemCount(5));
+            Assert.Equal(wood - 1, package.GetItemCount(5));
             Assert.Equal(0, package.GetItemCount(33));
             Assert.Equal(1, package.GetItemCount(252));
             Craft(device, "Crafting Table");
@@ -179,7 +181,7 @@ public class ItemTests : GameTest
             device.Do("tap NewUIConverter.HandleAddCompoundEvent");
             Assert.Equal(wheat - 4, package.GetItemCount(282));
             AddFuel(device, 5);
-            Assert.Equal(1, package.GetItemCount(5));
+            Assert.Equal(planks - 2, package.GetItemCount(5));
 
             // Ten seconds of fire make one of each; a tap on the queue slot claims it.
             device.Do("wait 360");
@@ -299,6 +301,20 @@ public class ItemTests : GameTest
             {
                 Assert.False(world.shop.GetSaleEntry(k).isSoldOut);
             }
+
+            // With the package full but for the hotbar, which takes no bought item, an offer of an item the player has
+            // none of is refused and not paid.
+            package.AddItem(260, 200);
+            device.Set("GlobalData.coins", 1000);
+            i = 0;
+            while ((int)world.shop.GetSaleEntry(i).moneyType != 0 || package.GetItemCount(world.shop.GetSaleEntry(i).itemID) > 0)
+            {
+                i++;
+            }
+            device.Do("press UIShopSaleSelectEvent#" + i, "look");
+            Assert.Equal(1000, device.Get("GlobalData.coins"));
+            Assert.False(world.shop.GetSaleEntry(i).isSoldOut);
+            Assert.Contains("Your package is full.", device.Output);
             device.Do("tap UIShop.HandleExitEvent");
             Assert.True(device.Find("NewUIPlaying").gameObject.activeSelf);
         }
@@ -331,7 +347,9 @@ public class ItemTests : GameTest
             Assert.Equal("Get more of this item?", purchase.txtDescription.text);
             Assert.Equal("200", purchase.txCostBuy.text);
 
-            // Neither 200 coins nor 10 wood: refused.
+            // Without 200 coins, and once the 140 wood that the new world gave are put aside, without 10 wood: refused.
+            Assert.Equal(140, package.GetItemCount(5));
+            package.RemoveItem(5, 140);
             device.Do("tap UIPurchaseComfirmation.OnComfirmBuy");
             Assert.True(device.Find("UIInAppPurchase").gameObject.activeSelf);
             device.Do("tap UIInAppPurchase.Hide", "tap UIPurchaseComfirmation.OnComfirmCarft");
@@ -343,6 +361,24 @@ public class ItemTests : GameTest
             Assert.Equal(50, device.Get("GlobalData.coins"));
             Assert.Equal(sword.maxDurability, sword.durability);
             Assert.Equal(1, sword.count);
+
+            // A worn pickaxe is refilled for 10 wood, taken from the player's two stacks of it, 150 and 10.
+            package.AddItem(291, 1, 1);
+            package.AddItem(5, 160);
+            Play.Place(device, 1, dirt);
+            Play.PutInHand(device, 291, 1);
+            Play.TouchTop(device, dirt[0], dirt[1], dirt[2], 40);
+            device.Do("touch 640 360", "tap UIPurchaseComfirmation.OnComfirmCarft", "tap UIPurchaseComfirmation.NewHide");
+            dynamic pickaxe = Play.World(device).handHolder.holdItemEntry;
+            Assert.Equal(291, pickaxe.id);
+            Assert.Equal(pickaxe.maxDurability, pickaxe.durability);
+            int stacked = 0;
+            for (int i = 6; i < package.itemEntrys.Length; i++)
+            {
+                stacked += package.itemEntrys[i].id == 5 ? package.itemEntrys[i].count : 0;
+            }
+            Assert.Equal(150, stacked);
+            Assert.Equal(150, package.GetItemCount(5));
         }
     }
 

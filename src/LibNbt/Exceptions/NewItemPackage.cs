@@ -157,12 +157,6 @@ public class ItemPackage
     /// <param name="durability">Durability.</param>
     public int AddItem(int id, int count, int durability = -1)
     {
-        if (count == 140)
-            count = 1;
-        else if (count == 5)
-        {
-            count = 1;
-        }
         if (count <= 0)
         {
             return 0;
@@ -339,7 +333,7 @@ public class ItemPackage
         bool overlap = item == null || item.canOverlap;
 
         int emptyIndex = -1;
-        for (int i = 0; i < currentCapacity; i++)
+        for (int i = SHORT_BAR_COUNT; i < currentCapacity; i++)
         {
             if (itemEntrys[i] == null || itemEntrys[i].id < 0)
             {
@@ -501,11 +495,13 @@ public class ItemPackage
 
     public void RefreshItem(int id)
     {
-        for (int i = 0; i < itemEntrys.Length; i++)
+        int count = itemCountList[id];
+        for (int i = SHORT_BAR_COUNT; i < itemEntrys.Length; i++)
         {
             if (itemEntrys[i].id != -1 && itemEntrys[i].id == id)
             {
-                itemEntrys[i].count = itemCountList[id];
+                itemEntrys[i].count = Mathf.Min(itemEntrys[i].count, count);
+                count -= itemEntrys[i].count;
             }
         }
     }
@@ -588,7 +584,7 @@ public class ItemPackage
         int nextCheckIndex = 0;
         for (int i = SHORT_BAR_COUNT; i < currentCapacity - 1; i++)
         {
-            if (itemEntrys[i] == null)
+            if (itemEntrys[i] == null || itemEntrys[i].id < 0)
             {
                 if (nextCheckIndex < i + 1)
                 {
@@ -597,12 +593,12 @@ public class ItemPackage
                 bool endFor = true;
                 for (int j = nextCheckIndex; j < currentCapacity; j++)
                 {
-                    if (itemEntrys[j] != null)
+                    if (itemEntrys[j] != null && itemEntrys[j].id >= 0)
                     {
                         nextCheckIndex = j + 1;
 
                         itemEntrys[i] = itemEntrys[j];
-                        itemEntrys[j] = null;
+                        itemEntrys[j] = ItemPackageEntry.emptyPackageEntry;
                         endFor = false;
                         break;
                     }
