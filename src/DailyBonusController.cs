@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class DailyBonusController
@@ -21,7 +22,7 @@ public class DailyBonusController
             return true;
         }
         string b = PlayerPrefs.GetString("LastLogin");
-        TimeSpan timeSpan = DateTime.Now - DateTime.Parse(b);
+        TimeSpan timeSpan = DateTime.Now - DateTime.Parse(b, CultureInfo.InvariantCulture);
         if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
         {
             continousLoginDays = PlayerPrefs.GetInt("ContinousLogin", 0);
@@ -42,7 +43,7 @@ public class DailyBonusController
 
     public void SetContinousLoginDays()
     {
-        PlayerPrefs.SetString("LastLogin", DateTime.Now.ToShortDateString());
+        PlayerPrefs.SetString("LastLogin", DateTime.Now.ToString("d", CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt("ContinousLogin", continousLoginDays + 1);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -144,7 +145,7 @@ public class MenuTests : GameTest
         }
         using (Device nextDay = new Device())
         {
-            nextDay.Call("UnityEngine.PlayerPrefs", "SetString", "LastLogin", DateTime.Now.AddDays(-1).ToShortDateString());
+            nextDay.Call("UnityEngine.PlayerPrefs", "SetString", "LastLogin", DateTime.Now.AddDays(-1).ToString("d", CultureInfo.InvariantCulture));
             nextDay.Do("tap MenuDailyReward.Show", "tap MenuDailyReward.Claim");
             Assert.Equal(150, nextDay.Get("GlobalData.coins"));
         }
