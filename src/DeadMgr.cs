@@ -75,8 +75,8 @@ public class DeadMgr : MonoBehaviour
             ViedoForDead();
         }
         isFirst = true;
-        uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
         uiInputByDead.value = PlayerPrefs.GetString("VILLAGE_G" + GlobalData.worldID, "Your Village Name.");
+        uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
     }
 
     private void Update()
