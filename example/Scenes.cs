@@ -198,7 +198,7 @@ public static class Scenes
         scene.uiShop = Shop(root);
         // The HUD's shop button: the shop takes the HUD's place.
         UIButton shopButton = Panel<UIButton>(scene.uiPlaying.gameObject, "ShopButton", true);
-        shopButton.transform.localPosition = new Vector3(460f, 300f, 0f);
+        shopButton.transform.localPosition = new Vector3(320f, 300f, 0f);
         shopButton.onClick.Add(new EventDelegate(scene.uiPlaying.Hide));
         shopButton.onClick.Add(new EventDelegate(scene.uiShop.Show));
         scene.uiChest = Chest(root);
@@ -735,6 +735,7 @@ public static class Scenes
             TutorialMessage(message.gameObject, "TutorialLarge")
         };
         message.tutorialMessageEntryWithPic = TutorialMessage(message.gameObject, "TutorialWithPic");
+        message.tutorialMessageEntryWithPic.imgIcon = Panel<UISprite>(message.tutorialMessageEntryWithPic.gameObject, "Icon", true);
         message.entryOffset = 60f;
         message.messageEntryList = new UIMessageEntry[3];
         for (int i = 0; i < message.messageEntryList.Length; i++)
