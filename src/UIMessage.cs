@@ -70,6 +70,7 @@ public class UIMessage : MonoBehaviour
     public Unnamed ShowMessage(string message, string spriteName, MessagePosition position)
     {
         Unnamed entryWithPic = this.tutorialMessageEntryWithPic;
+        entryWithPic.imgIcon.spriteName = spriteName;
         entryWithPic.Show(message, this.messagePosition[(int)position]);
         return entryWithPic;
     }
