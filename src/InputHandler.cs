@@ -180,7 +180,7 @@ public class InputHandler : MonoBehaviour
 				if (Input.touchCount > 0) {
 					for (int i = 0; i < Input.touchCount; i++) {
 						Touch touch = Input.GetTouch (i);
-						if (touch.fingerId <= 10 && touch.fingerId >= 0) {
+						if (touch.fingerId < 10 && touch.fingerId >= 0) {
 							if (!joyStick.isInActiveState || touch.fingerId != joyStick.currentTouchID) {
 								if (touch.phase == TouchPhase.Began) {
 									preTouchPosList [touch.fingerId] = touch.position;
@@ -262,7 +262,7 @@ public class InputHandler : MonoBehaviour
 			if (Input.touchCount > 0 && isRotatable) {
 				for (int i = 0; i < Input.touchCount; i++) {
 					Touch touch = Input.GetTouch(i);
-					if (touch.fingerId <= 10 && touch.fingerId >= 0) {
+					if (touch.fingerId < 10 && touch.fingerId >= 0) {
 						if (!joyStick.isInActiveState || touch.fingerId != joyStick.currentTouchID) {
 							if (touch.phase == TouchPhase.Began) {
 								preTouchPosList [touch.fingerId] = touch.position;
@@ -447,7 +447,7 @@ public class InputHandler : MonoBehaviour
 				player.velocity.y = -2;
 			} else if (!isFlyDown && isJumpPressed) {
 				player.velocity.y = 2;
-			}else {
+			}else if (!Input.GetKey(KeyCode.Z) && !Input.GetKey(KeyCode.X)) {
 				player.velocity.y = 0;
 			}
 		}
