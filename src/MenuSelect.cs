@@ -129,7 +129,7 @@ public class MenuSelect : NewUIBase
 		{
 			int count = this.uiWorldEntrys.Count;
 			int count2 = worldInfoList.Count;
-			for (int i = 0; i < count2; i++)
+			for (int i = 0; i < count2 - count; i++)
 			{
 				GameObject gameObject = NGUITools.AddChild(this.listWord_ts.gameObject, this.worldPre);
 				gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
