@@ -510,6 +510,10 @@ public class NewUIConverter : NewUIBase
 					return;
 				}
 			}
+			if (this.itemPackage.itemCountList[itemId] <= 0)
+			{
+				isUpdateIdList = true;
+			}
 			if (MonoInstance<World>.instance.isTutorial)
 			{
 				MonoInstance<TutorialManager>.instance.IsFuelOK = true;
