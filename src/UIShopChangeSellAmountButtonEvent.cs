@@ -20,7 +20,7 @@ public class UIShopChangeSellAmountButtonEvent : MonoBehaviour
 	
 	void  ButtonClick (GameObject go)
 	{
-		if(!isContinousChange) SendEvent();
+		if(!isContinousChange && MonoInstance<TimeManager>.instance.time-timeFlag<=PRESS_TIME_DURATION) SendEvent();
 	}
 	
 	private void  ButtonPress (GameObject go,bool isPressed)
