@@ -105,7 +105,7 @@ public class EquipMaterialController : MonoBehaviour {
 		foreach(Renderer R in obleTro_Shoes_R)
 		{
 			R.enabled = (index>0);
-			R.material = obleTro_Main_M[index];
+			R.material = obleTro_Equip_M[index];
 		}
 	}
 
