@@ -95,7 +95,7 @@ public class ItemConverter
 			compoundArray[i] = new List<Compound>();
 		}
 		for (i = 0; i < compounds.Length; ++i) {
-			compoundArray[GetConvertType(compounds[i])].Add(compounds[i]);
+			compoundArray[GetConvertType(compounds[i], false)].Add(compounds[i]);
 		}
 		int j = 0;
 		for (int k = 0; k < compoundArray.Length; ++k) {

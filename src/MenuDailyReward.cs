@@ -151,6 +151,7 @@ public class MenuDailyReward : NewUIBase
 		NGUITools.SetActive(this.moneyObj, true);
 		if (GlobalData.isOnline)
 		{
+			NGUITools.SetActive(this.g_Online, true);
 			this.offlineText.enabled = false;
 		}
 		else
