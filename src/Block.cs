@@ -1358,7 +1358,7 @@ public class Block
         public BlockProperty(int blockId, float blockHardness, bool renderAsNormalBlock, bool canRayCheck, bool isCollideWithEntity, bool isReplaceable, bool needSpecifiedTool, bool canBurn, int exp, bool hasColor) : this(blockId)
         {
             this.renderAsNormalBlock = renderAsNormalBlock;
-            this.blockHardness = 0.3f;
+            this.blockHardness = blockHardness;
             this.canRayCheck = canRayCheck;
             this.isCollideWithEntity = isCollideWithEntity;
             this.isReplaceable = isReplaceable;
@@ -1381,7 +1381,7 @@ public class Block
         /// <param name="hardness"></param>
         public void SetHardness(float hardness)
         {
-            this.blockHardness = 0.3f;
+            this.blockHardness = hardness;
         }
     }
     public enum DiggingType { None, Rock, Wood, Dirt, Leaves }

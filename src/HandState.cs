@@ -87,9 +87,11 @@ public class HandState
         {
             return false;
         }
-        // A block that needs a specified tool is dug only with a mining tool in hand.
+        // A block that needs a specified tool is dug only with a mining tool in hand; one of negative hardness
+        // (bedrock) is never dug.
         if (!rayHitInfo.blockEntityUnion.IsBlock() || !Block.blocks[rayHitInfo.blockEntityUnion.id].CanDigging()
-            || (Block.blocks[rayHitInfo.blockEntityUnion.id].NeedSpecifiedTool() && GetMiningTool() == null))
+            || (Block.blocks[rayHitInfo.blockEntityUnion.id].NeedSpecifiedTool() && GetMiningTool() == null)
+            || Block.blocks[rayHitInfo.blockEntityUnion.id].GetBlockHardness() < 0f)
         {
             return false;
         }

@@ -11,6 +11,7 @@ public class PlayerTests : GameTest
     private const int WATER_STILL = 15;
     private const int LADDER = 49;
     private const int PICKAXE = 291;
+    private const int BEDROCK = 28;
     private const int GOLD = 29;
     private const int SAND = 6;
     private const int CACTUS = 37;
@@ -202,13 +203,18 @@ public class PlayerTests : GameTest
             Play.PutInHand(device, PICKAXE);
             dynamic pickaxe = device.Find("HandHolder").holdItemEntry;
             int durability = pickaxe.durability;
-            Play.TouchTop(device, gold[0], gold[1], gold[2], 20);
+            Play.TouchTop(device, gold[0], gold[1], gold[2], 36);
             device.Do("wait 30");
             Assert.Equal(0, Play.BlockAt(device, gold[0], gold[1], gold[2]));
             Assert.Equal(1, world.itemPackage.GetItemCount(GOLD_ORE));
             Assert.Equal(3, world.obleTro_Man.skillMgr_SM.experience);
             Assert.Equal(1, device.Get("GlobalData.achievementManager").GetBreakedBlockCount(GOLD));
             Assert.Equal(durability - 1, pickaxe.durability);
+
+            // Bedrock is not dug, not even with the pickaxe.
+            world.obleTro_Map.SetBlockType(gold[0], gold[1], gold[2], (dynamic)System.Enum.ToObject(device.GameType("BlockType"), BEDROCK));
+            Play.TouchTop(device, gold[0], gold[1], gold[2], 40);
+            Assert.Equal(BEDROCK, Play.BlockAt(device, gold[0], gold[1], gold[2]));
 
             // A starter pickaxe worn out stays in hand, and the finger held on offers to mend it.
             Play.PutInHand(device, PICKAXE, 1);

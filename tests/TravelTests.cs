@@ -356,7 +356,7 @@ public class TravelTests : GameTest
             Play.TouchTop(device, crystal[0], crystal[1] - 1, crystal[2]);
             Assert.Equal(MAGIC_CRYSTAL_BLOCK, Play.BlockAt(device, crystal[0], crystal[1], crystal[2]));
             Play.PutInHand(device, PICKAXE);
-            Play.TouchTop(device, crystal[0], crystal[1], crystal[2], 20);
+            Play.TouchTop(device, crystal[0], crystal[1], crystal[2], 36);
             Assert.Equal(0, Play.BlockAt(device, crystal[0], crystal[1], crystal[2]));
         }
         Assert.Equal(5, Play.World(device).obleTro_Man.skillMgr_SM.Level);
