@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 using UnityEngine;
@@ -31,9 +32,9 @@ public class AnimalFileReader
                 dungeonInfo.monsterID = int.Parse(str2[2]);
                 dungeonInfo.levelLimit = int.Parse(str2[3]);
                 dungeonInfo.description = str2[9].Replace('#', ',');
-                dungeonInfo.healthRadio = float.Parse(str2[10]);
-                dungeonInfo.damageRadio = float.Parse(str2[11]);
-                dungeonInfo.defenseRadio = float.Parse(str2[12]);
+                dungeonInfo.healthRadio = float.Parse(str2[10], CultureInfo.InvariantCulture);
+                dungeonInfo.damageRadio = float.Parse(str2[11], CultureInfo.InvariantCulture);
+                dungeonInfo.defenseRadio = float.Parse(str2[12], CultureInfo.InvariantCulture);
                 int num = -1;
                 if (!string.IsNullOrEmpty(str2[13]))
                 {
@@ -97,11 +98,11 @@ public class AnimalFileReader
                 tamedEntity.id = int.Parse(str2[0]);
                 tamedEntity.moneyType = (MoneyType)int.Parse(str2[8]);
                 tamedEntity.price = int.Parse(str2[1]);
-                tamedEntity.summoningFavorability = float.Parse(str2[2]);
+                tamedEntity.summoningFavorability = float.Parse(str2[2], CultureInfo.InvariantCulture);
                 tamedEntity.maxSummoningFavorability = int.Parse(str2[3]);
                 tamedEntity.summoningSucceedFavorability = int.Parse(str2[4]);
-                tamedEntity.summoningFavorDec = float.Parse(str2[5]);
-                tamedEntity.summoningFavorDecPerMeter = float.Parse(str2[6]);
+                tamedEntity.summoningFavorDec = float.Parse(str2[5], CultureInfo.InvariantCulture);
+                tamedEntity.summoningFavorDecPerMeter = float.Parse(str2[6], CultureInfo.InvariantCulture);
                 string[] str3 = str2[7].Trim().Split(new char[] { '#' });
 
                 List<int> foodIDList = new List<int>();

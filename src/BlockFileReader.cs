@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 public class BlockFileReader
 {
@@ -19,7 +20,7 @@ public class BlockFileReader
 				fieldSeparators [0] = ',';
 				string[] text2 = text[i].Trim().Split(fieldSeparators);
 				int num = int.Parse(text2[0]);
-				Block.blocks[num].blockProperty.SetHardness(float.Parse(text2[2]));
+				Block.blocks[num].blockProperty.SetHardness(float.Parse(text2[2], CultureInfo.InvariantCulture));
 				Block.blocks[num].blockProperty.SetExperience(int.Parse(text2[3]));
 			}
 		}

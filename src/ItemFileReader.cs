@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +90,7 @@ public class ItemFileReader
 
                         float foodSaturationLevelValue = 0;
                         if (!string.IsNullOrEmpty(csvRow[13]))
-                            foodSaturationLevelValue = float.Parse(csvRow[13]);
+                            foodSaturationLevelValue = float.Parse(csvRow[13], CultureInfo.InvariantCulture);
 
                         if (foodLevelValue == 0 && foodSaturationLevelValue == 0)
                         {
@@ -270,7 +271,7 @@ public class ItemFileReader
 
                 // 파괴속도 상승치 입력(돌, 철, 다이아, 금, 벽돌, 이끼벽돌)
                 if (i < 7)
-                    speedUpOfMaterial[i - 1] = float.Parse(csvRow[2]);
+                    speedUpOfMaterial[i - 1] = float.Parse(csvRow[2], CultureInfo.InvariantCulture);
 
             }
 

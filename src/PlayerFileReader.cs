@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -17,10 +18,10 @@ public class PlayerFileReader
             TextAsset textAsset = Resources.Load(PLAYER_FILE_NAME) as TextAsset;
             string[] str1 = textAsset.text.Trim().Split(new char[] { '\n' });
             string[] str2 = str1[1].Trim().Split(new char[] { ',' });
-            player.maxHealth = float.Parse(str2[0]);
-            player.moveSpeed = float.Parse(str2[1]);
-            player.jumpSpeed = float.Parse(str2[2]);
-            player.damage = float.Parse(str2[3]);
+            player.maxHealth = float.Parse(str2[0], CultureInfo.InvariantCulture);
+            player.moveSpeed = float.Parse(str2[1], CultureInfo.InvariantCulture);
+            player.jumpSpeed = float.Parse(str2[2], CultureInfo.InvariantCulture);
+            player.damage = float.Parse(str2[3], CultureInfo.InvariantCulture);
             string[] str3 = str2[4].Trim().Split(new char[] { '#' });
             int[] levelExperience = new int[str3.Length];
             for (int i = 0; i < str3.Length; i++)

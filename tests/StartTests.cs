@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using Xunit;
 
 public class StartTests : GameTest
@@ -45,6 +47,30 @@ public class StartTests : GameTest
             Assert.Equal(7, achievements.GetCraftItemCount(260));
             Assert.Equal(30, achievements.GetBreakedBlockCount(4));
             Assert.Equal(3, achievements.GetKillCount(5));
+        }
+    }
+
+    [Fact]
+    public void TheGamesDataIsReadAlikeWhereACommaSeparatesDecimals()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using (Device device = new Device())
+            {
+                Play.EnterNewWorld(device, true);
+                // Dirt's hardness, a dungeon's health ratio, a mount's favour lost a metre, and ripe wheat's saturation.
+                Assert.Equal(0.5f, (float)device.Get("Block.blocks")[1].GetBlockHardness());
+                dynamic dungeons = Play.World(device).portalController.GetPortalList((dynamic)Enum.ToObject(device.GameType("PortalType"), 1));
+                Assert.Equal(1.5f, (float)dungeons[1].dungeonInfo.healthRadio);
+                Assert.Equal(0.1f, (float)Play.World(device).tamedEntityManager.entitiesCanBeTamed[0].summoningFavorDecPerMeter);
+                Assert.Equal(0.6f, (float)device.Get("Item.itemPropertyList")[282].foodSaturationLevelValue);
+            }
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 }
