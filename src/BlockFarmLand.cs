@@ -27,7 +27,7 @@ public class BlockFarmLand : Block
 			{
 				int nearX = worldX + i;
 				int nearZ = worldZ + j;
-				if (world.obleTro_Map.IsBlockExist(nearX, y, nearZ) && blockMetaData == 0 && world.obleTro_Map.GetBlock(nearX, worldY, nearZ).IsWater())
+				if (world.obleTro_Map.IsBlockExist(nearX, y, nearZ) && world.obleTro_Map.GetBlock(nearX, worldY, nearZ).IsWater())
 				{
 					world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, 1);
 					flag = true;

@@ -47,7 +47,7 @@ public class BlockWaterStill : Block
             {
                 return OccupyType.Override;
             }
-            return OccupyType.Forbid;
+            return OccupyType.None;
         }
         if (block.IsWater())
         {

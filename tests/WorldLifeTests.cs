@@ -10,6 +10,8 @@ using Xunit;
 public class WorldLifeTests : GameTest
 {
     private const int WHEAT = 12;
+    private const int WATER_FLOW = 14;
+    private const int WATER_STILL = 15;
     private const int GLASS = 16;
     private const int FARMLAND = 22;
     private const int WOOD = 5;
@@ -161,7 +163,7 @@ public class WorldLifeTests : GameTest
     }
 
     [Fact]
-    public void ACropRipensWhileItsChunkIsAwayButNotByAReload()
+    public void ACropRipensWhileItsChunkIsAwayButNotByAReloadAndWaterTicks()
     {
         int[] feet;
         int[] ahead;
@@ -189,6 +191,28 @@ public class WorldLifeTests : GameTest
             Assert.False(Play.World(device).obleTro_Map.IsChunkExist(farmland[0] >> 4, farmland[2] >> 4));
             device.Do("wait 5400", "stick 0 -1 1000", "wait loaded");
             Assert.Equal(4, Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]));
+
+            // Wet farmland with water beside it stays wet when it ticks. A water source lets its water fall and, once
+            // that water is below it, does not spread to the sides.
+            world = Play.World(device);
+            dynamic map = world.obleTro_Map;
+            dynamic blocks = device.Get("Block.blocks");
+            dynamic waterStill = Enum.ToObject(device.GameType("BlockType"), WATER_STILL);
+            int[] water = Play.Ahead(feet, ahead, 3);
+            map.SetBlockType(water[0], water[1], water[2], waterStill);
+            map.SetBlockMetaData(farmland[0], farmland[1], farmland[2], 1);
+            blocks[FARMLAND].UpdateTick(world, map.GetChunk(farmland[0] >> 4, farmland[2] >> 4), farmland[0] & 15, farmland[1], farmland[2] & 15);
+            Assert.Equal(1, Play.MetaAt(device, farmland[0], farmland[1], farmland[2]));
+            int[] source = { water[0], water[1] + 5, water[2] };
+            map.SetBlockType(source[0], source[1], source[2], waterStill);
+            map.SetBlockMetaData(source[0], source[1], source[2], 7);
+            for (int tick = 0; tick < 2; tick++)
+            {
+                blocks[WATER_STILL].UpdateTick(world, map.GetChunk(source[0] >> 4, source[2] >> 4), source[0] & 15, source[1], source[2] & 15);
+            }
+            Assert.Equal(WATER_FLOW, Play.BlockAt(device, source[0], source[1] - 1, source[2]));
+            Assert.Equal(0, Play.BlockAt(device, source[0] + ahead[0], source[1], source[2] + ahead[1]));
+            Assert.Equal(0, Play.BlockAt(device, source[0] + ahead[1], source[1], source[2] - ahead[0]));
         }
     }
 
