@@ -259,7 +259,12 @@ public class ChunkProvider : MonoInstance<ChunkProvider> {
         var regionFile = new RegionFile(GetRegionFileName(chunkX,chunkZ));
         for (var i = 0; i < chunks.Count; i++) {
             var chunk = chunks[i];
-            LoadChunkFromFile(chunk,regionFile,chunk.chunkX,chunk.chunkZ);
+            try {
+                LoadChunkFromFile(chunk,regionFile,chunk.chunkX,chunk.chunkZ);
+            }
+            catch (Exception e) {
+                Debug.Log(e);
+            }
         }
         regionFile.Close();
     }

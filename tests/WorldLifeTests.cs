@@ -45,6 +45,14 @@ public class WorldLifeTests : GameTest
             FlyAway(device);
             Assert.False(map.IsChunkExist(glass[0] >> 4, glass[2] >> 4));
             Assert.True(provider.IsChunkSaved(glass[0] >> 4, glass[2] >> 4));
+            // Read with others, a chunk that was never saved is passed over and the others (in another region) are read.
+            Type chunkType = device.GameType("Chunk");
+            dynamic chunks = Activator.CreateInstance(typeof(List<>).MakeGenericType(chunkType));
+            chunks.Add((dynamic)Activator.CreateInstance(chunkType, (glass[0] >> 4) + 64, glass[2] >> 4));
+            dynamic saved = Activator.CreateInstance(chunkType, glass[0] >> 4, glass[2] >> 4);
+            chunks.Add(saved);
+            provider.LoadChunks(chunks);
+            Assert.Equal(GLASS, (int)saved.GetBlockType(glass[0] & 15, glass[1], glass[2] & 15));
             dynamic front = map.GetChunk(world.obleTro_PlayerInChunkX + 4 * ahead[0], world.obleTro_PlayerInChunkZ + 4 * ahead[1]);
             Assert.True(front.chunkGameObject.hasConvertToUnityMesh);
 
