@@ -76,7 +76,7 @@ public class Map
     }
     public List<Chunk> GetAllUnusedChunksInBossStage()
     {
-        int num = GlobalData.mapSizeLevel << 2;
+        int num = GlobalData.mapSizeLevel << 1;
         List<Chunk> list = new List<Chunk>();
         for (int i = 0; i < num; i++)
         {

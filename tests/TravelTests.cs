@@ -419,4 +419,30 @@ public class TravelTests : GameTest
     {
         return value * value;
     }
+
+    [Fact]
+    public void TheBossStagesUnusedChunksLieOutsideItsArena()
+    {
+        int mapSizeLevel = GlobalData.mapSizeLevel;
+        try
+        {
+            GlobalData.mapSizeLevel = 1;
+            Map map = new Map(12, 12);
+            for (int i = 0; i < 12; i++)
+            {
+                for (int j = 0; j < 12; j++)
+                {
+                    map.SetRectLocalChunk((Chunk)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(Chunk)), i, j);
+                }
+            }
+            System.Collections.Generic.List<Chunk> arena = map.GetAllChunksInBossStage();
+            System.Collections.Generic.List<Chunk> unused = map.GetAllUnusedChunksInBossStage();
+            Assert.NotEmpty(unused);
+            Assert.DoesNotContain(unused, arena.Contains);
+        }
+        finally
+        {
+            GlobalData.mapSizeLevel = mapSizeLevel;
+        }
+    }
 }
