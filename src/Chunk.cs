@@ -198,6 +198,10 @@ public class Chunk
                 int x = num6 & SIZE_X_MASK;
                 int z = (num6 >> 6) & SIZE_Z_MASK;
                 int height = heightMap[x * SIZE_Z + z] + i;
+                if (height < 0 || height >= SIZE_Y)
+                {
+                    continue;
+                }
                 int index = x << SIZE_YZ_BITS | height << SIZE_Z_BITS | z;
                 Block block1 = Block.blocks[(int)blockIds[index]];
                 if (block1.NeedRandomUpdate())
@@ -362,7 +366,7 @@ public class Chunk
                 int span = MonoInstance<World>.instance.obleTro_PlayerInChunkX - chunkX;
                 int num7 = MonoInstance<World>.instance.obleTro_PlayerInChunkZ - chunkZ;
                 int num = 1;
-                if (Mathf.Abs((int)(span * num7)) > 4)
+                if (Mathf.Abs(span) + Mathf.Abs(num7) > 4)
                 {
                     num = 2;
                 }
