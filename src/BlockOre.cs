@@ -4,6 +4,7 @@ public class BlockOre : Block
 
 	public BlockOre(BlockType type) : base(type)
 	{
+		dropItemID = -1;
 	}
 
 	public BlockOre(BlockType type, Block.DiggingType material) : base(type, material)
