@@ -177,8 +177,6 @@ public class BlockAdder
         //*** 2015.11.17 fix bug : 方块类型相同 ***
         if (!block0.IsReplaceable() || block.type == block0.type)
             return false;
-        if(block0.type == BlockType.Water)
-            MonoInstance<World>.instance.blockRemover.RemoveBlockAt(worldX, worldY, worldZ, true);
         //*** 2015.12.18 fix bug : 添加床是要判断是否可放置 ***
         int directionIndex2 = 0;
         //*** 2015.01.25 添加家具8和家具10 ***
@@ -209,6 +207,8 @@ public class BlockAdder
         Debug.Log("num ==="+worldX+",num 8=="+worldY+",num9 =="+worldZ);
         if (world.isTutorial && !MonoInstance<TutorialManager>.instance.CheckBuildingComplete(addBlockType, new Vector3i(worldX, worldY, worldZ)))
             return false;
+        if(block0.type == BlockType.Water)
+            MonoInstance<World>.instance.blockRemover.RemoveBlockAt(worldX, worldY, worldZ, true);
         if (block.IsDirectional() || block.type == BlockType.Vine || block.HasFrontFace())
         {
             if (metaData < 0)
