@@ -709,7 +709,7 @@ public class World : MonoInstance<World>
             terrainGenerator.Populate(chunk);
             MarkNeighborsForMesh(chunk, true);
         }
-        if (chunksFromFile.Contains(chunk))
+        if (chunksFromFile.Remove(chunk))
         {
             chunk.UpdateTickAfterLoadFromFile(this);
             MonoInstance<AnimalCreator>.instance.SpawnRandomAnimalsOnChunkLoaded(chunk);
