@@ -1156,13 +1156,13 @@ public class obleTro_BlockMaterialHolder : MonoInstance<obleTro_BlockMaterialHol
 				62,
 				62
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.New_Wood_126, 9, uvIndexs177 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.New_Wood_127, 9, uvIndexs177 );
 			int[] uvIndexs178 = new int[] {
 				63,
 				63,
 				63
 			};
-			obleTro_BlockMaterialHolder.SetBlock ( BlockType.New_Wood_127, 9, uvIndexs178 );
+			obleTro_BlockMaterialHolder.SetBlock ( BlockType.New_Wood_128, 9, uvIndexs178 );
 			obleTro_BlockMaterialHolder.SetBlock ( BlockType.Nature, 11, new int[3] );
 			int[] uvIndexs179 = new int[] {
 				5,
