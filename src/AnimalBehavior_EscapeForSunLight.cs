@@ -32,9 +32,9 @@ public class AnimalBehavior_EscapeForSunLight : BevNodeTerminal
 		{
 			return false;
 		}
-		if(MonoInstance<World>.instance.isInBossStage && MonoInstance<World>.instance.obleTro_BossEsse != null)
+		if(MonoInstance<World>.instance.isInBossStage && MonoInstance<World>.instance.bossEsse != null)
 		{
-			return MonoInstance<World>.instance.obleTro_BossEsse.IsDead && bevInputData.entity.hatred == 0;
+			return MonoInstance<World>.instance.bossEsse.IsDead && bevInputData.entity.hatred == 0;
 		}
 		return bevInputData.entity.hatred == 0 && !MonoInstance<DayNightCycleController>.instance.IsAtNight();
 	}

@@ -223,7 +223,7 @@ public class BlockChair : Block
         int subX = blockPos.x & 15;
         int subY = blockPos.y;
         int subZ = blockPos.z & 15;
-        Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(subChunkX, subChunkZ);
+        Chunk chunk = MonoInstance<World>.instance.map.GetChunk(subChunkX, subChunkZ);
         int metaData = chunk.GetBlockMetaData(subX, subY, subZ);
         chunk.SetBlockMetaData(subX, subY, subZ, indexTransform[metaData]);
         chunk.markedUpdate = true;

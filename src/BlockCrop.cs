@@ -34,7 +34,7 @@ public class BlockCrop : Block
 	}
 	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
 	{
-		world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, 0);
+		world.map.SetBlockMetaData(worldX, worldY, worldZ, 0);
 	}
 	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
 	{

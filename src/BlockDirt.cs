@@ -21,9 +21,9 @@ public class BlockDirt : Block
 			for (int i = 0; i < Block.directions.Length; i++)
 			{
 				Vector3i vector3i2 = vector3i + Block.directions[i];
-				if (world.obleTro_Map.IsBlockExist(vector3i2.x, vector3i2.y, vector3i2.z))
+				if (world.map.IsBlockExist(vector3i2.x, vector3i2.y, vector3i2.z))
 				{
-					if (world.obleTro_Map.GetBlockType(vector3i2.x, vector3i2.y, vector3i2.z) == BlockType.GrassLand)
+					if (world.map.GetBlockType(vector3i2.x, vector3i2.y, vector3i2.z) == BlockType.GrassLand)
 					{
 						chunk.SetBlockType(x, y, z, BlockType.GrassLand);
 						chunk.markedUpdate = true;

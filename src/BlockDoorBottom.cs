@@ -99,7 +99,7 @@ public class BlockDoorBottom : Block
 		int localX = vector3i.x & 15;
 		int localY = vector3i.y;
 		int localZ = vector3i.z & 15;
-		Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(chunkX, chunkZ);
+		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
 		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockDoorBottom.indexTransform[blockMetaData]);
 		chunk.SetBlockMetaData(localX, localY + 1, localZ, (byte)BlockDoorBottom.indexTransform[blockMetaData]);

@@ -27,9 +27,9 @@ public class BlockFarmLand : Block
 			{
 				int nearX = worldX + i;
 				int nearZ = worldZ + j;
-				if (world.obleTro_Map.IsBlockExist(nearX, y, nearZ) && world.obleTro_Map.GetBlock(nearX, worldY, nearZ).IsWater())
+				if (world.map.IsBlockExist(nearX, y, nearZ) && world.map.GetBlock(nearX, worldY, nearZ).IsWater())
 				{
-					world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, 1);
+					world.map.SetBlockMetaData(worldX, worldY, worldZ, 1);
 					flag = true;
 					break;
 				}

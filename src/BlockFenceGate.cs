@@ -194,7 +194,7 @@ public class BlockFenceGate : Block
 		int localX = vector3i.x & 15;
 		int localY = vector3i.y;
 		int localZ = vector3i.z & 15;
-		Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(chunkX, chunkZ);
+		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
 		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockFenceGate.indexTransform[blockMetaData]);
 		chunk.markedUpdate = true;

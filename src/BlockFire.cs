@@ -49,7 +49,7 @@ public class BlockFire : Block
 		for (int i = 0; i < this.neighborsOffsetList.Length; i++)
 		{
 			Vector3i vector3i = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
-			if (this.CanBlockCatchFire(world.obleTro_Map, vector3i.x, vector3i.y, vector3i.z))
+			if (this.CanBlockCatchFire(world.map, vector3i.x, vector3i.y, vector3i.z))
 			{
 				return true;
 			}
@@ -62,7 +62,7 @@ public class BlockFire : Block
 	}
 	public bool CanPlaceBlockAt(World world, int x, int y, int z)
 	{
-		return this.DoesBlockHaveSolidTopSurface(world.obleTro_Map, x, y - 1, z) || this.CanNeighborBurn(world, x, y, z);
+		return this.DoesBlockHaveSolidTopSurface(world.map, x, y - 1, z) || this.CanNeighborBurn(world, x, y, z);
 	}
 	public bool DoesBlockHaveSolidTopSurface(Map map, int x, int y, int z)
 	{
@@ -76,14 +76,14 @@ public class BlockFire : Block
 	private int GetChanceOfNeighborsEncouragingFire(World world, int x, int y, int z)
 	{
 		int num = 0;
-		if (world.obleTro_Map.IsBlockExist(x, y, z) && (byte)world.obleTro_Map.GetBlockType(x, y, z) == 0)
+		if (world.map.IsBlockExist(x, y, z) && (byte)world.map.GetBlockType(x, y, z) == 0)
 		{
 			for (int i = 0; i < this.neighborsOffsetList.Length; i++)
 			{
 				Vector3i vector3i = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
-				if (world.obleTro_Map.IsBlockExist(vector3i.x, vector3i.y, vector3i.z))
+				if (world.map.IsBlockExist(vector3i.x, vector3i.y, vector3i.z))
 				{
-					int num2 = this.chanceToEncourageFire[(int)((byte)world.obleTro_Map.GetBlockType(vector3i.x, vector3i.y, vector3i.z))];
+					int num2 = this.chanceToEncourageFire[(int)((byte)world.map.GetBlockType(vector3i.x, vector3i.y, vector3i.z))];
 					if (num2 > num)
 					{
 						num = num2;
@@ -108,7 +108,7 @@ public class BlockFire : Block
 	}
 	private void TryToCatchBlockOnFire(World world, int x, int y, int z, int maxRandom, int metaData)
 	{
-		int num = this.abilityToCatchFire[(int)((byte)world.obleTro_Map.GetBlockType(x, y, z))];
+		int num = this.abilityToCatchFire[(int)((byte)world.map.GetBlockType(x, y, z))];
 		if (UnityEngine.Random.Range(0, maxRandom) < num)
 		{
 			if (UnityEngine.Random.Range(0, metaData + 10) < 5)
@@ -118,14 +118,14 @@ public class BlockFire : Block
 				{
 					num2 = 15;
 				}
-				world.obleTro_Map.SetBlockType(x, y, z, BlockType.Fire);
-				world.obleTro_Map.SetBlockMetaData(x, y, z, num2);
-				world.obleTro_Map.MarkBlockUpdate(x, y, z);
+				world.map.SetBlockType(x, y, z, BlockType.Fire);
+				world.map.SetBlockMetaData(x, y, z, num2);
+				world.map.MarkBlockUpdate(x, y, z);
 			}
 			else
 			{
-				world.obleTro_Map.SetBlockType(x, y, z, BlockType.Air);
-				world.obleTro_Map.MarkBlockUpdate(x, y, z);
+				world.map.SetBlockType(x, y, z, BlockType.Air);
+				world.map.MarkBlockUpdate(x, y, z);
 			}
 		}
 	}
@@ -156,7 +156,7 @@ public class BlockFire : Block
 					Debug.Log("!canNeighborBurn");
 				}
 			}
-			else if (!this.CanBlockCatchFire(world.obleTro_Map, worldX, worldY - 1, worldZ) && metaData == 15 && UnityEngine.Random.Range(0, 4) == 0)
+			else if (!this.CanBlockCatchFire(world.map, worldX, worldY - 1, worldZ) && metaData == 15 && UnityEngine.Random.Range(0, 4) == 0)
 			{
 				chunk.SetBlockType(x, y, z, BlockType.Air);
 				chunk.markedUpdate = true;

@@ -100,9 +100,9 @@ public class BlockFurnance : Block
 				{
 					int num14 = chunk.chunkX + Vector2i.AllDirections[k].x;
 					int num15 = chunk.chunkZ + Vector2i.AllDirections[k].z;
-					if (world.obleTro_Map.IsChunkExist(num14, num15))
+					if (world.map.IsChunkExist(num14, num15))
 					{
-						Chunk chunk2 = world.obleTro_Map.GetChunk(num14, num15);
+						Chunk chunk2 = world.map.GetChunk(num14, num15);
 						if (chunk2.isLightDirt)
 						{
 							chunk2.markedUpdate = true;
@@ -125,9 +125,9 @@ public class BlockFurnance : Block
 				{
 					int num5 = chunk.chunkX + Vector2i.AllDirections[l].x;
 					int num6 = chunk.chunkZ + Vector2i.AllDirections[l].z;
-					if (world.obleTro_Map.IsChunkExist(num5, num6))
+					if (world.map.IsChunkExist(num5, num6))
 					{
-						Chunk chunk3 = world.obleTro_Map.GetChunk(num5, num6);
+						Chunk chunk3 = world.map.GetChunk(num5, num6);
 						if (chunk3.isLightDirt)
 						{
 							chunk3.markedUpdate = true;

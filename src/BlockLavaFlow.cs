@@ -107,7 +107,7 @@ public class BlockLavaFlow : BlockLavaStill
 		int num3 = (chunk.chunkZ << 4) + z;
 		Vector3i pos = new Vector3i(num, num2, num3);
 		int blockMetaData = chunk.GetBlockMetaData(x, y, z);
-		OccupyType occupyType = IsBlockLavaCanFlowTo(world.obleTro_Map, pos + Vector3i.Down);
+		OccupyType occupyType = IsBlockLavaCanFlowTo(world.map, pos + Vector3i.Down);
 		switch (occupyType)
 		{
 		case OccupyType.Override:
@@ -128,16 +128,16 @@ public class BlockLavaFlow : BlockLavaStill
 				for (int i = 0; i < directions.Length; i++)
 				{
 					Vector3i vector3i = pos + directions[i];
-					switch (IsBlockLavaCanOccupy(world.obleTro_Map, vector3i, blockMetaData - 1))
+					switch (IsBlockLavaCanOccupy(world.map, vector3i, blockMetaData - 1))
 					{
 					case OccupyType.Stone:
-						world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
-						world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+						world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
+						world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
 						break;
 					case OccupyType.Override:
-						world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
-						world.obleTro_Map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, blockMetaData - 1);
-						world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+						world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
+						world.map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, blockMetaData - 1);
+						world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
 						break;
 					}
 				}

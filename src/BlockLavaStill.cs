@@ -69,7 +69,7 @@ public class BlockLavaStill : Block
 
 	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
 	{
-		world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, maxDecay);
+		world.map.SetBlockMetaData(worldX, worldY, worldZ, maxDecay);
 	}
 
 	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
@@ -78,7 +78,7 @@ public class BlockLavaStill : Block
 		int y2 = y;
 		int num2 = (chunk.chunkZ << 4) + z;
 		Vector3i pos = new Vector3i(num, y2, num2);
-		OccupyType occupyType = IsBlockLavaCanOccupy(world.obleTro_Map, pos + Vector3i.Down, maxDecay);
+		OccupyType occupyType = IsBlockLavaCanOccupy(world.map, pos + Vector3i.Down, maxDecay);
 		switch (occupyType)
 		{
 		case OccupyType.Override:
@@ -95,16 +95,16 @@ public class BlockLavaStill : Block
 			for (int i = 0; i < directions.Length; i++)
 			{
 				Vector3i vector3i = pos + directions[i];
-				switch (IsBlockLavaCanOccupy(world.obleTro_Map, vector3i, maxDecay - 1))
+				switch (IsBlockLavaCanOccupy(world.map, vector3i, maxDecay - 1))
 				{
 				case OccupyType.Stone:
-					world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
-					world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
+					world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
 					break;
 				case OccupyType.Override:
-					world.obleTro_Map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
-					world.obleTro_Map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, maxDecay - 1);
-					world.obleTro_Map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
+					world.map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, maxDecay - 1);
+					world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
 					break;
 				}
 			}

@@ -19,7 +19,7 @@ public class BlockPortal : Block
 
 	public override void OnBlockDestroy(World world, int worldX, int worldY, int worldZ)
 	{
-		if (world.obleTro_Map.GetBlockMetaData(worldX, worldY, worldZ) > 0)
+		if (world.map.GetBlockMetaData(worldX, worldY, worldZ) > 0)
 		{
 			world.portalController.Destroy(new Vector3i(worldX, worldY, worldZ), type);
 		}

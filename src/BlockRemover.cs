@@ -54,7 +54,7 @@ public class BlockRemover
     public void RemoveBlockAt(int x, int y, int z, bool isReplaced)
     {
         World world = MonoInstance<World>.instance;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         if (!map.IsBlockExist(x, y, z))
         {
             return;

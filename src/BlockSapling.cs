@@ -21,7 +21,7 @@ public class BlockSapling : BlockFlower
 
     public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
     {
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         int worldX = (chunk.chunkX << 4) + x;
         int worldZ = (chunk.chunkZ << 4) + z;
         ITreeGenerator treeGenerator = defaultTreeGenerator;

@@ -49,7 +49,7 @@ public class BlockWaterFlow : BlockWaterStill
     {
         Vector3i pos = new Vector3i((chunk.chunkX << 4) + x, y, (chunk.chunkZ << 4) + z);
         int metaData = chunk.GetBlockMetaData(x, y, z);
-        switch (IsBlockWaterCanFlowTo(world.obleTro_Map, pos + Vector3i.Down))
+        switch (IsBlockWaterCanFlowTo(world.map, pos + Vector3i.Down))
         {
             case OccupyType.Override:
                 if (chunk.GetBlockMetaData(x, y - 1, z) < maxDecay)

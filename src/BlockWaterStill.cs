@@ -71,13 +71,13 @@ public class BlockWaterStill : Block
 
     public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
     {
-        world.obleTro_Map.SetBlockMetaData(worldX, worldY, worldZ, maxDecay);
+        world.map.SetBlockMetaData(worldX, worldY, worldZ, maxDecay);
     }
 
     public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
     {
         Vector3i pos = new Vector3i((chunk.chunkX << 4) + x, y, (chunk.chunkZ << 4) + z);
-        switch (IsBlockWaterCanOccupy(world.obleTro_Map, pos + Vector3i.Down, maxDecay))
+        switch (IsBlockWaterCanOccupy(world.map, pos + Vector3i.Down, maxDecay))
         {
             case OccupyType.Override:
                 chunk.SetBlockType(x, y - 1, z, BlockType.WaterFlow);
@@ -102,16 +102,16 @@ public class BlockWaterStill : Block
         for (int i = 0; i < directions.Length; i++)
         {
             Vector3i side = pos + directions[i];
-            switch (IsBlockWaterCanOccupy(world.obleTro_Map, side, metaData))
+            switch (IsBlockWaterCanOccupy(world.map, side, metaData))
             {
                 case OccupyType.Stone:
-                    world.obleTro_Map.SetBlockType(side.x, side.y, side.z, BlockType.Stone);
-                    world.obleTro_Map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
+                    world.map.SetBlockType(side.x, side.y, side.z, BlockType.Stone);
+                    world.map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
                     break;
                 case OccupyType.Override:
-                    world.obleTro_Map.SetBlockType(side.x, side.y, side.z, BlockType.WaterFlow);
-                    world.obleTro_Map.SetBlockMetaData(side.x, side.y, side.z, metaData);
-                    world.obleTro_Map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
+                    world.map.SetBlockType(side.x, side.y, side.z, BlockType.WaterFlow);
+                    world.map.SetBlockMetaData(side.x, side.y, side.z, metaData);
+                    world.map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
                     break;
             }
         }

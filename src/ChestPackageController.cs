@@ -20,7 +20,7 @@ public class ChestPackageController
         {
             return package;
         }
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         if (!map.IsChunkExist(pos.x >> 4, pos.z >> 4))
         {
             return null;
@@ -50,7 +50,7 @@ public class ChestPackageController
             return;
         }
         packages.Remove(pos);
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         if (removeFromChunk && map.IsChunkExist(pos.x >> 4, pos.z >> 4))
         {
             map.GetChunk(pos.x >> 4, pos.z >> 4).RemoveChestPackage(pos, package);

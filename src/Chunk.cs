@@ -363,8 +363,8 @@ public class Chunk
             List<EntityGroupEntry> monsterSpawnList = biome.GetSpawnListByType(EntityLivingType.Monster);
             if (monsterSpawnList.Count >= 1)
             {
-                int span = MonoInstance<World>.instance.obleTro_PlayerInChunkX - chunkX;
-                int num7 = MonoInstance<World>.instance.obleTro_PlayerInChunkZ - chunkZ;
+                int span = MonoInstance<World>.instance.playerInChunkX - chunkX;
+                int num7 = MonoInstance<World>.instance.playerInChunkZ - chunkZ;
                 int num = 1;
                 if (Mathf.Abs(span) + Mathf.Abs(num7) > 4)
                 {

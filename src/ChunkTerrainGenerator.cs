@@ -433,7 +433,7 @@ public class ChunkTerrainGenerator {
             }
             var xWithOffset = chunk.chunkX * 16 + 8;
             var zWithOffset = chunk.chunkZ * 16 + 8;
-            MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(MonoInstance<World>.instance.obleTro_Map, rand, biome,
+            MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(MonoInstance<World>.instance.map, rand, biome,
                 xWithOffset, zWithOffset);
             chunk.isTerrainPopulated = true;
         }

@@ -24,7 +24,7 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
     {
         for (int i = 0; i < height; i++)
         {
-            switch (MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, y + i, z))
+            switch (MonoInstance<World>.instance.map.GetBlockType(x, y + i, z))
             {
                 case BlockType.Air:
                 case BlockType.Snow:
@@ -34,7 +34,7 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
                         int airCount = 0;
                         for (int j = 0; j < Vector3i.Directions.Length - 1; j++)
                         {
-                            if (MonoInstance<World>.instance.obleTro_Map.GetBlockType(x + Vector3i.Directions[j].x, y + i + Vector3i.Directions[j].y, z + Vector3i.Directions[j].z) == BlockType.Air)
+                            if (MonoInstance<World>.instance.map.GetBlockType(x + Vector3i.Directions[j].x, y + i + Vector3i.Directions[j].y, z + Vector3i.Directions[j].z) == BlockType.Air)
                             {
                                 airCount++;
                             }
@@ -62,8 +62,8 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
             {
                 int x = startX + rand.Next(16);
                 int z = startZ + rand.Next(16);
-                int surfaceY = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(x, z);
-                if (MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, surfaceY - 1, z) == BlockType.Snow)
+                int surfaceY = MonoInstance<World>.instance.map.GetPrecipitationHeight(x, z);
+                if (MonoInstance<World>.instance.map.GetBlockType(x, surfaceY - 1, z) == BlockType.Snow)
                 {
                     surfaceY--;
                 }
@@ -71,7 +71,7 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
                 int height = minHeight + rand.Next(2) + levelCount * 3;
                 if (surfaceY >= 1 && surfaceY < 100)
                 {
-                    BlockType blockType = MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, surfaceY - 1, z);
+                    BlockType blockType = MonoInstance<World>.instance.map.GetBlockType(x, surfaceY - 1, z);
                     switch (blockType)
                     {
                         case BlockType.Dirt:
@@ -104,7 +104,7 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
     {
         for (int i = 0; i < height; i++)
         {
-            MonoInstance<World>.instance.obleTro_Map.SetBlockType(x, y + i, z, BlockType.Wood);
+            MonoInstance<World>.instance.map.SetBlockType(x, y + i, z, BlockType.Wood);
         }
         y += height + 1;
         for (int j = 0; j < levelCount; j++)
@@ -126,7 +126,7 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
                             int chunkX = worldX & 0xF;
                             int blockY = worldY;
                             int chunkZ = worldZ & 0xF;
-                            Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(chunkIndexX, chunkIndexZ);
+                            Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkIndexX, chunkIndexZ);
                             BlockType blockType = chunk.GetBlockType(chunkX, blockY, chunkZ);
                             if ((dx == -radius || dz == -radius || dx == radius || dz == radius) && rand.Next(16) == 0)
                             {

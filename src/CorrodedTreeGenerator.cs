@@ -27,7 +27,7 @@ public class CorrodedTreeGenerator : DecorationGenerator, ITreeGenerator
     {
         for (int i = 0; i < height; i++)
         {
-            switch (MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, y + i, z))
+            switch (MonoInstance<World>.instance.map.GetBlockType(x, y + i, z))
             {
                 case BlockType.Air:
                 case BlockType.Sapling:
@@ -36,7 +36,7 @@ public class CorrodedTreeGenerator : DecorationGenerator, ITreeGenerator
                         int airCount = 0;
                         for (int j = 0; j < Vector3i.Directions.Length - 1; j++)
                         {
-                            if (MonoInstance<World>.instance.obleTro_Map.GetBlockType(x + Vector3i.Directions[j].x, y + i + Vector3i.Directions[j].y, z + Vector3i.Directions[j].z) == BlockType.Air)
+                            if (MonoInstance<World>.instance.map.GetBlockType(x + Vector3i.Directions[j].x, y + i + Vector3i.Directions[j].y, z + Vector3i.Directions[j].z) == BlockType.Air)
                             {
                                 airCount++;
                             }
@@ -64,12 +64,12 @@ public class CorrodedTreeGenerator : DecorationGenerator, ITreeGenerator
             {
                 int x = startX + rand.Next(16);
                 int z = startZ + rand.Next(16);
-                int surfaceY = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(x, z);
+                int surfaceY = MonoInstance<World>.instance.map.GetPrecipitationHeight(x, z);
                 int levelCount = rand.Next(1, maxLevelCount);
                 int height = minHeight + rand.Next(2) + levelCount * 3;
                 if (surfaceY >= 1 && surfaceY < 100)
                 {
-                    BlockType blockType = MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, surfaceY - 1, z);
+                    BlockType blockType = MonoInstance<World>.instance.map.GetBlockType(x, surfaceY - 1, z);
                     switch (blockType)
                     {
                         case BlockType.CorrodedDirt:
@@ -103,7 +103,7 @@ public class CorrodedTreeGenerator : DecorationGenerator, ITreeGenerator
     {
         for (int i = 0; i < height; i++)
         {
-            MonoInstance<World>.instance.obleTro_Map.SetBlockType(x, y + i, z, BlockType.Wood);
+            MonoInstance<World>.instance.map.SetBlockType(x, y + i, z, BlockType.Wood);
         }
         y += height;
         int direction = 0;
@@ -164,7 +164,7 @@ public class CorrodedTreeGenerator : DecorationGenerator, ITreeGenerator
                     int chunkX = worldX & 0xF;
                     int blockY = worldY;
                     int chunkZ = worldZ & 0xF;
-                    Chunk chunk = MonoInstance<World>.instance.obleTro_Map.GetChunk(chunkIndexX, chunkIndexZ);
+                    Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkIndexX, chunkIndexZ);
                     if (chunk.GetBlockType(chunkX, blockY, chunkZ) == BlockType.Air)
                     {
                         chunk.SetBlockType(chunkX, blockY, chunkZ, BlockType.CorrodedLeaves);

@@ -282,6 +282,6 @@ public class Entity : MonoBehaviour
     protected Block GetBlockAt(Vector3 point)
     {
         World world = MonoInstance<World>.instance;
-        return world.obleTro_Map.GetBlock(MathHelper.FastFloor(point.x) + world.centerAxis.x, MathHelper.FastFloor(point.y) + world.centerAxis.y, MathHelper.FastFloor(point.z) + world.centerAxis.z);
+        return world.map.GetBlock(MathHelper.FastFloor(point.x) + world.centerAxis.x, MathHelper.FastFloor(point.y) + world.centerAxis.y, MathHelper.FastFloor(point.z) + world.centerAxis.z);
     }
 }

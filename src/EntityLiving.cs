@@ -267,7 +267,7 @@ public class EntityLiving : ESSEClass
     public bool IsNearMapEdge()
     {
         World world = MonoInstance<World>.instance;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         int x = MathHelper.FastFloor(pos.x) + world.centerAxis.x;
         int z = MathHelper.FastFloor(pos.z) + world.centerAxis.z;
         return x < map.chunkRectMinBlockX + Chunk.SIZE_X || x >= map.chunkRectMaxBlockX - Chunk.SIZE_X
@@ -378,12 +378,12 @@ public class EntityLiving : ESSEClass
         World world = MonoInstance<World>.instance;
         int chunkX = (MathHelper.FastFloor(pos.x) + world.centerAxis.x) >> Chunk.SIZE_X_BITS;
         int chunkZ = (MathHelper.FastFloor(pos.z) + world.centerAxis.z) >> Chunk.SIZE_Z_BITS;
-        if (!world.obleTro_Map.IsChunkExist(chunkX, chunkZ))
+        if (!world.map.IsChunkExist(chunkX, chunkZ))
         {
             Recycle(false);
             return;
         }
-        Chunk chunk = world.obleTro_Map.GetChunk(chunkX, chunkZ);
+        Chunk chunk = world.map.GetChunk(chunkX, chunkZ);
         if (chunk != savedChunk)
         {
             if (savedChunk != null)

@@ -106,7 +106,7 @@ public class FallObjectController : MonoInstance<FallObjectController>
     {
         float y = position.y - FALL_SPEED * Time.deltaTime;
         int blockY = MathHelper.FastFloor(y);
-        Block block = world.obleTro_Map.GetBlock(MathHelper.FastFloor(position.x) + world.centerAxis.x, blockY + world.centerAxis.y, MathHelper.FastFloor(position.z) + world.centerAxis.z);
+        Block block = world.map.GetBlock(MathHelper.FastFloor(position.x) + world.centerAxis.x, blockY + world.centerAxis.y, MathHelper.FastFloor(position.z) + world.centerAxis.z);
         if (block == null)
         {
             return position;

@@ -164,7 +164,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 				int cx = key.x >> 4;
 				int cz = key.z >> 4;
 					
-				var chunk = world.obleTro_Map.GetChunk (cx, cz);
+				var chunk = world.map.GetChunk (cx, cz);
 
 				uiPlaying.Hide ();
 				uiChest.Show (pkg, chunk);

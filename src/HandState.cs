@@ -104,7 +104,7 @@ public class HandState
         World world = MonoInstance<World>.instance;
         Vector3i blockPos = (Vector3i)hitAABB.getPos();
         diggingPos = blockPos + world.centerAxis;
-        Block block = world.obleTro_Map.GetBlock(diggingPos.x, diggingPos.y, diggingPos.z);
+        Block block = world.map.GetBlock(diggingPos.x, diggingPos.y, diggingPos.z);
         isDigging = true;
         diggingTime = 0f;
         diggingDuration = block.GetBlockHardness() / GetSpeedUp();
@@ -129,7 +129,7 @@ public class HandState
     private void BreakBlock()
     {
         World world = MonoInstance<World>.instance;
-        Block block = world.obleTro_Map.GetBlock(diggingPos.x, diggingPos.y, diggingPos.z);
+        Block block = world.map.GetBlock(diggingPos.x, diggingPos.y, diggingPos.z);
         StopDigging();
         MonoInstance<AudioManager>.instance.PlayDigFinishAudio(block.material);
         world.blockRemover.RemoveBlockAt(diggingPos.x, diggingPos.y, diggingPos.z);

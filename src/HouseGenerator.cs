@@ -26,7 +26,7 @@ public class HouseGenerator : DecorationGenerator
         {
             return;
         }
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int centerX = chunk.chunkX * 16 + 16 - 1;
         int centerZ = chunk.chunkZ * 16 + 16 - 1;
 

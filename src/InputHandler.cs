@@ -70,8 +70,8 @@ public class InputHandler : MonoBehaviour
 		z = MathHelper.FastFloor(player.pos.z) + MonoInstance<World>.instance.centerAxis.z;
 		y--;
 
-		if (MonoInstance<World>.instance.obleTro_Map.IsBlockExist(x, y, z)) {
-			return MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, y, z);
+		if (MonoInstance<World>.instance.map.IsBlockExist(x, y, z)) {
+			return MonoInstance<World>.instance.map.GetBlockType(x, y, z);
 		} else {
 			return BlockType.Air;
 		}
@@ -83,8 +83,8 @@ public class InputHandler : MonoBehaviour
 		y = MathHelper.FastFloor(player.pos.y);
 		z = MathHelper.FastFloor(player.pos.z) + MonoInstance<World>.instance.centerAxis.z;
 
-		if (MonoInstance<World>.instance.obleTro_Map.IsBlockExist(x, y, z)) {
-			return MonoInstance<World>.instance.obleTro_Map.GetBlockType(x, y, z);
+		if (MonoInstance<World>.instance.map.IsBlockExist(x, y, z)) {
+			return MonoInstance<World>.instance.map.GetBlockType(x, y, z);
 		} else {
 			return BlockType.Air;
 		}

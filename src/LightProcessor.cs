@@ -57,7 +57,7 @@ public class LightProcessor
     /// </summary>
     public void RecalculateSkyLightAroundOnTop(int worldX, int worldZ, int height, int blockY)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         for (int y = blockY; y > height; y--)
         {
             if (map.IsBlockExist(worldX, y, worldZ))
@@ -77,7 +77,7 @@ public class LightProcessor
     /// </summary>
     public void CalculateChunkLight(Chunk chunk)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int chunkBlockX = chunk.chunkX << Chunk.SIZE_X_BITS;
         int chunkBlockZ = chunk.chunkZ << Chunk.SIZE_Z_BITS;
         int[] tops = new int[Chunk.SIZE_X * Chunk.SIZE_Z];
@@ -273,7 +273,7 @@ public class LightProcessor
 
     private void Recalculate(bool isSky, int worldX, int worldY, int worldZ, int lightValue)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         if (!map.IsBlockExist(worldX, worldY, worldZ))
         {
             return;

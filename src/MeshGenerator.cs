@@ -50,7 +50,7 @@ public class MeshGenerator
     public void GenMesh(Chunk chunk)
     {
         chunk.ResetGenMeshData();
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int chunkBlockX = chunk.chunkX << Chunk.SIZE_X_BITS;
         int chunkBlockZ = chunk.chunkZ << Chunk.SIZE_Z_BITS;
         for (int x = 0; x < Chunk.SIZE_X; x++)
@@ -150,7 +150,7 @@ public class MeshGenerator
     /// </summary>
     public void AddGlass(Chunk chunk, int blockX, int blockY, int blockZ, int x, int y, int z, byte blockLight, BlockType type)
     {
-        AddCube(chunk, MonoInstance<World>.instance.obleTro_Map, Block.blocks[(int)type], blockX, blockY, blockZ, x, y, z, true);
+        AddCube(chunk, MonoInstance<World>.instance.map, Block.blocks[(int)type], blockX, blockY, blockZ, x, y, z, true);
     }
 
     public void AddLadder(Chunk chunk, int blockX, int blockY, int blockZ, int x, int y, int z, byte blockLight)
@@ -181,7 +181,7 @@ public class MeshGenerator
         {
             return;
         }
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         Block block = Block.blocks[(int)type];
         Block above = GetNeighbor(chunk, map, blockX, blockY, blockZ, x, y, z, UP);
         float top = (above != null && IsSameLiquid(block, above)) ? 1f : height;

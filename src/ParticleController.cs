@@ -31,7 +31,7 @@ public class ParticleController : MonoInstance<ParticleController>
         if (!blockParticles.TryGetValue(blockPosition, out blockParticle))
         {
             blockParticle = Take(type);
-            Map map = MonoInstance<World>.instance.obleTro_Map;
+            Map map = MonoInstance<World>.instance.map;
             blockParticle.blockType = map.GetBlockType(blockPosition.x, blockPosition.y, blockPosition.z);
             blockParticle.blockMetaData = map.GetBlockMetaData(blockPosition.x, blockPosition.y, blockPosition.z);
             blockParticles.Add(blockPosition, blockParticle);
@@ -62,7 +62,7 @@ public class ParticleController : MonoInstance<ParticleController>
 
     private void Update()
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         goneBlocks.Clear();
         foreach (KeyValuePair<Vector3i, BlockParticle> pair in blockParticles)
         {

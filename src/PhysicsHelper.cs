@@ -51,7 +51,7 @@ public static class PhysicsHelper
         float x = worldX - world.centerAxis.x;
         float y = worldY - world.centerAxis.y;
         float z = worldZ - world.centerAxis.z;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         if (!useBlockShape || !map.IsBlockExist(worldX, worldY, worldZ))
         {
             return new AABB(x, y, z, x + 1f, y + 1f, z + 1f);
@@ -76,7 +76,7 @@ public static class PhysicsHelper
     {
         List<CollideInfo> list = new List<CollideInfo>();
         World world = MonoInstance<World>.instance;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         int minX = MathHelper.FastFloor(aabb.minX);
         int maxX = MathHelper.FastFloor(aabb.maxX);
         int minY = MathHelper.FastFloor(aabb.minY);
@@ -139,7 +139,7 @@ public static class PhysicsHelper
     {
         rayHitInfo = null;
         World world = MonoInstance<World>.instance;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         Vector3 origin = ray.origin;
         Vector3 direction = ray.direction.normalized;
         float hitDistance = float.MaxValue;

@@ -71,7 +71,7 @@ public class PortalController
         }
         package.RemoveItem(Item.amethystOre.id, 1);
         info.isActive = true;
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         map.SetBlockMetaData(key.x, key.y, key.z, 1);
         MarkChunkChanged(map, key.x, key.z);
         for (int i = 0; i < frameOffsets.Length; i++)
@@ -96,7 +96,7 @@ public class PortalController
             return;
         }
         info.isActive = false;
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         Vector3i baseKey = info.key;
         if (map.IsBlockExist(baseKey.x, baseKey.y, baseKey.z) && map.GetBlockType(baseKey.x, baseKey.y, baseKey.z) == BlockType.PortalBase)
         {

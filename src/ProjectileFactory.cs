@@ -120,7 +120,7 @@ public class ProjectileFactory : MonoInstance<ProjectileFactory>
     {
         World world = MonoInstance<World>.instance;
         Vector3i blockPos = (Vector3i)position + world.centerAxis;
-        Block block = world.obleTro_Map.GetBlock(blockPos.x, blockPos.y, blockPos.z);
+        Block block = world.map.GetBlock(blockPos.x, blockPos.y, blockPos.z);
         return block == null || block.IsCollideWithEntity();
     }
 

@@ -33,7 +33,7 @@ public class RiverBankPlantGenerator : DecorationGenerator
 
     public override void Decorate(Chunk chunk, Random rand)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int startX = chunk.chunkX * 16 + 8;
         int startZ = chunk.chunkZ * 16 + 8;
         for (int i = 0; i < countPerChunk; i++)

@@ -25,7 +25,7 @@ public class SandCastleGenerator : DecorationGenerator
             {
                 for (int j = (num2 - size) - 2; j <= (num2 + size) + 2; j++)
                 {
-                    int precipitationHeight = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(i,
+                    int precipitationHeight = MonoInstance<World>.instance.map.GetPrecipitationHeight(i,
                         j);
                     if (precipitationHeight < y)
                     {
@@ -49,9 +49,9 @@ public class SandCastleGenerator : DecorationGenerator
             {
                 for (int m = num2 - size; m <= (num2 + size); m++)
                 {
-                    for (int n = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(k, m); n < num4; n++)
+                    for (int n = MonoInstance<World>.instance.map.GetPrecipitationHeight(k, m); n < num4; n++)
                     {
-                        MonoInstance<World>.instance.obleTro_Map.SetBlockType(k, n, m, BlockType.Sand);
+                        MonoInstance<World>.instance.map.SetBlockType(k, n, m, BlockType.Sand);
                     }
                     int num6 = Mathf.Abs(k - num);
                     int num7 = Mathf.Abs(m - num2);
@@ -70,7 +70,7 @@ public class SandCastleGenerator : DecorationGenerator
                         }
                         for (int num10 = num4; num10 <= num8; num10++)
                         {
-                            MonoInstance<World>.instance.obleTro_Map.SetBlockType(k, num10, m, BlockType.Sand);
+                            MonoInstance<World>.instance.map.SetBlockType(k, num10, m, BlockType.Sand);
                         }
                     }
                     if (((Mathf.Abs(k - num) == size) && (Mathf.Abs(m - num2) == size)) ||
@@ -78,29 +78,29 @@ public class SandCastleGenerator : DecorationGenerator
                     {
                         for (int num11 = 0; num11 < Vector2i.DiagonalDirections.Length; num11++)
                         {
-                            for (int num12 = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(k +
+                            for (int num12 = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
                                 Vector2i.DiagonalDirections[num11].x, m + Vector2i.DiagonalDirections[
                                     num11].z); num12 <= ((num4 + height) + 1); num12++)
                             {
-                                MonoInstance<World>.instance.obleTro_Map.SetBlockType((k +
+                                MonoInstance<World>.instance.map.SetBlockType((k +
                                     Vector2i.DiagonalDirections[num11].x), num12, (m +
                                         Vector2i.DiagonalDirections[num11].z), BlockType.Sand);
                             }
                         }
                         for (int num13 = 0; num13 < Vector2i.Directions.Length; num13++)
                         {
-                            for (int num14 = MonoInstance<World>.instance.obleTro_Map.GetPrecipitationHeight(k +
+                            for (int num14 = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
                                 Vector2i.Directions[num13].x, m + Vector2i.Directions[num13].z);
                                 num14 < ((num4 + height) - 2); num14++)
                             {
-                                MonoInstance<World>.instance.obleTro_Map.SetBlockType((k + Vector2i.Directions[
+                                MonoInstance<World>.instance.map.SetBlockType((k + Vector2i.Directions[
                                     num13].x), num14, (m + Vector2i.Directions[num13].z),
                                         BlockType.Sand);
                             }
                             for (int num15 = num4 + height; num15 <= ((num4 + height) + 1); 
                                 num15++)
                             {
-                                MonoInstance<World>.instance.obleTro_Map.SetBlockType((k + Vector2i.Directions[
+                                MonoInstance<World>.instance.map.SetBlockType((k + Vector2i.Directions[
                                     num13].x), num15, (m + Vector2i.Directions[num13].z),
                                         BlockType.Sand);
                             }
@@ -112,7 +112,7 @@ public class SandCastleGenerator : DecorationGenerator
                             {
                                 if ((num17 != 0) || (num18 != 0))
                                 {
-                                    MonoInstance<World>.instance.obleTro_Map.SetBlockType((k + num17), num16, (
+                                    MonoInstance<World>.instance.map.SetBlockType((k + num17), num16, (
                                         m + num18), BlockType.Sand);
                                 }
                             }
@@ -120,7 +120,7 @@ public class SandCastleGenerator : DecorationGenerator
                         int num19 = (num4 + height) + 3;
                         for (int num20 = 0; num20 < Vector2i.DiagonalDirections.Length; num20++)
                         {
-                            MonoInstance<World>.instance.obleTro_Map.SetBlockType((k + (
+                            MonoInstance<World>.instance.map.SetBlockType((k + (
                                 Vector2i.DiagonalDirections[num20].x*2)), num19, (m + (
                                     Vector2i.DiagonalDirections[num20].z*2)), BlockType.Sand);
                         }

@@ -22,7 +22,7 @@ public class SnowHouseGenerator : DecorationGenerator
         {
             return;
         }
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int radius = size / 2;
         int centerX = chunk.chunkX * 16 + 16 - 1;
         int centerZ = chunk.chunkZ * 16 + 16 - 1;

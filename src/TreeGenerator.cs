@@ -47,7 +47,7 @@ public class TreeGenerator : DecorationGenerator, ITreeGenerator
 
     public override void Decorate(Chunk chunk, Random rand)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         int startX = chunk.chunkX * 16 + 8;
         int startZ = chunk.chunkZ * 16 + 8;
         for (int i = 0; i < countPerChunk; i++)
@@ -82,7 +82,7 @@ public class TreeGenerator : DecorationGenerator, ITreeGenerator
 
     public bool Generate(int worldX, int worldY, int worldZ)
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         Random worldRandom = MonoInstance<World>.instance.worldRandom;
         int height = worldRandom.Next(minHeight, maxHeight + 1);
         if (!CheckValidity(map, worldX, worldY, worldZ, height))

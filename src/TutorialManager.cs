@@ -260,7 +260,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
 
     private void PlaceGrassAroundPlayer()
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         Vector3i center = GetPlayerBlock();
         grassPositions.Clear();
         for (int i = 0; i < grassOffsets.Length; i++)
@@ -297,7 +297,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
 
     private void PlaceFarmlandBesidePlayer()
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         Vector3i center = GetPlayerBlock();
         for (int i = 2; i <= 4; i++)
         {
@@ -314,7 +314,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
     private void RipenWheat()
     {
         World world = MonoInstance<World>.instance;
-        Map map = world.obleTro_Map;
+        Map map = world.map;
         if (map.IsBlockExist(WheatPos.x, WheatPos.y, WheatPos.z) && map.GetBlockType(WheatPos.x, WheatPos.y, WheatPos.z) == BlockType.Wheat)
         {
             Chunk chunk = map.GetChunk(WheatPos.x >> 4, WheatPos.z >> 4);
@@ -334,7 +334,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
 
     private bool IsGrassDug()
     {
-        Map map = MonoInstance<World>.instance.obleTro_Map;
+        Map map = MonoInstance<World>.instance.map;
         for (int i = 0; i < grassPositions.Count; i++)
         {
             Vector3i p = grassPositions[i];
@@ -399,7 +399,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
                     RipenWheat();
                     isWheatRipened = true;
                 }
-                else if (world.obleTro_Map.GetBlockType(WheatPos.x, WheatPos.y, WheatPos.z) != BlockType.Wheat)
+                else if (world.map.GetBlockType(WheatPos.x, WheatPos.y, WheatPos.z) != BlockType.Wheat)
                 {
                     NextStep();
                 }

@@ -39,9 +39,9 @@ public class World : MonoInstance<World>
 
     private static bool isBlockTableReady;
 
-    public Map obleTro_Map;
+    public Map map;
     public S_EssePlayer obleTro_Man;
-    public EntityBoss obleTro_BossEsse;
+    public EntityBoss bossEsse;
     public HandHolder handHolder;
     public ItemPackage itemPackage;
     public ChestPackageController chestPackageController;
@@ -59,8 +59,8 @@ public class World : MonoInstance<World>
     public bool isLoaded;
     public bool IsBackgroundThreadWorking;
     public bool NeedUpdateSkyLight;
-    public int obleTro_PlayerInChunkX;
-    public int obleTro_PlayerInChunkZ;
+    public int playerInChunkX;
+    public int playerInChunkZ;
 
     /// <summary>
     /// The world block at the scene's origin: scene coordinates are world block coordinates minus centerAxis.
@@ -145,8 +145,8 @@ public class World : MonoInstance<World>
     private void Start()
     {
         int width = 8 + 4 * GlobalData.mapSizeLevel;
-        obleTro_Map = new Map(width, width);
-        blockAdder = new BlockAdder(this, obleTro_Map);
+        map = new Map(width, width);
+        blockAdder = new BlockAdder(this, map);
         terrainGenerator = new ChunkTerrainGenerator(seed);
         LCG.SetSeed(seed);
         DayNightCycleController dayNightCycle = MonoInstance<DayNightCycleController>.instance;
@@ -157,7 +157,7 @@ public class World : MonoInstance<World>
             timeTicks = dayNightCycle.SetToDayTime(0);
             if (!isTutorial)
             {
-                baseCampGenerator = new BaseCampGenerator(obleTro_Map, seed);
+                baseCampGenerator = new BaseCampGenerator(map, seed);
             }
         }
         dayNightCycle.Initialize(timeTicks);
@@ -173,8 +173,8 @@ public class World : MonoInstance<World>
         }
         int chunkX = MathHelper.FastFloor(pendingPosition.x) >> 4;
         int chunkZ = MathHelper.FastFloor(pendingPosition.z) >> 4;
-        obleTro_Map.InitializeGridChunks(chunkX, chunkZ);
-        List<Chunk> chunks = obleTro_Map.GetAllChunks();
+        map.InitializeGridChunks(chunkX, chunkZ);
+        List<Chunk> chunks = map.GetAllChunks();
         for (int i = 0; i < chunks.Count; i++)
         {
             GameObject chunkObject = new GameObject("Chunk" + i);
@@ -195,13 +195,13 @@ public class World : MonoInstance<World>
             return;
         }
         Vector3 playerPos = obleTro_Man.pos;
-        obleTro_PlayerInChunkX = (MathHelper.FastFloor(playerPos.x) + centerAxis.x) >> 4;
-        obleTro_PlayerInChunkZ = (MathHelper.FastFloor(playerPos.z) + centerAxis.z) >> 4;
+        playerInChunkX = (MathHelper.FastFloor(playerPos.x) + centerAxis.x) >> 4;
+        playerInChunkZ = (MathHelper.FastFloor(playerPos.z) + centerAxis.z) >> 4;
         if (!isTutorial && !isInBossStage
-            && (Mathf.Abs(obleTro_PlayerInChunkX - obleTro_Map.GetChunkRectCenterX()) >= RECENTER_DISTANCE
-                || Mathf.Abs(obleTro_PlayerInChunkZ - obleTro_Map.GetChunkRectCenterZ()) >= RECENTER_DISTANCE))
+            && (Mathf.Abs(playerInChunkX - map.GetChunkRectCenterX()) >= RECENTER_DISTANCE
+                || Mathf.Abs(playerInChunkZ - map.GetChunkRectCenterZ()) >= RECENTER_DISTANCE))
         {
-            MoveMap(obleTro_PlayerInChunkX, obleTro_PlayerInChunkZ, true);
+            MoveMap(playerInChunkX, playerInChunkZ, true);
         }
 
         tickTime += Time.deltaTime;
@@ -220,7 +220,7 @@ public class World : MonoInstance<World>
 
     private void LateUpdate()
     {
-        List<Chunk> chunks = obleTro_Map.GetAllChunks();
+        List<Chunk> chunks = map.GetAllChunks();
         for (int i = 0; i < chunks.Count; i++)
         {
             Chunk chunk = chunks[i];
@@ -235,7 +235,7 @@ public class World : MonoInstance<World>
             }
         }
         NeedUpdateSkyLight = false;
-        obleTro_Map.GenMesh(this);
+        map.GenMesh(this);
         for (int i = 0; i < chunks.Count; i++)
         {
             if (chunks[i].chunkGameObject.hasConvertToUnityMesh)
@@ -251,11 +251,11 @@ public class World : MonoInstance<World>
     private void Tick()
     {
         timeTicks++;
-        obleTro_Map.UpdateTick(this);
-        obleTro_Map.RandomUpdateTick(this);
+        map.UpdateTick(this);
+        map.RandomUpdateTick(this);
         if (!isTutorial)
         {
-            obleTro_Map.SpawnMonster(this);
+            map.SpawnMonster(this);
         }
         MonoInstance<DayNightCycleController>.instance.SetTime(timeTicks);
     }
@@ -369,13 +369,13 @@ public class World : MonoInstance<World>
         isInBossStage = true;
         bossDungeonInfo = info;
         bossStageSeed = worldRandom.Next();
-        obleTro_BossEsse = null;
+        bossEsse = null;
         isBossRewarded = false;
         isOnBossPortal = false;
         WriteWorldFile();
-        bossArenaChunks = new HashSet<Chunk>(obleTro_Map.GetAllChunksInBossStage());
+        bossArenaChunks = new HashSet<Chunk>(map.GetAllChunksInBossStage());
         // Fills the map's list of the chunks where the arena's monsters appear.
-        obleTro_Map.GetAllVisibleChunksInBossStage();
+        map.GetAllVisibleChunksInBossStage();
         SetPendingPosition(new Vector3(bossStageSpawn.x + 0.5f, 0f, bossStageSpawn.z + 0.5f), true);
         BeginReload(bossStageSpawn.x >> 4, bossStageSpawn.z >> 4);
         MonoInstance<AudioManager>.instance.PlayDungeonMusic();
@@ -384,14 +384,14 @@ public class World : MonoInstance<World>
     private void LeaveBossStage()
     {
         MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
-        List<Chunk> chunks = obleTro_Map.GetAllChunks();
+        List<Chunk> chunks = map.GetAllChunks();
         for (int i = 0; i < chunks.Count; i++)
         {
             ReleaseChunk(chunks[i]);
         }
         isInBossStage = false;
         bossDungeonInfo = null;
-        obleTro_BossEsse = null;
+        bossEsse = null;
         bossArenaChunks.Clear();
         MonoInstance<AudioManager>.instance.StopDungeonMusic();
     }
@@ -404,14 +404,14 @@ public class World : MonoInstance<World>
         int x = MathHelper.FastFloor(pos.x) + centerAxis.x;
         int y = MathHelper.FastFloor(pos.y - 0.1f) + centerAxis.y;
         int z = MathHelper.FastFloor(pos.z) + centerAxis.z;
-        bool isOnPortal = obleTro_Map.IsBlockExist(x, y, z) && obleTro_Map.GetBlockType(x, y, z) == BlockType.PortalBoss;
+        bool isOnPortal = map.IsBlockExist(x, y, z) && map.GetBlockType(x, y, z) == BlockType.PortalBoss;
         if (isOnPortal && !isOnBossPortal)
         {
             MonoInstance<GameSceneController>.instance.ShowPortalBossInterface();
         }
         isOnBossPortal = isOnPortal;
 
-        if (!isBossRewarded && obleTro_BossEsse != null && obleTro_BossEsse.IsDead)
+        if (!isBossRewarded && bossEsse != null && bossEsse.IsDead)
         {
             isBossRewarded = true;
             if (bossDungeonInfo.coinRewards > 0)
@@ -428,12 +428,12 @@ public class World : MonoInstance<World>
     {
         Vector3i bossPos = bossStageSpawn + bossOffset;
         Vector3 bossScenePos = new Vector3(bossPos.x + 0.5f, GetGroundHeight(bossPos.x, bossPos.z), bossPos.z + 0.5f) - (Vector3)centerAxis;
-        obleTro_BossEsse = MonoInstance<AnimalCreator>.instance.SpawnBoss(bossDungeonInfo.monsterID, bossScenePos, bossDungeonInfo.dropoutItems,
+        bossEsse = MonoInstance<AnimalCreator>.instance.SpawnBoss(bossDungeonInfo.monsterID, bossScenePos, bossDungeonInfo.dropoutItems,
             bossDungeonInfo.healthRadio, bossDungeonInfo.damageRadio, bossDungeonInfo.defenseRadio);
 
         Vector3i portalPos = bossStageSpawn + bossPortalOffset;
         int portalY = GetGroundHeight(portalPos.x, portalPos.z) - 1;
-        Chunk chunk = obleTro_Map.GetChunk(portalPos.x >> 4, portalPos.z >> 4);
+        Chunk chunk = map.GetChunk(portalPos.x >> 4, portalPos.z >> 4);
         chunk.SetBlockType(portalPos.x & 15, portalY, portalPos.z & 15, BlockType.PortalBoss);
         chunk.SetBlockMetaData(portalPos.x & 15, portalY, portalPos.z & 15, 0);
         chunk.markedUpdate = true;
@@ -448,7 +448,7 @@ public class World : MonoInstance<World>
         if (!isInBossStage)
         {
             List<Chunk> chunks = new List<Chunk>();
-            List<Chunk> allChunks = obleTro_Map.GetAllChunks();
+            List<Chunk> allChunks = map.GetAllChunks();
             for (int i = 0; i < allChunks.Count; i++)
             {
                 if (chunksWithBlocks.Contains(allChunks[i]))
@@ -475,10 +475,10 @@ public class World : MonoInstance<World>
     /// </summary>
     private void MoveMap(int chunkX, int chunkZ, bool keepChunks)
     {
-        int width = obleTro_Map.chunkRectWidthX;
+        int width = map.chunkRectWidthX;
         int minX = chunkX - (width >> 1);
-        int minZ = chunkZ - (obleTro_Map.chunkRectWidthZ >> 1);
-        List<Chunk> chunks = obleTro_Map.GetAllChunks();
+        int minZ = chunkZ - (map.chunkRectWidthZ >> 1);
+        List<Chunk> chunks = map.GetAllChunks();
         List<Chunk> keptChunks = new List<Chunk>();
         List<Vector3i> keptPositions = new List<Vector3i>();
         List<Chunk> freeChunks = new List<Chunk>();
@@ -486,7 +486,7 @@ public class World : MonoInstance<World>
         {
             Chunk chunk = chunks[i];
             if (keepChunks && chunk.chunkX >= minX && chunk.chunkX < minX + width
-                && chunk.chunkZ >= minZ && chunk.chunkZ < minZ + obleTro_Map.chunkRectWidthZ)
+                && chunk.chunkZ >= minZ && chunk.chunkZ < minZ + map.chunkRectWidthZ)
             {
                 keptChunks.Add(chunk);
                 keptPositions.Add(new Vector3i(chunk.chunkX, 0, chunk.chunkZ));
@@ -503,10 +503,10 @@ public class World : MonoInstance<World>
             }
         }
 
-        obleTro_Map.ResetMapCenter(chunkX, chunkZ);
-        for (int i = 0; i < obleTro_Map.chunkRectWidthX; i++)
+        map.ResetMapCenter(chunkX, chunkZ);
+        for (int i = 0; i < map.chunkRectWidthX; i++)
         {
-            for (int j = 0; j < obleTro_Map.chunkRectWidthZ; j++)
+            for (int j = 0; j < map.chunkRectWidthZ; j++)
             {
                 int x = minX + i;
                 int z = minZ + j;
@@ -523,7 +523,7 @@ public class World : MonoInstance<World>
                     chunksToLoad.Add(chunk);
                 }
                 chunk.SetPos(x, z);
-                obleTro_Map.SetRectLocalChunk(chunk, i, j);
+                map.SetRectLocalChunk(chunk, i, j);
             }
         }
         if (!keepChunks)
@@ -571,15 +571,15 @@ public class World : MonoInstance<World>
     {
         targetChunkX = chunkX;
         targetChunkZ = chunkZ;
-        obleTro_PlayerInChunkX = chunkX;
-        obleTro_PlayerInChunkZ = chunkZ;
+        playerInChunkX = chunkX;
+        playerInChunkZ = chunkZ;
         SortChunksToLoad();
     }
 
     private void SortChunksToLoad()
     {
-        int x = isLoaded ? obleTro_PlayerInChunkX : targetChunkX;
-        int z = isLoaded ? obleTro_PlayerInChunkZ : targetChunkZ;
+        int x = isLoaded ? playerInChunkX : targetChunkX;
+        int z = isLoaded ? playerInChunkZ : targetChunkZ;
         chunksToLoad.Sort((a, b) => GetChunkDistance(a, x, z).CompareTo(GetChunkDistance(b, x, z)));
     }
 
@@ -605,7 +605,7 @@ public class World : MonoInstance<World>
     private int GetGroundHeight(int x, int z)
     {
         int y = Chunk.SIZE_Y - 1;
-        while (y > 0 && (obleTro_Map.GetBlockType(x, y, z) == BlockType.Air || obleTro_Map.GetBlockType(x, y, z) == BlockType.AirWall))
+        while (y > 0 && (map.GetBlockType(x, y, z) == BlockType.Air || map.GetBlockType(x, y, z) == BlockType.AirWall))
         {
             y--;
         }
@@ -614,7 +614,7 @@ public class World : MonoInstance<World>
 
     private bool IsChunkReady(int chunkX, int chunkZ)
     {
-        return obleTro_Map.IsChunkExist(chunkX, chunkZ) && finishedChunks.Contains(obleTro_Map.GetChunk(chunkX, chunkZ));
+        return map.IsChunkExist(chunkX, chunkZ) && finishedChunks.Contains(map.GetChunk(chunkX, chunkZ));
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ public class World : MonoInstance<World>
         }
         IsBackgroundThreadWorking = chunksToLoad.Count > 0;
 
-        List<Chunk> chunks = obleTro_Map.GetAllChunks();
+        List<Chunk> chunks = map.GetAllChunks();
         for (int i = 0; i < chunks.Count; i++)
         {
             if (chunksWithBlocks.Contains(chunks[i]) && !finishedChunks.Contains(chunks[i]) && AreNeighborsLoaded(chunks[i]))
@@ -688,7 +688,7 @@ public class World : MonoInstance<World>
             {
                 int x = chunk.chunkX + dx;
                 int z = chunk.chunkZ + dz;
-                if (obleTro_Map.IsChunkExist(x, z) && !chunksWithBlocks.Contains(obleTro_Map.GetChunk(x, z)))
+                if (map.IsChunkExist(x, z) && !chunksWithBlocks.Contains(map.GetChunk(x, z)))
                 {
                     return false;
                 }
@@ -701,10 +701,10 @@ public class World : MonoInstance<World>
     // away, lights it and builds its mesh.
     private void FinishChunk(Chunk chunk)
     {
-        bool isInside = obleTro_Map.IsChunkExist(chunk.chunkX - 1, chunk.chunkZ - 1) && obleTro_Map.IsChunkExist(chunk.chunkX + 1, chunk.chunkZ + 1);
+        bool isInside = map.IsChunkExist(chunk.chunkX - 1, chunk.chunkZ - 1) && map.IsChunkExist(chunk.chunkX + 1, chunk.chunkZ + 1);
         // In the arena, decorations (which reach into the next chunks in x and z) stay in the arena's chunks.
         if (isInside && !chunk.isTerrainPopulated
-            && (!isInBossStage || (bossArenaChunks.Contains(chunk) && bossArenaChunks.Contains(obleTro_Map.GetChunk(chunk.chunkX + 1, chunk.chunkZ + 1)))))
+            && (!isInBossStage || (bossArenaChunks.Contains(chunk) && bossArenaChunks.Contains(map.GetChunk(chunk.chunkX + 1, chunk.chunkZ + 1)))))
         {
             terrainGenerator.Populate(chunk);
             MarkNeighborsForMesh(chunk, true);
@@ -740,12 +740,12 @@ public class World : MonoInstance<World>
                 }
                 int x = chunk.chunkX + dx;
                 int z = chunk.chunkZ + dz;
-                if (obleTro_Map.IsChunkExist(x, z) && finishedChunks.Contains(obleTro_Map.GetChunk(x, z)))
+                if (map.IsChunkExist(x, z) && finishedChunks.Contains(map.GetChunk(x, z)))
                 {
-                    obleTro_Map.GetChunk(x, z).markedUpdate = true;
+                    map.GetChunk(x, z).markedUpdate = true;
                     if (withDiagonals)
                     {
-                        obleTro_Map.GetChunk(x, z).isBlockDirty = true;
+                        map.GetChunk(x, z).isBlockDirty = true;
                     }
                 }
             }
@@ -765,11 +765,11 @@ public class World : MonoInstance<World>
             {
                 int x = targetChunkX + dx;
                 int z = targetChunkZ + dz;
-                if (!obleTro_Map.IsChunkExist(x, z))
+                if (!map.IsChunkExist(x, z))
                 {
                     continue;
                 }
-                Chunk chunk = obleTro_Map.GetChunk(x, z);
+                Chunk chunk = map.GetChunk(x, z);
                 nearCount++;
                 if (chunksWithBlocks.Contains(chunk))
                 {
@@ -811,7 +811,7 @@ public class World : MonoInstance<World>
             baseCampGenerator = null;
         }
         isLoaded = true;
-        if (isInBossStage && obleTro_BossEsse == null)
+        if (isInBossStage && bossEsse == null)
         {
             StartBossFight();
         }

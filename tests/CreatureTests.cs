@@ -301,7 +301,7 @@ public class CreatureTests : GameTest
         int z = (int)Math.Floor((float)creature.pos.z) + (int)world.centerAxis.z;
         for (int y = (int)Math.Floor((float)creature.pos.y + (float)creature.Height) + 1; y < 128; y++)
         {
-            if (!world.obleTro_Map.IsBlockExist(x, y, z) || Play.BlockAt(device, x, y, z) != 0)
+            if (!world.map.IsBlockExist(x, y, z) || Play.BlockAt(device, x, y, z) != 0)
             {
                 return false;
             }

@@ -244,7 +244,7 @@ public class ItemTests : GameTest
             dynamic world = Play.World(device);
             dynamic package = world.itemPackage;
             int[] feet = Play.Feet(device);
-            Assert.True(HasShopRoof(world.obleTro_Map, feet));
+            Assert.True(HasShopRoof(world.map, feet));
             package.AddItem(286, 3);
             device.Set("GlobalData.coins", 100);
 

@@ -227,12 +227,12 @@ public static class Play
 
     public static int BlockAt(Device device, int x, int y, int z)
     {
-        return (int)World(device).obleTro_Map.GetBlockType(x, y, z);
+        return (int)World(device).map.GetBlockType(x, y, z);
     }
 
     public static int MetaAt(Device device, int x, int y, int z)
     {
-        return World(device).obleTro_Map.GetBlockMetaData(x, y, z);
+        return World(device).map.GetBlockMetaData(x, y, z);
     }
 
     /// <summary>

@@ -212,7 +212,7 @@ public class PlayerTests : GameTest
             Assert.Equal(durability - 1, pickaxe.durability);
 
             // Bedrock is not dug, not even with the pickaxe.
-            world.obleTro_Map.SetBlockType(gold[0], gold[1], gold[2], (dynamic)System.Enum.ToObject(device.GameType("BlockType"), BEDROCK));
+            world.map.SetBlockType(gold[0], gold[1], gold[2], (dynamic)System.Enum.ToObject(device.GameType("BlockType"), BEDROCK));
             Play.TouchTop(device, gold[0], gold[1], gold[2], 40);
             Assert.Equal(BEDROCK, Play.BlockAt(device, gold[0], gold[1], gold[2]));
 
@@ -273,7 +273,7 @@ public class PlayerTests : GameTest
             int[] torch = cell(1, -1);
             Play.Place(device, TORCH, torch);
             Assert.Equal(TORCH, Play.BlockAt(device, torch[0], torch[1], torch[2]));
-            Assert.Equal(15, (int)world.obleTro_Map.GetBlockLight(torch[0], torch[1], torch[2]));
+            Assert.Equal(15, (int)world.map.GetBlockLight(torch[0], torch[1], torch[2]));
 
             // A block placed leaves the package; none goes into the player's own cell.
             int[] stone = cell(1, 0);

@@ -169,7 +169,7 @@ public class TravelTests : GameTest
                 // the boss, above it while it walks, out of reach of its bite, he shoots fireballs at it until it dies;
                 // below its health line it flies, and casts its magic at him.
                 int[] arena = Play.Feet(device);
-                dynamic boss = world.obleTro_BossEsse;
+                dynamic boss = world.bossEsse;
                 float ground = boss.pos.y;
                 float highest = ground;
                 bool isHurtByMagic = false;
@@ -260,7 +260,7 @@ public class TravelTests : GameTest
             GainLevelAndEnter(device, feet, portal);
             dynamic world = Play.World(device);
             dynamic player = world.obleTro_Man;
-            dynamic boss = world.obleTro_BossEsse;
+            dynamic boss = world.bossEsse;
 
             // The player lands beside the boss and angers it with blows of his free hand until it has killed him.
             device.Do("doubletap UIPlayingFlyButtonEvent", "press UIPlayingJumpButtonEvent 20");

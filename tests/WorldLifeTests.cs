@@ -34,7 +34,7 @@ public class WorldLifeTests : GameTest
         using (Device device = Play.EnterOpenGround(out feet, out ahead))
         {
             dynamic world = Play.World(device);
-            dynamic map = world.obleTro_Map;
+            dynamic map = world.map;
             dynamic provider = device.Find("ChunkProvider");
             world.itemPackage.AddItem(GLASS, 1);
             int[] glass = Play.Ahead(feet, ahead, 2);
@@ -53,7 +53,7 @@ public class WorldLifeTests : GameTest
             chunks.Add(saved);
             provider.LoadChunks(chunks);
             Assert.Equal(GLASS, (int)saved.GetBlockType(glass[0] & 15, glass[1], glass[2] & 15));
-            dynamic front = map.GetChunk(world.obleTro_PlayerInChunkX + 4 * ahead[0], world.obleTro_PlayerInChunkZ + 4 * ahead[1]);
+            dynamic front = map.GetChunk(world.playerInChunkX + 4 * ahead[0], world.playerInChunkZ + 4 * ahead[1]);
             Assert.True(front.chunkGameObject.hasConvertToUnityMesh);
 
             device.Do("stick 0 -1 1000", "wait loaded");
@@ -150,7 +150,7 @@ public class WorldLifeTests : GameTest
             // Across the map: ores (coal, iron, gold), trees and caves under the ground.
             int[] counts = new int[256];
             int caveAir = 0;
-            foreach (dynamic chunk in Play.World(device).obleTro_Map.GetAllChunks())
+            foreach (dynamic chunk in Play.World(device).map.GetAllChunks())
             {
                 byte[] blocks = (byte[])chunk.blockIds;
                 int[] heights = (int[])chunk.heightMap;
@@ -196,14 +196,14 @@ public class WorldLifeTests : GameTest
 
             // Away while more than four growth stages of ticks (40 each) pass: the chunk catches up when it is back.
             FlyAway(device);
-            Assert.False(Play.World(device).obleTro_Map.IsChunkExist(farmland[0] >> 4, farmland[2] >> 4));
+            Assert.False(Play.World(device).map.IsChunkExist(farmland[0] >> 4, farmland[2] >> 4));
             device.Do("wait 5400", "stick 0 -1 1000", "wait loaded");
             Assert.Equal(4, Play.MetaAt(device, farmland[0], farmland[1] + 1, farmland[2]));
 
             // Wet farmland with water beside it stays wet when it ticks. A water source lets its water fall and, once
             // that water is below it, does not spread to the sides.
             world = Play.World(device);
-            dynamic map = world.obleTro_Map;
+            dynamic map = world.map;
             dynamic blocks = device.Get("Block.blocks");
             dynamic waterStill = Enum.ToObject(device.GameType("BlockType"), WATER_STILL);
             int[] water = Play.Ahead(feet, ahead, 3);
@@ -362,7 +362,7 @@ public class WorldLifeTests : GameTest
         {
             for (int z = -2; z <= 2; z++)
             {
-                terrain.Add((byte[])((byte[])Play.World(device).obleTro_Map.GetChunk(x, z).blockIds).Clone());
+                terrain.Add((byte[])((byte[])Play.World(device).map.GetChunk(x, z).blockIds).Clone());
             }
         }
         return terrain;
