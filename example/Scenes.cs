@@ -260,7 +260,7 @@ public static class Scenes
     // Fifteen block atlases, each a 16 by 16 grid of tiles, with a material for each.
     private static void BlockMaterials()
     {
-        obleTro_BlockMaterialHolder holder = new GameObject("BlockMaterials").AddComponent<obleTro_BlockMaterialHolder>();
+        BlockMaterialHolder holder = new GameObject("BlockMaterials").AddComponent<BlockMaterialHolder>();
         holder.obleTro_Material_Count = 15;
         holder.obleTro_Atlas_List = new AtlasTexture[holder.obleTro_Material_Count];
         holder.obleTro_Materials = new Material[holder.obleTro_Material_Count];

@@ -43,7 +43,7 @@ public class Chunk
         chunkX = x;
         chunkZ = z;
         InitializeBlocks();
-        int typeCount = MonoInstance<obleTro_BlockMaterialHolder>.instance.obleTro_Material_Count;
+        int typeCount = MonoInstance<BlockMaterialHolder>.instance.obleTro_Material_Count;
         this.verticeMap = new BetterList<Vector3>[typeCount];
         this.indeiceMap = new BetterList<int>[typeCount];
         this.uvMap = new BetterList<Vector2>[typeCount];
@@ -538,7 +538,7 @@ public class ChunkGameObject : MonoBehaviour
 
     public void Init()
     {
-        int typeCount = MonoInstance<obleTro_BlockMaterialHolder>.instance.obleTro_Material_Count;
+        int typeCount = MonoInstance<BlockMaterialHolder>.instance.obleTro_Material_Count;
         this.meshFilters = new MeshFilter[typeCount];
         this.meshRenders = new MeshRenderer[typeCount];
         this.ojHolders = new GameObject[typeCount];
@@ -557,7 +557,7 @@ public class ChunkGameObject : MonoBehaviour
         {
             this.meshFilters[i] = this.ojHolders[i].AddComponent<MeshFilter>();
             this.meshRenders[i] = this.ojHolders[i].AddComponent<MeshRenderer>();
-            this.meshRenders[i].sharedMaterial = MonoInstance<obleTro_BlockMaterialHolder>.instance.obleTro_Materials[i];
+            this.meshRenders[i].sharedMaterial = MonoInstance<BlockMaterialHolder>.instance.obleTro_Materials[i];
         }
     }
 

@@ -84,8 +84,8 @@ public class ItemMeshGenerator
         meshFilter.mesh = blockMesh;
 
         // 첫번째 텍스쳐만 인식될 수 있도록 설정.
-        int textIndex = obleTro_BlockMaterialHolder.blockMaterials[(int)blockType].textureIndexs[0];
-        meshFilter.renderer.material = MonoInstance<obleTro_BlockMaterialHolder>.instance.obleTro_Fall_Materials[textIndex];
+        int textIndex = BlockMaterialHolder.blockMaterials[(int)blockType].textureIndexs[0];
+        meshFilter.renderer.material = MonoInstance<BlockMaterialHolder>.instance.obleTro_Fall_Materials[textIndex];
     }
 
     // 아이템 평면의 면 생성
@@ -115,7 +115,7 @@ public class ItemMeshGenerator
 
     private void GenFace(Vector3 pos1, Vector3 pos2, Vector3 pos3, Vector3 pos4, BlockType blockType, BlockFace blockFace)
     {
-        if (obleTro_BlockMaterialHolder.blockMaterials[(int)blockType] != null)
+        if (BlockMaterialHolder.blockMaterials[(int)blockType] != null)
         {
             blockVertices.Add(pos1);
             blockVertices.Add(pos2);
@@ -144,11 +144,11 @@ public class ItemMeshGenerator
             blockIndices.Add(blockGenIndex + 3);
             blockIndices.Add(blockGenIndex);
 
-            Rect blockUv = obleTro_BlockMaterialHolder.blockMaterials[6].uvs[0];
+            Rect blockUv = BlockMaterialHolder.blockMaterials[6].uvs[0];
 
-            if ((byte)blockFace < obleTro_BlockMaterialHolder.blockMaterials[(int)blockType].uvs.Length)
+            if ((byte)blockFace < BlockMaterialHolder.blockMaterials[(int)blockType].uvs.Length)
             {
-                blockUv = obleTro_BlockMaterialHolder.GetUVRect(blockType, (byte)blockFace);
+                blockUv = BlockMaterialHolder.GetUVRect(blockType, (byte)blockFace);
             }
             blockUVs.Add(new Vector2(blockUv.x + 0.001f, blockUv.y + 0.001f));
             blockUVs.Add(new Vector2(blockUv.x + 0.001f, blockUv.y + blockUv.height - 0.001f));

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Builds a chunk's mesh data: the vertices, uvs, colours and triangles that Chunk keeps per block material
-/// (obleTro_BlockMaterialHolder texture index) and ChunkGameObject turns into one Mesh each. Normal blocks give the
+/// (BlockMaterialHolder texture index) and ChunkGameObject turns into one Mesh each. Normal blocks give the
 /// faces that are not hidden by a neighbouring normal block; every other block adds its own shape in GenBlockMesh
 /// through the Add* methods. Vertices are chunk-local, colours carry the block tint darkened by the light level.
 /// </summary>
@@ -97,14 +97,14 @@ public class MeshGenerator
     /// </summary>
     public void AddCrossFace(Chunk chunk, BlockType type, int blockX, int blockY, int blockZ, int x, int y, int z, byte blockLight, int blockMetaData)
     {
-        BlockMaterial material = obleTro_BlockMaterialHolder.blockMaterials[(int)type];
+        BlockMaterial material = BlockMaterialHolder.blockMaterials[(int)type];
         if (material == null)
         {
             return;
         }
         int textureIndex = material.textureIndexs[0];
         int uvIndex = Mathf.Min(blockMetaData, material.uvs.Length - 1);
-        Rect uv = obleTro_BlockMaterialHolder.GetUVRect(type, uvIndex);
+        Rect uv = BlockMaterialHolder.GetUVRect(type, uvIndex);
         Color32 color = Shade(Block.blocks[(int)type].ColorMultiplier(GetBiome(chunk, x, z), type), blockLight);
         Vector3 origin = new Vector3(x, y, z);
         AddQuad(chunk, textureIndex, origin + new Vector3(0f, 0f, 0f), origin + new Vector3(0f, 1f, 0f), origin + new Vector3(1f, 1f, 1f), origin + new Vector3(1f, 0f, 1f), uv, 0f, 1f, 0f, 1f, color);
@@ -176,7 +176,7 @@ public class MeshGenerator
     /// </summary>
     public void AddLiquid(Chunk chunk, BlockType type, int blockX, int blockY, int blockZ, int x, int y, int z, byte blockLight, float height)
     {
-        BlockMaterial material = obleTro_BlockMaterialHolder.blockMaterials[(int)type];
+        BlockMaterial material = BlockMaterialHolder.blockMaterials[(int)type];
         if (material == null)
         {
             return;
@@ -210,7 +210,7 @@ public class MeshGenerator
     /// </summary>
     public void AddBox(Chunk chunk, BlockType type, int x, int y, int z, byte blockLight, float[] aabbOffset)
     {
-        BlockMaterial material = obleTro_BlockMaterialHolder.blockMaterials[(int)type];
+        BlockMaterial material = BlockMaterialHolder.blockMaterials[(int)type];
         if (material == null || aabbOffset == null)
         {
             return;
@@ -231,7 +231,7 @@ public class MeshGenerator
 
     private void AddCube(Chunk chunk, Map map, Block block, int blockX, int blockY, int blockZ, int x, int y, int z, bool isGlass)
     {
-        BlockMaterial material = obleTro_BlockMaterialHolder.blockMaterials[(int)block.blockID];
+        BlockMaterial material = BlockMaterialHolder.blockMaterials[(int)block.blockID];
         if (material == null)
         {
             return;
@@ -265,7 +265,7 @@ public class MeshGenerator
         float x1 = x + box[3];
         float y1 = y + box[4];
         float z1 = z + box[5];
-        Rect uv = obleTro_BlockMaterialHolder.GetUVRect(type, uvIndex);
+        Rect uv = BlockMaterialHolder.GetUVRect(type, uvIndex);
         switch (face)
         {
             case UP:
@@ -394,7 +394,7 @@ public class MeshGenerator
     /// </summary>
     private int GetUVIndex(Chunk chunk, Block block, int x, int y, int z, int face, int frontFace)
     {
-        int uvCount = obleTro_BlockMaterialHolder.blockMaterials[(int)block.blockID].uvs.Length;
+        int uvCount = BlockMaterialHolder.blockMaterials[(int)block.blockID].uvs.Length;
         int uvIndex = (int)BlockFace.Side;
         if (face == UP)
         {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Where each item's picture lies in the item atlas, for the meshes of held and dropped items (the item-side sibling
-/// of obleTro_BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, obleTro_ItemUV_Index maps an item id to
+/// of BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, obleTro_ItemUV_Index maps an item id to
 /// its entry (items without an entry use the first).
 /// </summary>
 public class cytarenClass_ItemMaterialHolder : MonoInstance<cytarenClass_ItemMaterialHolder>
