@@ -1199,9 +1199,9 @@ public class BlockMaterialHolder : MonoInstance<BlockMaterialHolder>
 		for ( int i = 0; i < blockMaterial.textureIndexs.Length; i++ ) {
 			blockMaterial.textureIndexs [ i ] = textureIndex;
 		}
-		AtlasTexture[] obleTro_Atlas_List = BlockMaterialHolder.instance.obleTro_Atlas_List;
+		AtlasTexture[] atlasList = BlockMaterialHolder.instance.obleTro_Atlas_List;
 		for ( int j = 0; j < blockMaterial.uvs.Length; j++ ) {
-			blockMaterial.uvs [ j ] = obleTro_Atlas_List [ blockMaterial.textureIndexs [ j ] ].uv [ uvIndexs [ j ] ];
+			blockMaterial.uvs [ j ] = atlasList [ blockMaterial.textureIndexs [ j ] ].uv [ uvIndexs [ j ] ];
 		}
 		BlockMaterialHolder.blockMaterials [ ( int ) ( byte ) type ] = blockMaterial;
 	}
