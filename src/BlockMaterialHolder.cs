@@ -41,7 +41,7 @@ public class BlockMaterialHolder : MonoInstance<BlockMaterialHolder>
 				uvIdx = 0;
 			}
 		}
-		return BlockMaterialHolder.blockMaterials [ ( int ) ( byte ) _type ].uvs [ uvIdx ];
+		return BlockMaterialHolder.blockMaterials [ ( int ) _type ].uvs [ uvIdx ];
 	}
 
 
@@ -1203,6 +1203,6 @@ public class BlockMaterialHolder : MonoInstance<BlockMaterialHolder>
 		for ( int j = 0; j < blockMaterial.uvs.Length; j++ ) {
 			blockMaterial.uvs [ j ] = atlasList [ blockMaterial.textureIndexs [ j ] ].uv [ uvIndexs [ j ] ];
 		}
-		BlockMaterialHolder.blockMaterials [ ( int ) ( byte ) type ] = blockMaterial;
+		BlockMaterialHolder.blockMaterials [ ( int ) type ] = blockMaterial;
 	}
 }

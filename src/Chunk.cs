@@ -347,7 +347,7 @@ public class Chunk
                 }
 
                 Vector3 pos = new Vector3((float)((x + (this.chunkX << SIZE_X_BITS)) - MonoInstance<World>.instance.centerAxis.x), maxHeight + 1.0f, (float)((z + (this.chunkZ << SIZE_Z_BITS)) - MonoInstance<World>.instance.centerAxis.z));
-                MonoInstance<AnimalCreator>.instance.AddCreateRequest(new AnimalCreateRequest(living.animalType, pos, Quaternion.identity, (float)living.maxHealth, living.lastTimeTick));
+                MonoInstance<AnimalCreator>.instance.AddCreateRequest(new AnimalCreateRequest(living.animalType, pos, Quaternion.identity, living.maxHealth, living.lastTimeTick));
             }
         }
     }
@@ -393,7 +393,7 @@ public class Chunk
                         }
 
                         Vector3 pos = new Vector3((float)((x + (this.chunkX << SIZE_X_BITS)) - MonoInstance<World>.instance.centerAxis.x), maxHeight + 1.0f, (float)((z + (this.chunkZ << SIZE_Z_BITS)) - MonoInstance<World>.instance.centerAxis.z));
-                        MonoInstance<AnimalCreator>.instance.AddCreateRequest(new AnimalCreateRequest(living.animalType, pos, Quaternion.identity, (float)living.maxHealth, living.lastTimeTick));
+                        MonoInstance<AnimalCreator>.instance.AddCreateRequest(new AnimalCreateRequest(living.animalType, pos, Quaternion.identity, living.maxHealth, living.lastTimeTick));
                     }
                 }
             }
