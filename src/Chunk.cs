@@ -104,10 +104,10 @@ public class Chunk
     {
         int index = x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z;
         byte @byte = this.lights[index];
-        int num = @byte & 0x0F;
-        num = Mathf.Max(0, num - MonoInstance<DayNightCycleController>.instance.SkyLightReduce);
-        int num2 = (@byte & 0xF0) >> 4;
-        return (num <= num2) ? ((byte)num2) : ((byte)num);
+        int skyLight = @byte & 0x0F;
+        skyLight = Mathf.Max(0, skyLight - MonoInstance<DayNightCycleController>.instance.SkyLightReduce);
+        int blockLight = (@byte & 0xF0) >> 4;
+        return (skyLight <= blockLight) ? ((byte)blockLight) : ((byte)skyLight);
     }
 
     public int GetPrecipitationHeight(int x, int z)
@@ -194,9 +194,9 @@ public class Chunk
         {
             for (int i = 0; i < 2; i++)
             {
-                int num6 = MonoInstance<World>.instance.worldRandom.Next(65536);
-                int x = num6 & SIZE_X_MASK;
-                int z = (num6 >> 6) & SIZE_Z_MASK;
+                int randomBits = MonoInstance<World>.instance.worldRandom.Next(65536);
+                int x = randomBits & SIZE_X_MASK;
+                int z = (randomBits >> 6) & SIZE_Z_MASK;
                 int height = heightMap[x * SIZE_Z + z] + i;
                 if (height < 0 || height >= SIZE_Y)
                 {
@@ -323,9 +323,9 @@ public class Chunk
     {
         if (needGenMesh == false && MonoInstance<AnimalCreator>.instance.GetCurrentAnimalCount() < MonoInstance<AnimalCreator>.instance.GetMaxAnimalCount())
         {
-            int num3 = MonoInstance<World>.instance.worldRandom.Next(65536);
-            int x = Mathf.Clamp(num3 & SIZE_X_MASK, 2, 15);
-            int z = Mathf.Clamp((num3 >> 6) & SIZE_Z_MASK, 2, 15);
+            int randomBits = MonoInstance<World>.instance.worldRandom.Next(65536);
+            int x = Mathf.Clamp(randomBits & SIZE_X_MASK, 2, 15);
+            int z = Mathf.Clamp((randomBits >> 6) & SIZE_Z_MASK, 2, 15);
             List<EntityGroupEntry> animalSpawnList = Biome.biomeList[biomeList[x * Chunk.SIZE_Z + z]].GetSpawnListByType(EntityLivingType.Animal);
             if (animalSpawnList.Count >= 1)
             {
@@ -334,14 +334,14 @@ public class Chunk
                 int maxHeight = 0;
                 for (int i = 0; i < 2; i++)
                 {
-                    int num9 = x - i;
+                    int columnX = x - i;
                     for (int j = 0; j < 2; j++)
                     {
-                        int num11 = z - j;
-                        int num12 = heightMap[num9 * SIZE_Z + num11];
-                        if (maxHeight < num12)
+                        int columnZ = z - j;
+                        int columnHeight = heightMap[columnX * SIZE_Z + columnZ];
+                        if (maxHeight < columnHeight)
                         {
-                            maxHeight = num12;
+                            maxHeight = columnHeight;
                         }
                     }
                 }
@@ -356,23 +356,23 @@ public class Chunk
     {
         if (needGenMesh == false)
         {
-            int num3 = MonoInstance<World>.instance.worldRandom.Next(65536);
-            int x = Mathf.Clamp(num3 & SIZE_X_MASK, 2, 15);
-            int z = Mathf.Clamp((num3 >> 6) & SIZE_Z_MASK, 2, 15);
+            int randomBits = MonoInstance<World>.instance.worldRandom.Next(65536);
+            int x = Mathf.Clamp(randomBits & SIZE_X_MASK, 2, 15);
+            int z = Mathf.Clamp((randomBits >> 6) & SIZE_Z_MASK, 2, 15);
             Biome biome = Biome.biomeList[this.biomeList[x * SIZE_Z + z]];
             List<EntityGroupEntry> monsterSpawnList = biome.GetSpawnListByType(EntityLivingType.Monster);
             if (monsterSpawnList.Count >= 1)
             {
-                int span = MonoInstance<World>.instance.playerInChunkX - chunkX;
-                int num7 = MonoInstance<World>.instance.playerInChunkZ - chunkZ;
-                int num = 1;
-                if (Mathf.Abs(span) + Mathf.Abs(num7) > 4)
+                int spanX = MonoInstance<World>.instance.playerInChunkX - chunkX;
+                int spanZ = MonoInstance<World>.instance.playerInChunkZ - chunkZ;
+                int spawnDivisor = 1;
+                if (Mathf.Abs(spanX) + Mathf.Abs(spanZ) > 4)
                 {
-                    num = 2;
+                    spawnDivisor = 2;
                 }
 
                 biome.monsterSpawnIndex = (biome.monsterSpawnIndex + 1) % monsterSpawnList.Count;
-                if (MonoInstance<World>.instance.worldRandom.Next(1000) < (monsterSpawnList[biome.monsterSpawnIndex].probabilityPermillage / num))
+                if (MonoInstance<World>.instance.worldRandom.Next(1000) < (monsterSpawnList[biome.monsterSpawnIndex].probabilityPermillage / spawnDivisor))
                 {
                     EntityLiving living = MonoInstance<EsseFactory>.instance.GetEntityByID(monsterSpawnList[biome.monsterSpawnIndex].entityID) as EntityLiving;
                     if (MonoInstance<AnimalCreator>.instance.GetCurrentCount(living.animalType) < MonoInstance<AnimalCreator>.instance.GetMaxCount(living.animalType))
@@ -380,14 +380,14 @@ public class Chunk
                         int maxHeight = 0;
                         for (int i = 0; i < 2; i++)
                         {
-                            int num8 = x - i;
+                            int columnX = x - i;
                             for (int j = 0; j < 2; j++)
                             {
-                                int num9 = z - j;
-                                int num10 = heightMap[num8 * SIZE_Z + num9];
-                                if (maxHeight < num10)
+                                int columnZ = z - j;
+                                int columnHeight = heightMap[columnX * SIZE_Z + columnZ];
+                                if (maxHeight < columnHeight)
                                 {
-                                    maxHeight = num10;
+                                    maxHeight = columnHeight;
                                 }
                             }
                         }

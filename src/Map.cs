@@ -63,11 +63,11 @@ public class Map
     }
     public List<Chunk> GetAllChunksInBossStage()
     {
-        int num = GlobalData.mapSizeLevel << 1;
+        int stageMargin = GlobalData.mapSizeLevel << 1;
         List<Chunk> list = new List<Chunk>();
-        for (int i = num; i < this.chunkRectWidthX - num; i++)
+        for (int i = stageMargin; i < this.chunkRectWidthX - stageMargin; i++)
         {
-            for (int j = num; j < this.chunkRectWidthZ - num; j++)
+            for (int j = stageMargin; j < this.chunkRectWidthZ - stageMargin; j++)
             {
                 list.Add(this.GetRectLocalChunk(i, j));
             }
@@ -76,18 +76,18 @@ public class Map
     }
     public List<Chunk> GetAllUnusedChunksInBossStage()
     {
-        int num = GlobalData.mapSizeLevel << 1;
+        int stageMargin = GlobalData.mapSizeLevel << 1;
         List<Chunk> list = new List<Chunk>();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < stageMargin; i++)
         {
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < stageMargin; j++)
             {
                 list.Add(this.GetRectLocalChunk(i, j));
             }
         }
-        for (int k = this.chunkRectWidthX - num; k < this.chunkRectWidthX; k++)
+        for (int k = this.chunkRectWidthX - stageMargin; k < this.chunkRectWidthX; k++)
         {
-            for (int l = this.chunkRectWidthZ - num; l < this.chunkRectWidthZ; l++)
+            for (int l = this.chunkRectWidthZ - stageMargin; l < this.chunkRectWidthZ; l++)
             {
                 list.Add(this.GetRectLocalChunk(k, l));
             }
@@ -109,18 +109,18 @@ public class Map
     }
     public List<Chunk> GetAllVisibleChunksInBossStage()
     {
-        int num = GlobalData.mapSizeLevel << 1;
+        int stageMargin = GlobalData.mapSizeLevel << 1;
         List<Chunk> list = new List<Chunk>();
-        for (int i = num + 1; i < this.chunkRectWidthX - num - 1; i++)
+        for (int i = stageMargin + 1; i < this.chunkRectWidthX - stageMargin - 1; i++)
         {
-            for (int j = num + 1; j < this.chunkRectWidthZ - num - 1; j++)
+            for (int j = stageMargin + 1; j < this.chunkRectWidthZ - stageMargin - 1; j++)
             {
                 list.Add(this.GetRectLocalChunk(i, j));
             }
         }
-        for (int k = num + 2; k < this.chunkRectWidthX - num - 2; k++)
+        for (int k = stageMargin + 2; k < this.chunkRectWidthX - stageMargin - 2; k++)
         {
-            for (int l = num + 2; l < this.chunkRectWidthZ - num - 2; l++)
+            for (int l = stageMargin + 2; l < this.chunkRectWidthZ - stageMargin - 2; l++)
             {
                 this.saveChunksInBossStage.Add(this.GetRectLocalChunk(k, l));
             }
