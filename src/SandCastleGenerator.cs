@@ -17,13 +17,13 @@ public class SandCastleGenerator : DecorationGenerator
     {
         if (rand.Next(0x3e8) < probabilityPermillage)
         {
-            int num = (chunk.chunkX * 0x10) + 0x10 - 1;
-            int num2 = (chunk.chunkZ * 0x10) + 0x10 - 1;
+            int centerX = (chunk.chunkX * 0x10) + 0x10 - 1;
+            int centerZ = (chunk.chunkZ * 0x10) + 0x10 - 1;
             int y = 0x80;
-            int num4 = -1;
-            for (int i = (num - size) - 2; i <= (num + size) + 2; i++)
+            int topY = -1;
+            for (int i = (centerX - size) - 2; i <= (centerX + size) + 2; i++)
             {
-                for (int j = (num2 - size) - 2; j <= (num2 + size) + 2; j++)
+                for (int j = (centerZ - size) - 2; j <= (centerZ + size) + 2; j++)
                 {
                     int precipitationHeight = MonoInstance<World>.instance.map.GetPrecipitationHeight(i,
                         j);
@@ -31,98 +31,98 @@ public class SandCastleGenerator : DecorationGenerator
                     {
                         y = precipitationHeight;
                     }
-                    if (precipitationHeight > num4)
+                    if (precipitationHeight > topY)
                     {
-                        num4 = precipitationHeight;
+                        topY = precipitationHeight;
                     }
                     if (precipitationHeight > 100)
                     {
                         return;
                     }
-                    if ((num4 - y) > 2)
+                    if ((topY - y) > 2)
                     {
                         return;
                     }
                 }
             }
-            for (int k = num - size; k <= (num + size); k++)
+            for (int k = centerX - size; k <= (centerX + size); k++)
             {
-                for (int m = num2 - size; m <= (num2 + size); m++)
+                for (int m = centerZ - size; m <= (centerZ + size); m++)
                 {
-                    for (int n = MonoInstance<World>.instance.map.GetPrecipitationHeight(k, m); n < num4; n++)
+                    for (int n = MonoInstance<World>.instance.map.GetPrecipitationHeight(k, m); n < topY; n++)
                     {
                         MonoInstance<World>.instance.map.SetBlockType(k, n, m, BlockType.Sand);
                     }
-                    int num6 = Mathf.Abs(k - num);
-                    int num7 = Mathf.Abs(m - num2);
-                    if (((num6 == size) && (num7 != size)) || ((num6 != size) && (num7 ==
+                    int offsetX = Mathf.Abs(k - centerX);
+                    int offsetZ = Mathf.Abs(m - centerZ);
+                    if (((offsetX == size) && (offsetZ != size)) || ((offsetX != size) && (offsetZ ==
                         size)))
                     {
-                        int num8 = num4 + height;
-                        int num9 = (num6 != size) ? num6 : num7;
-                        if (num9 < 2)
+                        int wallTop = topY + height;
+                        int alongWall = (offsetX != size) ? offsetX : offsetZ;
+                        if (alongWall < 2)
                         {
-                            num8--;
+                            wallTop--;
                         }
-                        else if (((num9 - 2)%6) > 3)
+                        else if (((alongWall - 2)%6) > 3)
                         {
-                            num8--;
+                            wallTop--;
                         }
-                        for (int num10 = num4; num10 <= num8; num10++)
+                        for (int wallY = topY; wallY <= wallTop; wallY++)
                         {
-                            MonoInstance<World>.instance.map.SetBlockType(k, num10, m, BlockType.Sand);
+                            MonoInstance<World>.instance.map.SetBlockType(k, wallY, m, BlockType.Sand);
                         }
                     }
-                    if (((Mathf.Abs(k - num) == size) && (Mathf.Abs(m - num2) == size)) ||
-                        ((Mathf.Abs(k - num) == size) && (Mathf.Abs(m - num2) == size)))
+                    if (((Mathf.Abs(k - centerX) == size) && (Mathf.Abs(m - centerZ) == size)) ||
+                        ((Mathf.Abs(k - centerX) == size) && (Mathf.Abs(m - centerZ) == size)))
                     {
-                        for (int num11 = 0; num11 < Vector2i.DiagonalDirections.Length; num11++)
+                        for (int diagonal = 0; diagonal < Vector2i.DiagonalDirections.Length; diagonal++)
                         {
-                            for (int num12 = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
-                                Vector2i.DiagonalDirections[num11].x, m + Vector2i.DiagonalDirections[
-                                    num11].z); num12 <= ((num4 + height) + 1); num12++)
+                            for (int cornerY = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
+                                Vector2i.DiagonalDirections[diagonal].x, m + Vector2i.DiagonalDirections[
+                                    diagonal].z); cornerY <= ((topY + height) + 1); cornerY++)
                             {
                                 MonoInstance<World>.instance.map.SetBlockType((k +
-                                    Vector2i.DiagonalDirections[num11].x), num12, (m +
-                                        Vector2i.DiagonalDirections[num11].z), BlockType.Sand);
+                                    Vector2i.DiagonalDirections[diagonal].x), cornerY, (m +
+                                        Vector2i.DiagonalDirections[diagonal].z), BlockType.Sand);
                             }
                         }
-                        for (int num13 = 0; num13 < Vector2i.Directions.Length; num13++)
+                        for (int direction = 0; direction < Vector2i.Directions.Length; direction++)
                         {
-                            for (int num14 = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
-                                Vector2i.Directions[num13].x, m + Vector2i.Directions[num13].z);
-                                num14 < ((num4 + height) - 2); num14++)
+                            for (int sideY = MonoInstance<World>.instance.map.GetPrecipitationHeight(k +
+                                Vector2i.Directions[direction].x, m + Vector2i.Directions[direction].z);
+                                sideY < ((topY + height) - 2); sideY++)
                             {
                                 MonoInstance<World>.instance.map.SetBlockType((k + Vector2i.Directions[
-                                    num13].x), num14, (m + Vector2i.Directions[num13].z),
+                                    direction].x), sideY, (m + Vector2i.Directions[direction].z),
                                         BlockType.Sand);
                             }
-                            for (int num15 = num4 + height; num15 <= ((num4 + height) + 1); 
-                                num15++)
+                            for (int battlementY = topY + height; battlementY <= ((topY + height) + 1); 
+                                battlementY++)
                             {
                                 MonoInstance<World>.instance.map.SetBlockType((k + Vector2i.Directions[
-                                    num13].x), num15, (m + Vector2i.Directions[num13].z),
+                                    direction].x), battlementY, (m + Vector2i.Directions[direction].z),
                                         BlockType.Sand);
                             }
                         }
-                        int num16 = (num4 + height) + 2;
-                        for (int num17 = -2; num17 <= 2; num17++)
+                        int roofY = (topY + height) + 2;
+                        for (int dx = -2; dx <= 2; dx++)
                         {
-                            for (int num18 = -2; num18 <= 2; num18++)
+                            for (int dz = -2; dz <= 2; dz++)
                             {
-                                if ((num17 != 0) || (num18 != 0))
+                                if ((dx != 0) || (dz != 0))
                                 {
-                                    MonoInstance<World>.instance.map.SetBlockType((k + num17), num16, (
-                                        m + num18), BlockType.Sand);
+                                    MonoInstance<World>.instance.map.SetBlockType((k + dx), roofY, (
+                                        m + dz), BlockType.Sand);
                                 }
                             }
                         }
-                        int num19 = (num4 + height) + 3;
-                        for (int num20 = 0; num20 < Vector2i.DiagonalDirections.Length; num20++)
+                        int turretY = (topY + height) + 3;
+                        for (int diagonal = 0; diagonal < Vector2i.DiagonalDirections.Length; diagonal++)
                         {
                             MonoInstance<World>.instance.map.SetBlockType((k + (
-                                Vector2i.DiagonalDirections[num20].x*2)), num19, (m + (
-                                    Vector2i.DiagonalDirections[num20].z*2)), BlockType.Sand);
+                                Vector2i.DiagonalDirections[diagonal].x*2)), turretY, (m + (
+                                    Vector2i.DiagonalDirections[diagonal].z*2)), BlockType.Sand);
                         }
                     }
                 }
