@@ -15,11 +15,11 @@ public class SandCastleGenerator : DecorationGenerator
 
     public override void Decorate(Chunk chunk, System.Random rand)
     {
-        if (rand.Next(0x3e8) < probabilityPermillage)
+        if (rand.Next(1000) < probabilityPermillage)
         {
-            int centerX = (chunk.chunkX * 0x10) + 0x10 - 1;
-            int centerZ = (chunk.chunkZ * 0x10) + 0x10 - 1;
-            int y = 0x80;
+            int centerX = (chunk.chunkX * Chunk.SIZE_X) + Chunk.SIZE_X - 1;
+            int centerZ = (chunk.chunkZ * Chunk.SIZE_Z) + Chunk.SIZE_Z - 1;
+            int y = Chunk.SIZE_Y;
             int topY = -1;
             for (int i = (centerX - size) - 2; i <= (centerX + size) + 2; i++)
             {
