@@ -21,8 +21,8 @@ public class CactusGenerator : DecorationGenerator
     public override void Decorate(Chunk chunk, Random rand)
     {
         Map map = MonoInstance<World>.instance.map;
-        int startX = chunk.chunkX * 16 + 8;
-        int startZ = chunk.chunkZ * 16 + 8;
+        int startX = chunk.chunkX * Chunk.SIZE_X + 8;
+        int startZ = chunk.chunkZ * Chunk.SIZE_Z + 8;
         for (int i = 0; i < countPerChunk; i++)
         {
             int x = startX + rand.Next(16);

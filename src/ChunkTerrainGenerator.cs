@@ -382,8 +382,8 @@ public class ChunkTerrainGenerator {
                             continue;
                         }
                     }
-                    var temp1 = (chunkX * 16 + x - 64) / 8.0f;
-                    var temp2 = (chunkZ * 16 + z - 64) / 8.0f;
+                    var temp1 = (chunkX * Chunk.SIZE_X + x - 64) / 8.0f;
+                    var temp2 = (chunkZ * Chunk.SIZE_Z + z - 64) / 8.0f;
                     var temp3 = Mathf.Max(Mathf.Abs(temp1), Mathf.Abs(temp2));
                     var height = 15 + (int) (temp3 * temp3);
                     for (var y = 0; y < 128; y++) {
@@ -431,8 +431,8 @@ public class ChunkTerrainGenerator {
                     }
                 }
             }
-            var xWithOffset = chunk.chunkX * 16 + 8;
-            var zWithOffset = chunk.chunkZ * 16 + 8;
+            var xWithOffset = chunk.chunkX * Chunk.SIZE_X + 8;
+            var zWithOffset = chunk.chunkZ * Chunk.SIZE_Z + 8;
             MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(MonoInstance<World>.instance.map, rand, biome,
                 xWithOffset, zWithOffset);
             chunk.isTerrainPopulated = true;

@@ -54,8 +54,8 @@ public class ConiferTreeGenerator : DecorationGenerator, ITreeGenerator
 
     public override void Decorate(Chunk chunk, Random rand)
     {
-        int startX = chunk.chunkX * 16 + 8;
-        int startZ = chunk.chunkZ * 16 + 8;
+        int startX = chunk.chunkX * Chunk.SIZE_X + 8;
+        int startZ = chunk.chunkZ * Chunk.SIZE_Z + 8;
         for (int i = 0; i < countPerChunk; i++)
         {
             if (rand.Next(100) < probabilityPercentage)

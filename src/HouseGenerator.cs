@@ -27,8 +27,8 @@ public class HouseGenerator : DecorationGenerator
             return;
         }
         Map map = MonoInstance<World>.instance.map;
-        int centerX = chunk.chunkX * 16 + 16 - 1;
-        int centerZ = chunk.chunkZ * 16 + 16 - 1;
+        int centerX = chunk.chunkX * Chunk.SIZE_X + Chunk.SIZE_X - 1;
+        int centerZ = chunk.chunkZ * Chunk.SIZE_Z + Chunk.SIZE_Z - 1;
 
         int floorY = FindFloor(map, centerX, centerZ, size);
         if (floorY < 0)

@@ -34,8 +34,8 @@ public class RiverBankPlantGenerator : DecorationGenerator
     public override void Decorate(Chunk chunk, Random rand)
     {
         Map map = MonoInstance<World>.instance.map;
-        int startX = chunk.chunkX * 16 + 8;
-        int startZ = chunk.chunkZ * 16 + 8;
+        int startX = chunk.chunkX * Chunk.SIZE_X + 8;
+        int startZ = chunk.chunkZ * Chunk.SIZE_Z + 8;
         for (int i = 0; i < countPerChunk; i++)
         {
             if (rand.Next(100) >= probabilityPercentage)

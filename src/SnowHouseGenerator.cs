@@ -24,8 +24,8 @@ public class SnowHouseGenerator : DecorationGenerator
         }
         Map map = MonoInstance<World>.instance.map;
         int radius = size / 2;
-        int centerX = chunk.chunkX * 16 + 16 - 1;
-        int centerZ = chunk.chunkZ * 16 + 16 - 1;
+        int centerX = chunk.chunkX * Chunk.SIZE_X + Chunk.SIZE_X - 1;
+        int centerZ = chunk.chunkZ * Chunk.SIZE_Z + Chunk.SIZE_Z - 1;
 
         int floorY = HouseGenerator.FindFloor(map, centerX, centerZ, radius);
         if (floorY < 0)
