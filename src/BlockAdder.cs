@@ -43,7 +43,7 @@ public class BlockAdder
         int faceIndex = 0;
         Block block0 = map.GetBlock(worldX, worldY, worldZ);
         int metaData = 0;
-        Block block = Block.blocks[(int)((byte)addBlockType)];
+        Block block = Block.blocks[(int)addBlockType];
         if (block == null)
             return false;
         //*** 2015.11.17 fix bug : 方块类型相同 ***

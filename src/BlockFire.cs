@@ -38,11 +38,11 @@ public class BlockFire : Block
 	}
 	public bool CanBlockCatchFire(BlockType blockType)
 	{
-		return this.chanceToEncourageFire[(int)((byte)blockType)] > 0;
+		return this.chanceToEncourageFire[(int)blockType] > 0;
 	}
 	public bool CanBlockCatchFire(Map map, int x, int y, int z)
 	{
-		return this.chanceToEncourageFire[(int)((byte)map.GetBlockType(x, y, z))] > 0;
+		return this.chanceToEncourageFire[(int)map.GetBlockType(x, y, z)] > 0;
 	}
 	private bool CanNeighborBurn(World world, int x, int y, int z)
 	{
@@ -83,7 +83,7 @@ public class BlockFire : Block
 				Vector3i vector3i = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
 				if (world.map.IsBlockExist(vector3i.x, vector3i.y, vector3i.z))
 				{
-					int num2 = this.chanceToEncourageFire[(int)((byte)world.map.GetBlockType(vector3i.x, vector3i.y, vector3i.z))];
+					int num2 = this.chanceToEncourageFire[(int)world.map.GetBlockType(vector3i.x, vector3i.y, vector3i.z)];
 					if (num2 > num)
 					{
 						num = num2;
@@ -108,7 +108,7 @@ public class BlockFire : Block
 	}
 	private void TryToCatchBlockOnFire(World world, int x, int y, int z, int maxRandom, int metaData)
 	{
-		int num = this.abilityToCatchFire[(int)((byte)world.map.GetBlockType(x, y, z))];
+		int num = this.abilityToCatchFire[(int)world.map.GetBlockType(x, y, z)];
 		if (UnityEngine.Random.Range(0, maxRandom) < num)
 		{
 			if (UnityEngine.Random.Range(0, metaData + 10) < 5)
