@@ -102,10 +102,7 @@ public class BlockLavaFlow : BlockLavaStill
 
 	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
 	{
-		int num = (chunk.chunkX << 4) + x;
-		int num2 = y;
-		int num3 = (chunk.chunkZ << 4) + z;
-		Vector3i pos = new Vector3i(num, num2, num3);
+		Vector3i pos = new Vector3i((chunk.chunkX << 4) + x, y, (chunk.chunkZ << 4) + z);
 		int blockMetaData = chunk.GetBlockMetaData(x, y, z);
 		OccupyType occupyType = IsBlockLavaCanFlowTo(world.map, pos + Vector3i.Down);
 		switch (occupyType)

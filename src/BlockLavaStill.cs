@@ -74,10 +74,7 @@ public class BlockLavaStill : Block
 
 	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z)
 	{
-		int num = (chunk.chunkX << 4) + x;
-		int y2 = y;
-		int num2 = (chunk.chunkZ << 4) + z;
-		Vector3i pos = new Vector3i(num, y2, num2);
+		Vector3i pos = new Vector3i((chunk.chunkX << 4) + x, y, (chunk.chunkZ << 4) + z);
 		OccupyType occupyType = IsBlockLavaCanOccupy(world.map, pos + Vector3i.Down, maxDecay);
 		switch (occupyType)
 		{
