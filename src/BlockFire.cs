@@ -75,23 +75,23 @@ public class BlockFire : Block
 	}
 	private int GetChanceOfNeighborsEncouragingFire(World world, int x, int y, int z)
 	{
-		int num = 0;
+		int maxChance = 0;
 		if (world.map.IsBlockExist(x, y, z) && (byte)world.map.GetBlockType(x, y, z) == 0)
 		{
 			for (int i = 0; i < this.neighborsOffsetList.Length; i++)
 			{
-				Vector3i vector3i = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
-				if (world.map.IsBlockExist(vector3i.x, vector3i.y, vector3i.z))
+				Vector3i neighbor = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
+				if (world.map.IsBlockExist(neighbor.x, neighbor.y, neighbor.z))
 				{
-					int num2 = this.chanceToEncourageFire[(int)world.map.GetBlockType(vector3i.x, vector3i.y, vector3i.z)];
-					if (num2 > num)
+					int chance = this.chanceToEncourageFire[(int)world.map.GetBlockType(neighbor.x, neighbor.y, neighbor.z)];
+					if (chance > maxChance)
 					{
-						num = num2;
+						maxChance = chance;
 					}
 				}
 			}
 		}
-		return num;
+		return maxChance;
 	}
 	public override int GetDropItem(int metaData)
 	{
@@ -108,18 +108,18 @@ public class BlockFire : Block
 	}
 	private void TryToCatchBlockOnFire(World world, int x, int y, int z, int maxRandom, int metaData)
 	{
-		int num = this.abilityToCatchFire[(int)world.map.GetBlockType(x, y, z)];
-		if (UnityEngine.Random.Range(0, maxRandom) < num)
+		int abilityToCatch = this.abilityToCatchFire[(int)world.map.GetBlockType(x, y, z)];
+		if (UnityEngine.Random.Range(0, maxRandom) < abilityToCatch)
 		{
 			if (UnityEngine.Random.Range(0, metaData + 10) < 5)
 			{
-				int num2 = metaData + UnityEngine.Random.Range(0, 5) / 4;
-				if (num2 > 15)
+				int fireMetaData = metaData + UnityEngine.Random.Range(0, 5) / 4;
+				if (fireMetaData > 15)
 				{
-					num2 = 15;
+					fireMetaData = 15;
 				}
 				world.map.SetBlockType(x, y, z, BlockType.Fire);
-				world.map.SetBlockMetaData(x, y, z, num2);
+				world.map.SetBlockMetaData(x, y, z, fireMetaData);
 				world.map.MarkBlockUpdate(x, y, z);
 			}
 			else

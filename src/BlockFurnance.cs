@@ -79,11 +79,10 @@ public class BlockFurnance : Block
 
 	public override void UpdateTick(World world, Chunk chunk, int x, int y, int z, int passedTicks)
 	{
-		int num = (chunk.chunkX << 4) + x;
-		int num2 = y;
-		int num3 = (chunk.chunkZ << 4) + z;
-		Vector3i vector3i = new Vector3i(num, num2, num3);
-		ItemTimedConverter itemConverterByPos = MonoInstance<World>.instance.itemConverterCtrl.GetItemConverterByPos(vector3i);
+		int worldX = (chunk.chunkX << 4) + x;
+		int worldZ = (chunk.chunkZ << 4) + z;
+		Vector3i pos = new Vector3i(worldX, y, worldZ);
+		ItemTimedConverter itemConverterByPos = MonoInstance<World>.instance.itemConverterCtrl.GetItemConverterByPos(pos);
 		if (itemConverterByPos == null)
 		{
 			return;
@@ -92,17 +91,17 @@ public class BlockFurnance : Block
 		{
 		case ItemTimedConverter.ConverterProcessingType.Start:
 		{
-			world.lightProcessor.RecalculateBlockLightAround(num, num2, num3, 15);
+			world.lightProcessor.RecalculateBlockLightAround(worldX, y, worldZ, 15);
 			chunk.markedUpdate = true;
 			for (int k = 0; k < Vector2i.AllDirections.Length; k++)
 			{
 				try
 				{
-					int num14 = chunk.chunkX + Vector2i.AllDirections[k].x;
-					int num15 = chunk.chunkZ + Vector2i.AllDirections[k].z;
-					if (world.map.IsChunkExist(num14, num15))
+					int neighborChunkX = chunk.chunkX + Vector2i.AllDirections[k].x;
+					int neighborChunkZ = chunk.chunkZ + Vector2i.AllDirections[k].z;
+					if (world.map.IsChunkExist(neighborChunkX, neighborChunkZ))
 					{
-						Chunk chunk2 = world.map.GetChunk(num14, num15);
+						Chunk chunk2 = world.map.GetChunk(neighborChunkX, neighborChunkZ);
 						if (chunk2.isLightDirt)
 						{
 							chunk2.markedUpdate = true;
@@ -117,17 +116,17 @@ public class BlockFurnance : Block
 		}
 		case ItemTimedConverter.ConverterProcessingType.End:
 		{
-			world.lightProcessor.RecalculateBlockLightAround(num, num2, num3, 0);
+			world.lightProcessor.RecalculateBlockLightAround(worldX, y, worldZ, 0);
 			chunk.markedUpdate = true;
 			for (int l = 0; l < Vector2i.AllDirections.Length; l++)
 			{
 				try
 				{
-					int num5 = chunk.chunkX + Vector2i.AllDirections[l].x;
-					int num6 = chunk.chunkZ + Vector2i.AllDirections[l].z;
-					if (world.map.IsChunkExist(num5, num6))
+					int neighborChunkX = chunk.chunkX + Vector2i.AllDirections[l].x;
+					int neighborChunkZ = chunk.chunkZ + Vector2i.AllDirections[l].z;
+					if (world.map.IsChunkExist(neighborChunkX, neighborChunkZ))
 					{
-						Chunk chunk3 = world.map.GetChunk(num5, num6);
+						Chunk chunk3 = world.map.GetChunk(neighborChunkX, neighborChunkZ);
 						if (chunk3.isLightDirt)
 						{
 							chunk3.markedUpdate = true;

@@ -35,36 +35,36 @@ public class BlockLavaFlow : BlockLavaStill
 		}
 		for (int i = 0; i < 4; i++)
 		{
-			int num = worldX;
-			int num2 = worldZ;
+			int neighborX = worldX;
+			int neighborZ = worldZ;
 			switch (i)
 			{
 			case 0:
-				num = worldX - 1;
+				neighborX = worldX - 1;
 				break;
 			case 1:
-				num2 = worldZ - 1;
+				neighborZ = worldZ - 1;
 				break;
 			case 2:
-				num++;
+				neighborX++;
 				break;
 			case 3:
-				num2++;
+				neighborZ++;
 				break;
 			}
-			if (!map.IsBlockExist(num, worldY, num2))
+			if (!map.IsBlockExist(neighborX, worldY, neighborZ))
 			{
 				continue;
 			}
-			switch (map.GetBlockType(num, worldY, num2))
+			switch (map.GetBlockType(neighborX, worldY, neighborZ))
 			{
 			case BlockType.LavaStill:
 			case BlockType.LavaFlow:
 			{
-				int blockMetaData2 = map.GetBlockMetaData(num, worldY, num2);
-				int num3 = 0;
-				num3 = blockMetaData2 - blockMetaData;
-				b += new Vector3((num - worldX) * num3, 0f, (num2 - worldZ) * num3);
+				int blockMetaData2 = map.GetBlockMetaData(neighborX, worldY, neighborZ);
+				int decayDifference = 0;
+				decayDifference = blockMetaData2 - blockMetaData;
+				b += new Vector3((neighborX - worldX) * decayDifference, 0f, (neighborZ - worldZ) * decayDifference);
 				break;
 			}
 			}
