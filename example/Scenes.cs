@@ -145,8 +145,8 @@ public static class Scenes
         DayNightCycleController dayNight = new GameObject("DayNightCycle").AddComponent<DayNightCycleController>();
         dayNight.dayColor = new Color(0.75f, 0.85f, 1f, 1f);
         dayNight.nightColor = new Color(0.05f, 0.05f, 0.15f, 1f);
-        dayNight.sun = Panel<cytarenClass_BodyStellar>(dayNight.gameObject, "Sun", true);
-        dayNight.moon = Panel<cytarenClass_BodyStellar>(dayNight.gameObject, "Moon", true);
+        dayNight.sun = Panel<CelestialBody>(dayNight.gameObject, "Sun", true);
+        dayNight.moon = Panel<CelestialBody>(dayNight.gameObject, "Moon", true);
         dayNight.moon.midnightAngle = 180f;
 
         GameObject creatures = new GameObject("Creatures");

@@ -14,9 +14,9 @@ public class DayNightCycleController : MonoInstance<DayNightCycleController>
 
     public UnityEngine.Color NewColor;
 
-    public cytarenClass_BodyStellar sun;
+    public CelestialBody sun;
 
-    public cytarenClass_BodyStellar moon;
+    public CelestialBody moon;
 
     public int totalTicksPerDay = 900;
 

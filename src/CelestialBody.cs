@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The sun or the moon: turns about the world's x axis with the time of day.
 /// </summary>
-public class cytarenClass_BodyStellar : MonoBehaviour
+public class CelestialBody : MonoBehaviour
 {
     /// <summary>
     /// Where the body stands at midnight: 0 for the sun (straight below), 180 for the moon (straight above).
