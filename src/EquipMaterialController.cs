@@ -14,98 +14,98 @@ public class EquipMaterialController : MonoBehaviour {
 
 	//ref to item Material enum.
 	
-	public Renderer[] obleTro_Head_R;
-	public Renderer[] obleTro_Body_R;
-	public Renderer[] obleTro_Leg_R;
-	public Renderer[] obleTro_Foot_R;
-	public Renderer[] obleTro_Hand_R;
+	public Renderer[] head_R;
+	public Renderer[] body_R;
+	public Renderer[] leg_R;
+	public Renderer[] foot_R;
+	public Renderer[] hand_R;
 
-	public Renderer[] obleTro_Helmet_R;
-	public Renderer[] obleTro_HelmeExtra_R;
+	public Renderer[] helmet_R;
+	public Renderer[] helmetExtra_R;
 
-	public Renderer[] obleTro_Chestplate_R;
-	public Renderer[] obleTro_ChestplateExtra_R;
+	public Renderer[] chestplate_R;
+	public Renderer[] chestplateExtra_R;
 
-	public Renderer[] obleTro_Leggins_R;
-	public Renderer[] obleTro_Shoes_R;
+	public Renderer[] leggins_R;
+	public Renderer[] shoes_R;
 
-	public Material[] obleTro_Main_M;
-	public Material[] obleTro_Equip_M;
-	public Material[] obleTro_EquipExtra_M;
+	public Material[] main_M;
+	public Material[] equip_M;
+	public Material[] equipExtra_M;
 
-	public Renderer[] obleTro_MainHand_R;
-	public Material[] obleTro_Hand_M;
+	public Renderer[] mainHand_R;
+	public Material[] hand_M;
 
 	void ChangeBody(int index) {
-		foreach(Renderer R in obleTro_Body_R)
+		foreach(Renderer R in body_R)
 		{
-			R.material = obleTro_Main_M[index];
+			R.material = main_M[index];
 		}
 
-		foreach(Renderer R in obleTro_Chestplate_R)
+		foreach(Renderer R in chestplate_R)
 		{
-			R.material = obleTro_Equip_M[index];
+			R.material = equip_M[index];
 			R.enabled = (index>0);
 		}
 
-		foreach(Renderer R in obleTro_ChestplateExtra_R)
+		foreach(Renderer R in chestplateExtra_R)
 		{
 			R.enabled = (index>1);
-			R.material = obleTro_EquipExtra_M[index];
+			R.material = equipExtra_M[index];
 		}
 	}
 
 	void ChangeHand(int index) {
-		foreach(Renderer R in obleTro_Hand_R)
+		foreach(Renderer R in hand_R)
 		{
-			R.material = obleTro_Main_M[index];
+			R.material = main_M[index];
 		}
-		foreach(Renderer R in obleTro_MainHand_R)
+		foreach(Renderer R in mainHand_R)
 		{
-			R.material = obleTro_Hand_M[index];
+			R.material = hand_M[index];
 		}
 	}
 
 	void ChangeHead(int index) {
-		foreach(Renderer R in obleTro_Head_R)
+		foreach(Renderer R in head_R)
 		{
-			R.material = obleTro_Main_M[index];
+			R.material = main_M[index];
 		}
 
-		foreach(Renderer R in obleTro_Helmet_R)
+		foreach(Renderer R in helmet_R)
 		{
-			R.material = obleTro_Equip_M[index];
+			R.material = equip_M[index];
 			R.enabled = (index>0);
 		}
 
-		foreach(Renderer R in obleTro_HelmeExtra_R)
+		foreach(Renderer R in helmetExtra_R)
 		{
 			R.enabled = (index>1);
-			R.material = obleTro_EquipExtra_M[index];
+			R.material = equipExtra_M[index];
 		}
 	}
 
 	void ChangeLeg(int index) {
-		foreach(Renderer R in obleTro_Leg_R)
+		foreach(Renderer R in leg_R)
 		{
-			R.material = obleTro_Main_M[index];
+			R.material = main_M[index];
 		}
 
-		foreach(Renderer R in obleTro_Leggins_R)
+		foreach(Renderer R in leggins_R)
 		{
-			R.material = obleTro_Equip_M[index];
+			R.material = equip_M[index];
 			R.enabled = (index>0);
 		}
 
-		foreach(Renderer R in obleTro_Foot_R)
+		foreach(Renderer R in foot_R)
 		{
-			R.material = obleTro_Main_M[index];
+			R.material = main_M[index];
 		}
 
-		foreach(Renderer R in obleTro_Shoes_R)
+		foreach(Renderer R in shoes_R)
 		{
 			R.enabled = (index>0);
-			R.material = obleTro_Equip_M[index];
+			R.material = equip_M[index];
 		}
 	}
 
