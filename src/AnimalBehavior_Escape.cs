@@ -43,11 +43,11 @@ public class AnimalBehavior_Escape : BevNodeTerminal
         }
         float deltaTime = bevInputData.deltaTime;
         EntityLiving entity = bevInputData.entity;
-        entity.velocity.x = this.escapeDirection.x * entity.moveSpeed * 2.5f;
-        entity.velocity.z = this.escapeDirection.z * entity.moveSpeed * 2.5f;
+        entity.velocity.x = this.escapeDirection.x * entity.moveSpeed * escapeSpeedUp;
+        entity.velocity.z = this.escapeDirection.z * entity.moveSpeed * escapeSpeedUp;
         entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(this.escapeDirection), deltaTime * entity.rotateSpeed);
         this.timeFlag += bevInputData.deltaTime;
-        if(this.timeFlag > 2f)
+        if(this.timeFlag > escapeDuration)
         {
             return BevRunningStatus.k_BRS_Finish;
         }

@@ -41,7 +41,7 @@ public class AnimalBehavior_Fly : BevNodeTerminal
 			this.flyTime = UnityEngine.Random.Range(this.flyTimeRange.x, this.flyTimeRange.y);
 			this.timeFlag = 0f;
 			Vector3 vector = bevInputData.entityPlayer.pos - bevInputData.entity.pos;
-			if(Mathf.Max(Mathf.Abs(vector.x), Mathf.Abs(vector.z)) > 40f)
+			if(Mathf.Max(Mathf.Abs(vector.x), Mathf.Abs(vector.z)) > MAX_XZ_DISTANCE)
 			{
 				vector.y = 0f;
 				vector.Normalize();

@@ -332,7 +332,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
                     bool isEnd = false;
                     while (true)
                     {
-                        if (height == 128)
+                        if (height == Chunk.SIZE_Y)
                         {
                             isEnd = true;
                             break;
@@ -349,7 +349,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
                         }
                         height++;
                     }
-                    if (height != 128 && !isEnd)
+                    if (height != Chunk.SIZE_Y && !isEnd)
                     {
                         x -= World.instance.centerAxis.x;
                         z -= World.instance.centerAxis.z;

@@ -368,12 +368,12 @@ public class MathHelper
 
 	public static bool IsFloatEqual(float a, float b)
 	{
-		return Mathf.Abs(a - b) < 1E-06f;
+		return Mathf.Abs(a - b) < minFloat;
 	}
 
 	public static bool IsFloatZero(float a)
 	{
-		return Mathf.Abs(a) < 1E-06f;
+		return Mathf.Abs(a) < minFloat;
 	}
 
 	[Obsolete("Use Rect.Contains() instead")]
@@ -434,12 +434,12 @@ public class MathHelper
 
 	public static bool IsVector2Equal(Vector2 v1, Vector2 v2)
 	{
-		return Mathf.Abs(v1.x - v2.x) < 1E-06f && Mathf.Abs(v1.y - v2.y) < 1E-06f;
+		return Mathf.Abs(v1.x - v2.x) < minFloat && Mathf.Abs(v1.y - v2.y) < minFloat;
 	}
 
 	public static bool IsVector3Equal(Vector3 v1, Vector3 v2)
 	{
-		return Mathf.Abs(v1.x - v2.x) < 1E-06f && Mathf.Abs(v1.y - v2.y) < 1E-06f && Mathf.Abs(v1.z - v2.z) < 1E-06f;
+		return Mathf.Abs(v1.x - v2.x) < minFloat && Mathf.Abs(v1.y - v2.y) < minFloat && Mathf.Abs(v1.z - v2.z) < minFloat;
 	}
 
 	public static float[] LerpProbabilityList(float[] p1, float[] p2, float t)
