@@ -592,7 +592,7 @@ public class AnimalBehavior_WanderInAir : BevNodeTerminal {
         animal.transform.rotation = Quaternion.Lerp(animal.transform.rotation, Quaternion.LookRotation(direction), deltaTime * animal.rotateSpeed);
 
         var t = Mathf.Clamp01((data.entity.pos.y - heightRange.x) / (heightRange.y - heightRange.x));
-        velocityY = Mathf.Lerp((float)UnityEngine.Random.Range(0, 2), (float)UnityEngine.Random.Range(-2, 0), t);
+        velocityY = Mathf.Lerp(UnityEngine.Random.Range(0, 2), UnityEngine.Random.Range(-2, 0), t);
         animal.velocity.y = velocityY;
 
         timeFlag += deltaTime;

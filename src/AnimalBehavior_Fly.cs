@@ -59,7 +59,7 @@ public class AnimalBehavior_Fly : BevNodeTerminal
 			}
 
 			float num = Mathf.Clamp01((bevInputData.entity.pos.y - this.heightRange.x) / (this.heightRange.y - this.heightRange.x));
-			this.velocityY = Mathf.Lerp((float)UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-5, 0), num);
+			this.velocityY = Mathf.Lerp(UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-5, 0), num);
 			bevInputData.curState = "fly";
 		}
 	}

@@ -33,7 +33,7 @@ public class DiggingProgress : MonoBehaviour
 
     public void ResetPosition(Vector3i blockPosition, Vector3 position)
     {
-        Vector3 vector = new Vector3((float)blockPosition.x + 0.5f, (float)blockPosition.y + 0.5f, (float)blockPosition.z + 0.5f);
+        Vector3 vector = new Vector3(blockPosition.x + 0.5f, blockPosition.y + 0.5f, blockPosition.z + 0.5f);
         vector = mainCamera.WorldToViewportPoint(vector);
         vector = uiCamera.ViewportToWorldPoint(vector);
         trProgress.localPosition = trParent.InverseTransformPoint(vector);

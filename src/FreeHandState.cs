@@ -18,7 +18,7 @@ public class FreeHandState : HandState
 				EntityLiving entityLiving = rayHitInfo.blockEntityUnion.entity as EntityLiving;
 				if (entityLiving != null && entityLiving.isTamed)
 				{
-					HandState.player.Mount(rayHitInfo.blockEntityUnion.entity as EntityLiving, true);
+					HandState.player.Mount(entityLiving, true);
 				}
 				else
 				{

@@ -103,36 +103,36 @@ public class MathHelper
 	[Obsolete("Use Rect.ConvertRelativeToScreen() instead")]
 	public static Rect ConvertRectRelativeToScreen(Rect rect)
 	{
-		return new Rect(rect.x * (float)Screen.width, rect.y * (float)Screen.height, rect.width * (float)Screen.width, rect.height * (float)Screen.height);
+		return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
 	}
 
 	[Obsolete("Use Rect.ConvertScreenToRelative() instead")]
 	public static Rect ConvertRectScreenToRelative(Rect rect)
 	{
-		return new Rect(rect.x / (float)Screen.width, rect.y / (float)Screen.height, rect.width / (float)Screen.width, rect.height / (float)Screen.height);
+		return new Rect(rect.x / Screen.width, rect.y / Screen.height, rect.width / Screen.width, rect.height / Screen.height);
 	}
 
 	public static float Cos(float par0)
 	{
-		return (float)Math.Cos((double)par0);
+		return (float)Math.Cos(par0);
 	}
 
 	public static int FastFloor(float x)
 	{
 		int num = (int)x;
-		return (x >= (float)num) ? num : (num - 1);
+		return (x >= num) ? num : (num - 1);
 	}
 
 	public static int Floor_double(double par0)
 	{
 		int num = (int)par0;
-		return (par0 < (double)num) ? (num - 1) : num;
+		return (par0 < num) ? (num - 1) : num;
 	}
 
 	public static long Floor_double_long(double par0)
 	{
 		long num = (long)par0;
-		return (par0 < (double)num) ? (num - 1L) : num;
+		return (par0 < num) ? (num - 1L) : num;
 	}
 
 	public static Vector3 FloorVector3(Vector3 vec)
@@ -246,7 +246,7 @@ public class MathHelper
 	public static LayerMask GetLayerMaskByLayerCount(int layerCount)
 	{
 		layerCount = Mathf.Clamp(layerCount, 0, 31);
-		int num = Mathf.RoundToInt(Mathf.Pow(2f, (float)layerCount));
+		int num = Mathf.RoundToInt(Mathf.Pow(2f, layerCount));
 		return num;
 	}
 
@@ -257,7 +257,7 @@ public class MathHelper
 		int num3 = 0;
 		for (int i = 0; i < p.Length - 1; i++)
 		{
-			num3 += Mathf.RoundToInt(p[i] * (float)num);
+			num3 += Mathf.RoundToInt(p[i] * num);
 			if (num2 < num3)
 			{
 				return i;
@@ -422,8 +422,8 @@ public class MathHelper
 	public static bool IsProbabilityTrue(float p)
 	{
 		int num = 100;
-		float num2 = p * (float)num;
-		return (float)UnityEngine.Random.Range(0, num) < num2;
+		float num2 = p * num;
+		return UnityEngine.Random.Range(0, num) < num2;
 	}
 
 	public static bool IsTransfromAtTransformFront(Transform me, Transform other)
@@ -467,7 +467,7 @@ public class MathHelper
 
 	public static Rect RectRelative2Real(Rect r)
 	{
-		return new Rect(r.x * (float)Screen.width, r.y * (float)Screen.height, r.width * (float)Screen.width, r.height * (float)Screen.height);
+		return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height);
 	}
 
 	[Obsolete("Use Vector2.Rotate() instead")]
@@ -521,7 +521,7 @@ public class MathHelper
 
 	public static float Sin(float par0)
 	{
-		return (float)Math.Sin((double)par0);
+		return (float)Math.Sin(par0);
 	}
 
 	public static float Sqrt_float(float par0)
