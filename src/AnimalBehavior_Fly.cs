@@ -45,8 +45,7 @@ public class AnimalBehavior_Fly : BevNodeTerminal
 			{
 				vector.y = 0f;
 				vector.Normalize();
-				Vector2 insideUnitCircle = UnityEngine.Random.insideUnitCircle;
-				Vector2 normalized = insideUnitCircle.normalized * 0.3f;
+				Vector2 normalized = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
 				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
 			}
 			else

@@ -182,8 +182,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
 
     public EntityLiving GetTargetEntity(int entityID)
     {
-        ESSEClass esseClass = EsseFactory.instance.GetEntityByID(entityID);
-        EntityLiving entity = esseClass as EntityLiving;
+        EntityLiving entity = EsseFactory.instance.GetEntityByID(entityID) as EntityLiving;
         int animalType = (int)entity.animalType;
         if (this._usingEntityTable[animalType].Count > 0)
         {
@@ -317,8 +316,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
         for (int i = 0; i < spawnListByType.Count; i++)
         {
             int index = (spawnListByType[i].entityID);
-            ESSEClass esseClass = EsseFactory.instance.GetEntityByID(index);
-            EntityLiving entity = esseClass as EntityLiving;
+            EntityLiving entity = EsseFactory.instance.GetEntityByID(index) as EntityLiving;
             if ((GetCurrentCount(entity.animalType) < GetMaxCount(entity.animalType)) && random.Next(1000) < spawnListByType[i].probabilityPermillage)
             {
                 int worldStartX = worldX + random.Next(16) + 8;
@@ -367,8 +365,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     public EntityBoss SpawnBoss(int entityID, Vector3 position, List<DropoutUnion> dropoutItems, float healthRadio,
                         float damageRadio, float defenseRadio)
     {
-        ESSEClass esseClass = EsseFactory.instance.GetEntityByID(entityID);
-        EntityLiving entity = esseClass as EntityLiving;
+        EntityLiving entity = EsseFactory.instance.GetEntityByID(entityID) as EntityLiving;
         EntityBoss boss = Create(new AnimalCreateRequest(entity.animalType, position, Quaternion.identity,
                     entity.maxHealth, entity.lastTimeTick)) as EntityBoss;
         boss.dropoutItems = dropoutItems;
@@ -396,8 +393,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
         {
             while (createRequest.Count > 0)
             {
-                AnimalCreateRequest request = createRequest.Dequeue();
-                Create(request);
+                Create(createRequest.Dequeue());
             }
         }
     }

@@ -25,9 +25,8 @@ public class DiggingProgress : MonoBehaviour
 
     public void Play()
     {
-        bool enabled = true;
         imgForeground.enabled = true;
-        imgBackground.enabled = enabled;
+        imgBackground.enabled = true;
         particleSpark.Play();
     }
 
@@ -53,9 +52,8 @@ public class DiggingProgress : MonoBehaviour
 
     public void Stop()
     {
-        bool enabled = false;
         imgForeground.enabled = false;
-        imgBackground.enabled = enabled;
+        imgBackground.enabled = false;
         particleSpark.Stop();
     }
 }

@@ -66,32 +66,26 @@ public class EntityVampire : EntityBoss {
         List<PhysicsHelper.CollideInfo> list = PhysicsHelper.GetCollidingAABBIgnoreAirWall(this, this.aabb.AddCoord(x, y, z));
         bool collideHorizontally = false;
         for(int i = 0; i < list.Count && y != 0.0f; ++i) {
-            PhysicsHelper.CollideInfo collideInfo = list[i];
-            y = collideInfo.aabb.CalculateYOffset(aabb, y);
+            y = list[i].aabb.CalculateYOffset(aabb, y);
         }
         for(int i = 0; i < list.Count && x != 0.0f; ++i) {
-            PhysicsHelper.CollideInfo collideInfo = list[i];
-            x = collideInfo.aabb.CalculateXOffset(aabb, x);
+            x = list[i].aabb.CalculateXOffset(aabb, x);
         }
         for(int j = 0; j < list.Count && z != 0.0f; ++j) {
-            PhysicsHelper.CollideInfo collideInfo = list[j];
-            z = collideInfo.aabb.CalculateZOffset(aabb, z);
+            z = list[j].aabb.CalculateZOffset(aabb, z);
         }
         collideHorizontally = !Mathf.Approximately(x1, x) || !Mathf.Approximately(z1, z);
         list = PhysicsHelper.GetCollidingAABBs(this, this.aabb.AddCoord(x, y, z), false, true, Entity.CollideLayer.All);
         for(int i = 0; i < list.Count && y != 0.0f; ++i) {
-            PhysicsHelper.CollideInfo collideInfo = list[i];
-            y = collideInfo.aabb.CalculateYOffset(aabb, y);
+            y = list[i].aabb.CalculateYOffset(aabb, y);
         }
         this.aabb.Offset(0f, y, 0f);
         for(int i = 0; i < list.Count && x != 0.0f; ++i) {
-            PhysicsHelper.CollideInfo collideInfo = list[i];
-            x = collideInfo.aabb.CalculateXOffset(aabb, x);
+            x = list[i].aabb.CalculateXOffset(aabb, x);
         }
         this.aabb.Offset(x, 0f, 0f);
         for(int j = 0; j < list.Count && z != 0.0f; ++j) {
-            PhysicsHelper.CollideInfo collideInfo = list[j];
-            z = collideInfo.aabb.CalculateZOffset(aabb, z);
+            z = list[j].aabb.CalculateZOffset(aabb, z);
         }
         this.aabb.Offset(0.0f, 0.0f, z);
 
@@ -104,8 +98,7 @@ public class EntityVampire : EntityBoss {
         if(StepHeight > 0.1f) {
             if(flag4) {
                 if(!Mathf.Approximately(x, x1) || !Mathf.Approximately(z, z1)) {
-                    AABB axisalignedbb1 = aabb1.copy();
-                    if(PhysicsHelper.GetCollidingAABBs(this, axisalignedbb1.Offset(!Mathf.Approximately(x, x1) ? x1 : 0.0f, StepHeight + 0.01f, !Mathf.Approximately(z, z1) ? z1 : 0.0f), false, true, Entity.CollideLayer.All).Count == 0)
+                    if(PhysicsHelper.GetCollidingAABBs(this, aabb1.copy().Offset(!Mathf.Approximately(x, x1) ? x1 : 0.0f, StepHeight + 0.01f, !Mathf.Approximately(z, z1) ? z1 : 0.0f), false, true, Entity.CollideLayer.All).Count == 0)
                     {
                         velocity[1] = jumpSpeed;
                         localIsJumping = true;

@@ -246,8 +246,7 @@ public class MathHelper
 	public static LayerMask GetLayerMaskByLayerCount(int layerCount)
 	{
 		layerCount = Mathf.Clamp(layerCount, 0, 31);
-		int num = Mathf.RoundToInt(Mathf.Pow(2f, layerCount));
-		return num;
+		return Mathf.RoundToInt(Mathf.Pow(2f, layerCount));
 	}
 
 	public static int GetRandomByProbability(float[] p)
@@ -356,14 +355,12 @@ public class MathHelper
 
 	public static bool IsDirectionAtDirecitonRight(Vector2 me, Vector2 other)
 	{
-		Vector2 vector = new Vector2(me.y, -me.x);
-		return Vector2.Dot(vector, other) > 0f;
+		return Vector2.Dot(new Vector2(me.y, -me.x), other) > 0f;
 	}
 
 	public static bool IsDirectionAtDirecitonRight(Vector3 me, Vector3 other)
 	{
-		Vector2 vector = new Vector2(me.z, -me.x);
-		return Vector2.Dot(vector, other.ToVector2()) > 0f;
+		return Vector2.Dot(new Vector2(me.z, -me.x), other.ToVector2()) > 0f;
 	}
 
 	public static bool IsFloatEqual(float a, float b)
@@ -428,8 +425,7 @@ public class MathHelper
 
 	public static bool IsTransfromAtTransformFront(Transform me, Transform other)
 	{
-		Vector3 vector = other.position - me.position;
-		return Vector3.Dot(vector, me.forward) > 0f;
+		return Vector3.Dot(other.position - me.position, me.forward) > 0f;
 	}
 
 	public static bool IsVector2Equal(Vector2 v1, Vector2 v2)
