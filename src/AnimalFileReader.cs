@@ -21,58 +21,58 @@ public class AnimalFileReader
         {
             PortalController portalController = World.instance.portalController;
             TextAsset textAsset = Resources.Load(DUNGEON_FILE_NAME) as TextAsset; 
-            string[] str1 = textAsset.text.Trim().Split(new char[] { '\n' });
+            string[] lines = textAsset.text.Trim().Split(new char[] { '\n' });
             List<PortalInfo> dungeonInfos = new List<PortalInfo>();
             portalController.SetDungeonList(dungeonInfos);
-            for (int i = 1; i < str1.Length; i++)
+            for (int i = 1; i < lines.Length; i++)
             {
-                string[] str2 = str1[i].Trim().Split(new char[] { ',' });
+                string[] values = lines[i].Trim().Split(new char[] { ',' });
                 DungeonInfo dungeonInfo = new DungeonInfo();
-                dungeonInfo.biomeID = int.Parse(str2[1]);
-                dungeonInfo.monsterID = int.Parse(str2[2]);
-                dungeonInfo.levelLimit = int.Parse(str2[3]);
-                dungeonInfo.description = str2[9].Replace('#', ',');
-                dungeonInfo.healthRadio = float.Parse(str2[10], CultureInfo.InvariantCulture);
-                dungeonInfo.damageRadio = float.Parse(str2[11], CultureInfo.InvariantCulture);
-                dungeonInfo.defenseRadio = float.Parse(str2[12], CultureInfo.InvariantCulture);
-                int num = -1;
-                if (!string.IsNullOrEmpty(str2[13]))
+                dungeonInfo.biomeID = int.Parse(values[1]);
+                dungeonInfo.monsterID = int.Parse(values[2]);
+                dungeonInfo.levelLimit = int.Parse(values[3]);
+                dungeonInfo.description = values[9].Replace('#', ',');
+                dungeonInfo.healthRadio = float.Parse(values[10], CultureInfo.InvariantCulture);
+                dungeonInfo.damageRadio = float.Parse(values[11], CultureInfo.InvariantCulture);
+                dungeonInfo.defenseRadio = float.Parse(values[12], CultureInfo.InvariantCulture);
+                int coinRewards = -1;
+                if (!string.IsNullOrEmpty(values[13]))
                 {
-                    num = int.Parse(str2[13]);
+                    coinRewards = int.Parse(values[13]);
                 }
-                dungeonInfo.coinRewards = num;
-                string[] str3 = str2[5].Trim().Split(new char[] { '#' });
-                string[] str4 = str2[6].Trim().Split(new char[] { '#' });
-                if (str3.Length != str4.Length)
+                dungeonInfo.coinRewards = coinRewards;
+                string[] consumableIDs = values[5].Trim().Split(new char[] { '#' });
+                string[] consumableCounts = values[6].Trim().Split(new char[] { '#' });
+                if (consumableIDs.Length != consumableCounts.Length)
                 {
                     throw new Exception("Dungeon consumable array length not match");
                 }
                 List<DungeonInfo.ItemUnion> consumableItems = new List<DungeonInfo.ItemUnion>();
-                for (int j = 0; j < str3.Length; j++)
+                for (int j = 0; j < consumableIDs.Length; j++)
                 {
-                    consumableItems.Add(new DungeonInfo.ItemUnion(int.Parse(str3[j]), int.Parse(str4[j])));
+                    consumableItems.Add(new DungeonInfo.ItemUnion(int.Parse(consumableIDs[j]), int.Parse(consumableCounts[j])));
                 }
                 dungeonInfo.consumableItems = consumableItems;
-                string[] str5 = str2[7].Trim().Split(new char[] { '#' });
-                string[] str6 = str2[8].Trim().Split(new char[] { '#' });
-                if (str5.Length != str6.Length)
+                string[] dropoutIDs = values[7].Trim().Split(new char[] { '#' });
+                string[] dropoutProbabilities = values[8].Trim().Split(new char[] { '#' });
+                if (dropoutIDs.Length != dropoutProbabilities.Length)
                 {
                     throw new Exception("Dungeon dropout array length not match");
                 }
                 List<DropoutUnion> dropoutItems = new List<DropoutUnion>();
                 List<int> uniqueDropoutItems = new List<int>();
-                for (int j = 0; j < str5.Length; j++)
+                for (int j = 0; j < dropoutIDs.Length; j++)
                 {
-                    int num2 = int.Parse(str5[j]);
-                    dropoutItems.Add(new DropoutUnion(num2, int.Parse(str6[j])));
-                    if (!uniqueDropoutItems.Contains(num2))
+                    int dropoutID = int.Parse(dropoutIDs[j]);
+                    dropoutItems.Add(new DropoutUnion(dropoutID, int.Parse(dropoutProbabilities[j])));
+                    if (!uniqueDropoutItems.Contains(dropoutID))
                     {
-                        uniqueDropoutItems.Add(num2);
+                        uniqueDropoutItems.Add(dropoutID);
                     }
                 }
                 dungeonInfo.dropoutItems = dropoutItems;
                 dungeonInfo.uniqueDropoutItemIDs = uniqueDropoutItems;
-                dungeonInfos.Add(new DungeonPortalInfo(new StringBuilder(str2[0], 25), dungeonInfo));
+                dungeonInfos.Add(new DungeonPortalInfo(new StringBuilder(values[0], 25), dungeonInfo));
             }
         }
         catch (Exception ex)
@@ -89,26 +89,26 @@ public class AnimalFileReader
         {
             TamedEntityManager tamedEntityManager = World.instance.tamedEntityManager;
             TextAsset textAsset = (Resources.Load(ANIMAL_FEEDING_FILE_NAME) as TextAsset);
-            string[] str1 = textAsset.text.Trim().Split(new char[] { '\n' });
-            for (int i = 1; i < str1.Length; i++)
+            string[] lines = textAsset.text.Trim().Split(new char[] { '\n' });
+            for (int i = 1; i < lines.Length; i++)
             {
-                string[] str2 = str1[i].Trim().Split(new char[] { ',' });
+                string[] values = lines[i].Trim().Split(new char[] { ',' });
                 TamedEntity tamedEntity = new TamedEntity();
                 tamedEntity.isUnlocked = false;
-                tamedEntity.id = int.Parse(str2[0]);
-                tamedEntity.moneyType = (MoneyType)int.Parse(str2[8]);
-                tamedEntity.price = int.Parse(str2[1]);
-                tamedEntity.summoningFavorability = float.Parse(str2[2], CultureInfo.InvariantCulture);
-                tamedEntity.maxSummoningFavorability = int.Parse(str2[3]);
-                tamedEntity.summoningSucceedFavorability = int.Parse(str2[4]);
-                tamedEntity.summoningFavorDec = float.Parse(str2[5], CultureInfo.InvariantCulture);
-                tamedEntity.summoningFavorDecPerMeter = float.Parse(str2[6], CultureInfo.InvariantCulture);
-                string[] str3 = str2[7].Trim().Split(new char[] { '#' });
+                tamedEntity.id = int.Parse(values[0]);
+                tamedEntity.moneyType = (MoneyType)int.Parse(values[8]);
+                tamedEntity.price = int.Parse(values[1]);
+                tamedEntity.summoningFavorability = float.Parse(values[2], CultureInfo.InvariantCulture);
+                tamedEntity.maxSummoningFavorability = int.Parse(values[3]);
+                tamedEntity.summoningSucceedFavorability = int.Parse(values[4]);
+                tamedEntity.summoningFavorDec = float.Parse(values[5], CultureInfo.InvariantCulture);
+                tamedEntity.summoningFavorDecPerMeter = float.Parse(values[6], CultureInfo.InvariantCulture);
+                string[] foodIDs = values[7].Trim().Split(new char[] { '#' });
 
                 List<int> foodIDList = new List<int>();
-                foreach (string str4 in str3)
+                foreach (string foodID in foodIDs)
                 {
-                    foodIDList.Add(int.Parse(str4));
+                    foodIDList.Add(int.Parse(foodID));
                 }
                 tamedEntity.feedController = new FeedController(tamedEntity, foodIDList);
                 tamedEntityManager.entitiesCanBeTamed[i - 1] = tamedEntity;

@@ -16,17 +16,17 @@ public class PlayerFileReader
         {
             S_EssePlayer player = World.instance.obleTro_Man;
             TextAsset textAsset = Resources.Load(PLAYER_FILE_NAME) as TextAsset;
-            string[] str1 = textAsset.text.Trim().Split(new char[] { '\n' });
-            string[] str2 = str1[1].Trim().Split(new char[] { ',' });
-            player.maxHealth = float.Parse(str2[0], CultureInfo.InvariantCulture);
-            player.moveSpeed = float.Parse(str2[1], CultureInfo.InvariantCulture);
-            player.jumpSpeed = float.Parse(str2[2], CultureInfo.InvariantCulture);
-            player.damage = float.Parse(str2[3], CultureInfo.InvariantCulture);
-            string[] str3 = str2[4].Trim().Split(new char[] { '#' });
-            int[] levelExperience = new int[str3.Length];
-            for (int i = 0; i < str3.Length; i++)
+            string[] lines = textAsset.text.Trim().Split(new char[] { '\n' });
+            string[] values = lines[1].Trim().Split(new char[] { ',' });
+            player.maxHealth = float.Parse(values[0], CultureInfo.InvariantCulture);
+            player.moveSpeed = float.Parse(values[1], CultureInfo.InvariantCulture);
+            player.jumpSpeed = float.Parse(values[2], CultureInfo.InvariantCulture);
+            player.damage = float.Parse(values[3], CultureInfo.InvariantCulture);
+            string[] experienceValues = values[4].Trim().Split(new char[] { '#' });
+            int[] levelExperience = new int[experienceValues.Length];
+            for (int i = 0; i < experienceValues.Length; i++)
             {
-                levelExperience[i] = int.Parse(str3[i]);
+                levelExperience[i] = int.Parse(experienceValues[i]);
             }
             player.skillMgr_SM.levelExperience = levelExperience;
             player.SetHealth(player.maxHealth);
