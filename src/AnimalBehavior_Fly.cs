@@ -57,8 +57,8 @@ public class AnimalBehavior_Fly : BevNodeTerminal
 				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
 			}
 
-			float num = Mathf.Clamp01((bevInputData.entity.pos.y - this.heightRange.x) / (this.heightRange.y - this.heightRange.x));
-			this.velocityY = Mathf.Lerp(UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-5, 0), num);
+			float t = Mathf.Clamp01((bevInputData.entity.pos.y - this.heightRange.x) / (this.heightRange.y - this.heightRange.x));
+			this.velocityY = Mathf.Lerp(UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-5, 0), t);
 			bevInputData.curState = "fly";
 		}
 	}

@@ -122,12 +122,12 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
 
     public int GetCurrentAnimalCount()
     {
-        int num = createRequest.Count;
+        int count = createRequest.Count;
         for (int i = 0; i < _usingEntityTable.Length; i++)
         {
-            num += _usingEntityTable[i].Count;
+            count += _usingEntityTable[i].Count;
         }
-        return num;
+        return count;
     }
 
     public int GetCurrentCount(AnimalType type)
@@ -164,18 +164,18 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     /// <returns></returns>
     public int GetMaxCount(AnimalType type)
     {
-        int num = 1;
+        int divisor = 1;
         if (GlobalData.mapSizeLevel == 1)
         {
-            num = 2;
+            divisor = 2;
         }
         else if (GlobalData.mapSizeLevel == 2)
         {
-            num = 3;
+            divisor = 3;
         }
         if (World.instance.isInBossStage)
         {
-            return this.maxCountList[(int)type] / num;
+            return this.maxCountList[(int)type] / divisor;
         }
         return this.maxCountList[(int)type];
     }
@@ -274,7 +274,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     {
         for (int i = 0; i < ANIMAL_COUNT; i++)
         {
-            bool flag = false;
+            bool anyRidden = false;
             for (int j = 0; j < this._usingEntityTable[i].Count; j++)
             {
                 if (!this._usingEntityTable[i][j].isRiding)
@@ -284,10 +284,10 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
                 }
                 else
                 {
-                    flag = true;
+                    anyRidden = true;
                 }
             }
-            if (!flag)
+            if (!anyRidden)
             {
                 this._usingEntityTable[i].Clear();
             }
@@ -402,12 +402,12 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
     {
         get
         {
-            int num = 0;
+            int count = 0;
             for (int i = 0; i < _usingEntityTable.Length; i++)
             {
-                num += _usingEntityTable[i].Count;
+                count += _usingEntityTable[i].Count;
             }
-            return num;
+            return count;
         }
     }
     public List<EntityLiving>[] usingEntityTable

@@ -93,10 +93,10 @@ public class EntityVampire : EntityBoss {
             velocity[1] = swimSpeed;
         }
 
-        bool flag4 = canAutoSwing && (isGrounded || isInWater);
+        bool canHopUp = canAutoSwing && (isGrounded || isInWater);
         bool localIsJumping = false;
         if(StepHeight > 0.1f) {
-            if(flag4) {
+            if(canHopUp) {
                 if(!Mathf.Approximately(x, x1) || !Mathf.Approximately(z, z1)) {
                     if(PhysicsHelper.GetCollidingAABBs(this, aabb1.copy().Offset(!Mathf.Approximately(x, x1) ? x1 : 0.0f, StepHeight + 0.01f, !Mathf.Approximately(z, z1) ? z1 : 0.0f), false, true, Entity.CollideLayer.All).Count == 0)
                     {

@@ -9,13 +9,13 @@ public class GainNode : NodeCombat {
             this.extraDescription.Append("[00ffb4]Cost: ");
             this.extraDescription.Append(magicCost);
             if (magicCost != nextMagicCost) {
-                int num = nextMagicCost - magicCost;
-                if (num > 0) {
+                int difference = nextMagicCost - magicCost;
+                if (difference > 0) {
                     this.extraDescription.Append("[ff0000]+");
                 } else {
                     this.extraDescription.Append("[f4e200]-");
                 }
-                this.extraDescription.Append(Mathf.Abs(num));
+                this.extraDescription.Append(Mathf.Abs(difference));
             }
         }
     }
