@@ -112,27 +112,27 @@ public class MathHelper
 		return new Rect(rect.x / Screen.width, rect.y / Screen.height, rect.width / Screen.width, rect.height / Screen.height);
 	}
 
-	public static float Cos(float par0)
+	public static float Cos(float value)
 	{
-		return (float)Math.Cos(par0);
+		return (float)Math.Cos(value);
 	}
 
 	public static int FastFloor(float x)
 	{
-		int num = (int)x;
-		return (x >= num) ? num : (num - 1);
+		int truncated = (int)x;
+		return (x >= truncated) ? truncated : (truncated - 1);
 	}
 
-	public static int Floor_double(double par0)
+	public static int Floor_double(double value)
 	{
-		int num = (int)par0;
-		return (par0 < num) ? (num - 1) : num;
+		int truncated = (int)value;
+		return (value < truncated) ? (truncated - 1) : truncated;
 	}
 
-	public static long Floor_double_long(double par0)
+	public static long Floor_double_long(double value)
 	{
-		long num = (long)par0;
-		return (par0 < num) ? (num - 1L) : num;
+		long truncated = (long)value;
+		return (value < truncated) ? (truncated - 1L) : truncated;
 	}
 
 	public static Vector3 FloorVector3(Vector3 vec)
@@ -174,70 +174,70 @@ public class MathHelper
 	public static float GetHalfSinValue(float time)
 	{
 		time *= 60f;
-		int num = (int)time;
+		int index = (int)time;
 		if (time > 59.5f)
 		{
-			num = 60;
+			index = 60;
 		}
-		return MathHelper.halfSinData[num];
+		return MathHelper.halfSinData[index];
 	}
 
 	public static Vector3 GetHitPos(Vector3 mePos, Vector3 targetPos, float speed_me, Vector3 velocity_target)
 	{
 		Vector3 result = targetPos;
-		float num = velocity_target.magnitude;
+		float targetSpeed = velocity_target.magnitude;
 		if (Mathf.Abs(speed_me) < 0.1f)
 		{
 			return result;
 		}
-		if (Mathf.Abs(num) < 0.01f)
+		if (Mathf.Abs(targetSpeed) < 0.01f)
 		{
 			return targetPos;
 		}
-		Vector3 vector = mePos - targetPos;
-		Vector3 normalized = velocity_target.normalized;
-		float f = Vector3.Angle(vector, normalized);
-		float magnitude = vector.magnitude;
-		if (Mathf.Abs(num - speed_me) < 0.01f)
+		Vector3 targetToMe = mePos - targetPos;
+		Vector3 targetDirection = velocity_target.normalized;
+		float angle = Vector3.Angle(targetToMe, targetDirection);
+		float distance = targetToMe.magnitude;
+		if (Mathf.Abs(targetSpeed - speed_me) < 0.01f)
 		{
-			float cos = Mathf.Cos(f * 0.0174532924f);
+			float cos = Mathf.Cos(angle * 0.0174532924f);
 			if (cos > 0f)
 			{
-				float num2 = magnitude / (2f * cos);
-				return targetPos + normalized * num2;
+				float travel = distance / (2f * cos);
+				return targetPos + targetDirection * travel;
 			}
 			return result;
 		}
-		float num3 = 1f - Mathf.Pow(speed_me / num, 2f);
-		float num4 = -(2f * magnitude * Mathf.Cos(f * 0.0174532924f));
-		float num5 = magnitude * magnitude;
-		float num6 = num4 * num4 - 4f * num3 * num5;
-		if (num6 >= 0f)
+		float a = 1f - Mathf.Pow(speed_me / targetSpeed, 2f);
+		float b = -(2f * distance * Mathf.Cos(angle * 0.0174532924f));
+		float c = distance * distance;
+		float discriminant = b * b - 4f * a * c;
+		if (discriminant >= 0f)
 		{
-			float num7 = Mathf.Sqrt(num6);
-			float num8 = (-num4 + num7) / (2f * num3);
-			float num9 = (-num4 - num7) / (2f * num3);
-			float num10 = 1f;
-			if (num8 >= 0f && num9 >= 0f)
+			float root = Mathf.Sqrt(discriminant);
+			float travel1 = (-b + root) / (2f * a);
+			float travel2 = (-b - root) / (2f * a);
+			float travel = 1f;
+			if (travel1 >= 0f && travel2 >= 0f)
 			{
-				if (num8 <= num9)
+				if (travel1 <= travel2)
 				{
-					num10 = num8;
+					travel = travel1;
 				}
 				else
 				{
-					num10 = num9;
+					travel = travel2;
 				}
 			}
-			else if (num8 >= 0f)
+			else if (travel1 >= 0f)
 			{
-				num10 = num8;
+				travel = travel1;
 			}
-			else if (num9 >= 0f)
+			else if (travel2 >= 0f)
 			{
-				num10 = num9;
+				travel = travel2;
 			}
-			return targetPos + normalized * num10;
+			return targetPos + targetDirection * travel;
 		}
 		Debug.LogError("can't hit");
 		return result;
@@ -251,13 +251,13 @@ public class MathHelper
 
 	public static int GetRandomByProbability(float[] p)
 	{
-		int num = 100;
-		int num2 = UnityEngine.Random.Range(0, num);
-		int num3 = 0;
+		int total = 100;
+		int roll = UnityEngine.Random.Range(0, total);
+		int cumulative = 0;
 		for (int i = 0; i < p.Length - 1; i++)
 		{
-			num3 += Mathf.RoundToInt(p[i] * num);
-			if (num2 < num3)
+			cumulative += Mathf.RoundToInt(p[i] * total);
+			if (roll < cumulative)
 			{
 				return i;
 			}
@@ -267,25 +267,25 @@ public class MathHelper
 
 	public static int GetRandomIndexByTrue(bool[] l)
 	{
-		int num = 0;
+		int trueCount = 0;
 		for (int i = 0; i < l.Length; i++)
 		{
 			if (l[i])
 			{
-				num++;
+				trueCount++;
 			}
 		}
-		int num2 = UnityEngine.Random.Range(0, num);
-		int num3 = 0;
+		int pick = UnityEngine.Random.Range(0, trueCount);
+		int trueIndex = 0;
 		for (int j = 0; j < l.Length; j++)
 		{
 			if (l[j])
 			{
-				if (num3 == num2)
+				if (trueIndex == pick)
 				{
 					return j;
 				}
-				num3++;
+				trueIndex++;
 			}
 		}
 		return -1;
@@ -302,14 +302,14 @@ public class MathHelper
 		{
 			array[i] = i;
 		}
-		for (int num = n - 1; num > 0; num--)
+		for (int i = n - 1; i > 0; i--)
 		{
-			int num2 = UnityEngine.Random.Range(0, num + 1);
-			if (num2 != num)
+			int j = UnityEngine.Random.Range(0, i + 1);
+			if (j != i)
 			{
-				int num3 = array[num];
-				array[num] = array[num2];
-				array[num2] = num3;
+				int temp = array[i];
+				array[i] = array[j];
+				array[j] = temp;
 			}
 		}
 		return array;
@@ -319,21 +319,21 @@ public class MathHelper
 	{
 		if (result != null)
 		{
-			int num = result.Length;
-			if (num > 0)
+			int count = result.Length;
+			if (count > 0)
 			{
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < count; i++)
 				{
 					result[i] = i;
 				}
-				for (int num2 = num - 1; num2 > 0; num2--)
+				for (int i = count - 1; i > 0; i--)
 				{
-					int num3 = UnityEngine.Random.Range(0, num2 + 1);
-					if (num3 != num2)
+					int j = UnityEngine.Random.Range(0, i + 1);
+					if (j != i)
 					{
-						int num4 = result[num2];
-						result[num2] = result[num3];
-						result[num3] = num4;
+						int temp = result[i];
+						result[i] = result[j];
+						result[j] = temp;
 					}
 				}
 			}
@@ -343,9 +343,9 @@ public class MathHelper
 	[Obsolete("Use Rect.GetRandomPos() instead")]
 	public static Vector2 GetRandomPosInRect(Rect rect)
 	{
-		float num = UnityEngine.Random.Range(0f, 1f);
-		float num2 = UnityEngine.Random.Range(0f, 1f);
-		return new Vector2(rect.x * num + rect.xMax * (1f - num), rect.y * num2 + rect.yMax * (1f - num2));
+		float tx = UnityEngine.Random.Range(0f, 1f);
+		float ty = UnityEngine.Random.Range(0f, 1f);
+		return new Vector2(rect.x * tx + rect.xMax * (1f - tx), rect.y * ty + rect.yMax * (1f - ty));
 	}
 
 	public static float GetSqrDistance(Vector3 vec1, Vector3 vec2)
@@ -404,12 +404,12 @@ public class MathHelper
 		{
 			return false;
 		}
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i < p.Length; i++)
 		{
-			num += p[i];
+			sum += p[i];
 		}
-		if (num < 0.1f)
+		if (sum < 0.1f)
 		{
 			return false;
 		}
@@ -418,9 +418,9 @@ public class MathHelper
 
 	public static bool IsProbabilityTrue(float p)
 	{
-		int num = 100;
-		float num2 = p * num;
-		return UnityEngine.Random.Range(0, num) < num2;
+		int total = 100;
+		float threshold = p * total;
+		return UnityEngine.Random.Range(0, total) < threshold;
 	}
 
 	public static bool IsTransfromAtTransformFront(Transform me, Transform other)
@@ -450,14 +450,14 @@ public class MathHelper
 
 	public static void NormalizeProbability(float[] p)
 	{
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i < p.Length; i++)
 		{
-			num += p[i];
+			sum += p[i];
 		}
 		for (int j = 0; j < p.Length; j++)
 		{
-			p[j] /= num;
+			p[j] /= sum;
 		}
 	}
 
@@ -470,25 +470,25 @@ public class MathHelper
 	public static Vector2 RotateDirection(Vector2 direction, float angle)
 	{
 		angle *= 0.0174532924f;
-		float num = Mathf.Cos(-angle);
-		float num2 = Mathf.Sin(-angle);
-		return new Vector2(direction.x * num - direction.y * num2, direction.x * num2 + direction.y * num);
+		float cos = Mathf.Cos(-angle);
+		float sin = Mathf.Sin(-angle);
+		return new Vector2(direction.x * cos - direction.y * sin, direction.x * sin + direction.y * cos);
 	}
 
 	[Obsolete("Use Vector3.Rotate() instead")]
 	public static Vector3 RotateDirection(Vector3 direction, float angle)
 	{
 		angle *= 0.0174532924f;
-		float num = Mathf.Cos(-angle);
-		float num2 = Mathf.Sin(-angle);
-		return new Vector3(direction.x * num - direction.z * num2, 0f, direction.x * num2 + direction.z * num);
+		float cos = Mathf.Cos(-angle);
+		float sin = Mathf.Sin(-angle);
+		return new Vector3(direction.x * cos - direction.z * sin, 0f, direction.x * sin + direction.z * cos);
 	}
 
 	public static Vector2 ScaleRange(Vector2 range, float scale)
 	{
-		float num = (range.x + range.y) * 0.5f;
-		float num2 = Mathf.Abs(range.y - num);
-		return new Vector2(num - scale * num2, num + scale * num2);
+		float center = (range.x + range.y) * 0.5f;
+		float halfLength = Mathf.Abs(range.y - center);
+		return new Vector2(center - scale * halfLength, center + scale * halfLength);
 	}
 
 	[Obsolete("Use Color.SetAlpha() instead")]
@@ -515,21 +515,21 @@ public class MathHelper
 		return new Vector3(vec3.x, vec3.y, z);
 	}
 
-	public static float Sin(float par0)
+	public static float Sin(float value)
 	{
-		return (float)Math.Sin(par0);
+		return (float)Math.Sin(value);
 	}
 
-	public static float Sqrt_float(float par0)
+	public static float Sqrt_float(float value)
 	{
-		return Mathf.Sqrt(par0);
+		return Mathf.Sqrt(value);
 	}
 
 	public static void Swap(ref float a, ref float b)
 	{
-		float num = a;
+		float temp = a;
 		a = b;
-		b = num;
+		b = temp;
 	}
 
 	[Obsolete("Use Vector2[].ToVector3() instead")]
