@@ -17,7 +17,7 @@ public static class Scenes
 
         controller.menuIntro = Panel<S_MenuIntro>(root, "MenuIntro", true);
         controller.menuIntro.infomationPosition = new Vector3[] { new Vector3(0f, 0f, 0f), new Vector3(0f, 250f, 0f), new Vector3(400f, 0f, 0f), new Vector3(-400f, 0f, 0f), new Vector3(0f, -250f, 0f) };
-        Unnamed message = Panel<Unnamed>(controller.menuIntro.gameObject, "Message", false);
+        TutorialMessageEntry message = Panel<TutorialMessageEntry>(controller.menuIntro.gameObject, "Message", false);
         message.zoomAnimation = new UIAnimationZoom { target = message.transform };
         controller.menuIntro.infomationEntry = message;
 
@@ -728,7 +728,7 @@ public static class Scenes
     {
         UIMessage message = Panel<UIMessage>(root, "Message", true);
         message.messagePosition = new Vector3[] { new Vector3(0f, 0f, 0f), new Vector3(0f, 250f, 0f), new Vector3(400f, 0f, 0f), new Vector3(-400f, 0f, 0f), new Vector3(0f, -250f, 0f) };
-        message.tutorialMessageEntryList = new Unnamed[]
+        message.tutorialMessageEntryList = new TutorialMessageEntry[]
         {
             TutorialMessage(message.gameObject, "TutorialSmall"),
             TutorialMessage(message.gameObject, "TutorialMedium"),
@@ -761,9 +761,9 @@ public static class Scenes
         return message;
     }
 
-    private static Unnamed TutorialMessage(GameObject parent, string name)
+    private static TutorialMessageEntry TutorialMessage(GameObject parent, string name)
     {
-        Unnamed entry = Panel<Unnamed>(parent, name, false);
+        TutorialMessageEntry entry = Panel<TutorialMessageEntry>(parent, name, false);
         entry.description = Panel<UILabel>(entry.gameObject, "Description", true);
         entry.zoomAnimation = new UIAnimationZoom { target = entry.transform };
         return entry;

@@ -8,7 +8,7 @@ public class S_MenuIntro : MonoBehaviour
     [UnityEngine.Serialization.FormerlySerializedAs("rightArrow")]
     public UISprite rightDrit;
     [UnityEngine.Serialization.FormerlySerializedAs("messageEntry")]
-    public Unnamed infomationEntry;
+    public TutorialMessageEntry infomationEntry;
 
     private List<Tutorial> introList;
     private int currentIndex;

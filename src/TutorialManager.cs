@@ -56,7 +56,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
 
     private Step step = Step.NotStarted;
     private float stepStartTime;
-    private Unnamed currentMessage;
+    private TutorialMessageEntry currentMessage;
     private List<Vector3i> grassPositions = new List<Vector3i>();
     private bool isWheatRipened;
 

@@ -6,9 +6,9 @@ public class UIMessage : MonoBehaviour
     private Queue<MessageUnion> messageQueue;
     public UnityEngine.Vector3[] messagePosition;
 
-    public Unnamed[] tutorialMessageEntryList;
+    public TutorialMessageEntry[] tutorialMessageEntryList;
 
-    public Unnamed tutorialMessageEntryWithPic;
+    public TutorialMessageEntry tutorialMessageEntryWithPic;
 
     private const int TIME_LIMIT = 5;
 
@@ -67,17 +67,17 @@ public class UIMessage : MonoBehaviour
         this.messageQueue.Enqueue(new MessageUnion(message, showHint));
     }
 
-    public Unnamed ShowMessage(string message, string spriteName, MessagePosition position)
+    public TutorialMessageEntry ShowMessage(string message, string spriteName, MessagePosition position)
     {
-        Unnamed entryWithPic = this.tutorialMessageEntryWithPic;
+        TutorialMessageEntry entryWithPic = this.tutorialMessageEntryWithPic;
         entryWithPic.imgIcon.spriteName = spriteName;
         entryWithPic.Show(message, this.messagePosition[(int)position]);
         return entryWithPic;
     }
 
-    public Unnamed ShowMessage(string message, MessageSize size, MessagePosition position)
+    public TutorialMessageEntry ShowMessage(string message, MessageSize size, MessagePosition position)
     {
-        Unnamed tutorialMessageEntry = this.tutorialMessageEntryList[(int)size];
+        TutorialMessageEntry tutorialMessageEntry = this.tutorialMessageEntryList[(int)size];
         tutorialMessageEntry.Show(message, this.messagePosition[(int)position]);
         return tutorialMessageEntry;
     }

@@ -86,20 +86,20 @@ public class MenuTests : GameTest
     {
         using (Device first = new Device())
         {
-            Assert.Equal("New here? Start with the tutorial!", first.Find("Unnamed").description.text);
+            Assert.Equal("New here? Start with the tutorial!", first.Find("TutorialMessageEntry").description.text);
             first.Do("tap S_MenuCrouseSelect.Show", "wait 15");
-            Assert.False(first.Find("Unnamed").gameObject.activeSelf);
+            Assert.False(first.Find("TutorialMessageEntry").gameObject.activeSelf);
             Assert.False(first.Find("S_MenuIntro").IsEnabled);
         }
         CreateWorld("Home", false);
         using (Device later = new Device())
         {
-            Assert.Equal("Tap Play to see your worlds.", later.Find("Unnamed").description.text);
+            Assert.Equal("Tap Play to see your worlds.", later.Find("TutorialMessageEntry").description.text);
             later.Do("tap MenuSelect.Show", "wait 15");
-            Assert.Equal("Tap here to create a new world.", later.Find("Unnamed").description.text);
-            Assert.True(later.Find("Unnamed").gameObject.activeSelf);
+            Assert.Equal("Tap here to create a new world.", later.Find("TutorialMessageEntry").description.text);
+            Assert.True(later.Find("TutorialMessageEntry").gameObject.activeSelf);
             later.Do("tap MenuSelect.ToCreateNewWorldPn", "wait 15");
-            Assert.False(later.Find("Unnamed").gameObject.activeSelf);
+            Assert.False(later.Find("TutorialMessageEntry").gameObject.activeSelf);
             Assert.False(later.Find("S_MenuIntro").IsEnabled);
         }
     }

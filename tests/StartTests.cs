@@ -11,7 +11,7 @@ public class StartTests : GameTest
         {
             Assert.Equal("MainMenu", device.Get("Host.scene"));
             Assert.True(device.Find("S_MenuMain").gameObject.activeInHierarchy);
-            Assert.Equal("New here? Start with the tutorial!", device.Find("Unnamed").description.text);
+            Assert.Equal("New here? Start with the tutorial!", device.Find("TutorialMessageEntry").description.text);
             Assert.Equal("Tap a block to dig it; hold to dig faster with the right tool.", device.Get("GlobalStringManager.tips").Current);
             Assert.DoesNotContain("Error", device.Output);
         }

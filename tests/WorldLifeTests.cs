@@ -371,9 +371,9 @@ public class WorldLifeTests : GameTest
     // The lesson's message on the screen.
     private static string Message(Device device)
     {
-        for (int i = 0; device.Has("Unnamed#" + i); i++)
+        for (int i = 0; device.Has("TutorialMessageEntry#" + i); i++)
         {
-            dynamic message = device.Find("Unnamed#" + i);
+            dynamic message = device.Find("TutorialMessageEntry#" + i);
             if (message.gameObject.activeInHierarchy)
             {
                 return message.description.text;

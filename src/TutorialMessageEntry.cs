@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Unnamed : MonoBehaviour {
+public class TutorialMessageEntry : MonoBehaviour {
 	
 	public UILabel description;
 	
