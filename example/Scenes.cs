@@ -26,7 +26,7 @@ public static class Scenes
         menuSelect.selectSpriteName = "bt_edit_on";
         menuSelect.listOffset = 120f;
         menuSelect.worldPre = WorldEntryPrefab();
-        Panel<CytarenClass_BigSelect>(menuSelect.gameObject, "BigSelect", true);
+        Panel<BigSelect>(menuSelect.gameObject, "BigSelect", true);
         controller.menuSelect = menuSelect;
 
         S_ProduceWorld produceWorld = Panel<S_ProduceWorld>(root, "ProduceWorld", false);

@@ -92,9 +92,9 @@ public class MenuSelect : NewUIBase
 			{
 				WorldInfoManager.DeleteWorld(i);
 				this.RefreshWorldList();
-				if (MonoInstance<CytarenClass_BigSelect>.instance != null)
+				if (MonoInstance<BigSelect>.instance != null)
 				{
-					MonoInstance<CytarenClass_BigSelect>.instance.setWorldInfo(string.Empty, string.Empty, string.Empty);
+					MonoInstance<BigSelect>.instance.setWorldInfo(string.Empty, string.Empty, string.Empty);
 				}
 				return;
 			}
@@ -174,7 +174,7 @@ public class MenuSelect : NewUIBase
 
 	public void NewSelectWorld()
 	{
-		UISelectWorldEntry uISelectWorldEntry = MonoInstance<CytarenClass_BigSelect>.instance.uISelectWorldEntry;
+		UISelectWorldEntry uISelectWorldEntry = MonoInstance<BigSelect>.instance.uISelectWorldEntry;
 		List<WorldInfo> worldInfoList = WorldInfoManager.worldInfoList;
 		MonoInstance<ButtonSoundController>.instance.Play();
 		if (this.uiWorldEntrys.Count == 0)

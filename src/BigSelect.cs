@@ -1,7 +1,7 @@
 /// <summary>
 /// The big panel beside the world list showing the world picked in it.
 /// </summary>
-public class CytarenClass_BigSelect : MonoInstance<CytarenClass_BigSelect>
+public class BigSelect : MonoInstance<BigSelect>
 {
     public UISelectWorldEntry uISelectWorldEntry;
     public UILabel txtName;
