@@ -16,17 +16,17 @@ public class DailyBonusController
 
     public bool NeedShowDailyBonus()
     {
-        if (!PlayerPrefs.HasKey("LastLogin"))
+        if (!PlayerPrefs.HasKey(LAST_LOGIN_TAG))
         {
             continousLoginDays = 0;
             return true;
         }
-        string b = PlayerPrefs.GetString("LastLogin");
+        string b = PlayerPrefs.GetString(LAST_LOGIN_TAG);
         TimeSpan timeSpan = DateTime.Now - DateTime.Parse(b, CultureInfo.InvariantCulture);
         if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
         {
-            continousLoginDays = PlayerPrefs.GetInt("ContinousLogin", 0);
-            if (continousLoginDays >= 7)
+            continousLoginDays = PlayerPrefs.GetInt(CONTINOUS_LOGIN_DAYS_TAG, 0);
+            if (continousLoginDays >= MAX_CONTINOUS_LOGIN_DAYS)
             {
                 continousLoginDays = 0;
             }
@@ -37,13 +37,13 @@ public class DailyBonusController
             continousLoginDays = 0;
             return true;
         }
-        continousLoginDays = PlayerPrefs.GetInt("ContinousLogin", 0);
+        continousLoginDays = PlayerPrefs.GetInt(CONTINOUS_LOGIN_DAYS_TAG, 0);
         return false;
     }
 
     public void SetContinousLoginDays()
     {
-        PlayerPrefs.SetString("LastLogin", DateTime.Now.ToString("d", CultureInfo.InvariantCulture));
-        PlayerPrefs.SetInt("ContinousLogin", continousLoginDays + 1);
+        PlayerPrefs.SetString(LAST_LOGIN_TAG, DateTime.Now.ToString("d", CultureInfo.InvariantCulture));
+        PlayerPrefs.SetInt(CONTINOUS_LOGIN_DAYS_TAG, continousLoginDays + 1);
     }
 }

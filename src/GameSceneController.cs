@@ -161,8 +161,8 @@ public class GameSceneController : MonoInstance<GameSceneController>
 			} 
 			else if(uiPortal.gameObject.active == false)
 			{
-				int cx = key.x >> 4;
-				int cz = key.z >> 4;
+				int cx = key.x >> Chunk.SIZE_X_BITS;
+				int cz = key.z >> Chunk.SIZE_Z_BITS;
 					
 				var chunk = world.map.GetChunk (cx, cz);
 

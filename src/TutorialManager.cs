@@ -317,17 +317,17 @@ public class TutorialManager : MonoInstance<TutorialManager>
         Map map = world.map;
         if (map.IsBlockExist(WheatPos.x, WheatPos.y, WheatPos.z) && map.GetBlockType(WheatPos.x, WheatPos.y, WheatPos.z) == BlockType.Wheat)
         {
-            Chunk chunk = map.GetChunk(WheatPos.x >> 4, WheatPos.z >> 4);
-            Block.wheat.UpdateTick(world, chunk, WheatPos.x & 15, WheatPos.y, WheatPos.z & 15, RIPEN_TICKS);
+            Chunk chunk = map.GetChunk(WheatPos.x >> Chunk.SIZE_X_BITS, WheatPos.z >> Chunk.SIZE_Z_BITS);
+            Block.wheat.UpdateTick(world, chunk, WheatPos.x & Chunk.SIZE_X_MASK, WheatPos.y, WheatPos.z & Chunk.SIZE_Z_MASK, RIPEN_TICKS);
             chunk.isBlockDirty = true;
         }
     }
 
     private void SetBlock(Map map, Vector3i p, BlockType type)
     {
-        Chunk chunk = map.GetChunk(p.x >> 4, p.z >> 4);
-        chunk.SetBlockType(p.x & 15, p.y, p.z & 15, type);
-        chunk.SetBlockMetaData(p.x & 15, p.y, p.z & 15, 0);
+        Chunk chunk = map.GetChunk(p.x >> Chunk.SIZE_X_BITS, p.z >> Chunk.SIZE_Z_BITS);
+        chunk.SetBlockType(p.x & Chunk.SIZE_X_MASK, p.y, p.z & Chunk.SIZE_Z_MASK, type);
+        chunk.SetBlockMetaData(p.x & Chunk.SIZE_X_MASK, p.y, p.z & Chunk.SIZE_Z_MASK, 0);
         chunk.isBlockDirty = true;
         chunk.markedUpdate = true;
     }

@@ -94,7 +94,7 @@ public class UIMessage : MonoBehaviour
 
     private void Update()
     {
-        if ((MonoInstance<TimeManager>.instance.sceneTime >= 5f) && (this.messageQueue.Count > 0))
+        if ((MonoInstance<TimeManager>.instance.sceneTime >= TIME_LIMIT) && (this.messageQueue.Count > 0))
         {
             if (this.bottomEntry.IsValid() || this.bottomEntry.IsShowedUp())
             {

@@ -66,7 +66,7 @@ public class UIMessageEntry : MonoBehaviour
         }
         else
         {
-            if (!this.zoomInFlag && !this.zoomOutFlag && ((MonoInstance<TimeManager>.instance.realtime - this.timeFlag) > 2f))
+            if (!this.zoomInFlag && !this.zoomOutFlag && ((MonoInstance<TimeManager>.instance.realtime - this.timeFlag) > DURATION_TIME))
             {
                 this.zoomOutFlag = true;
                 this.zoomAnimation.direction = UIAnimationZoom.ZoomDirection.Out;
