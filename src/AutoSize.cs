@@ -9,7 +9,7 @@ public class AutoSize : MonoBehaviour
 
     void Start()
     {
-        if (uiRoot.manualHeight > 0x2d0)
+        if (uiRoot.manualHeight > 720)
         {
             base.transform.localScale = new Vector3(base.transform.localScale.x, (base.transform.localScale.y * uiRoot.manualHeight) / 720f, 1f);
         }

@@ -29,12 +29,12 @@ public class S_MenuMain : NewUIBase
     {
         int num;
         if (((Screen.width < 800) || (Screen.height < 480)) ||
-            (SystemInfo.systemMemorySize < 0x200))
+            (SystemInfo.systemMemorySize < 512))
         {
             num = 0;
         }
-        else if (((Screen.width < 0x400) || (Screen.height < 600)) ||
-                 (SystemInfo.systemMemorySize < 0x500))
+        else if (((Screen.width < 1024) || (Screen.height < 600)) ||
+                 (SystemInfo.systemMemorySize < 1280))
         {
             num = 1;
         }
