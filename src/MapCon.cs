@@ -111,7 +111,7 @@ public class MapCon : MonoBehaviour
 		cameraHolder.eulerAngles = new Vector3 (x,y,0);
 
         distanceH = Mathf.Lerp(distanceH, deltaPos.y * -0.2f + distanceH, Time.deltaTime * 5f);
-        distanceH = Mathf.Clamp(distanceH, 0f, (float)cam.raduis / 2f);
+        distanceH = Mathf.Clamp(distanceH, 0f, cam.raduis / 2f);
         cam.SetHeight(distanceH);
         Campos.transform.rotation = Quaternion.Euler(0, Mathf.Lerp(Campos.transform.rotation.eulerAngles.y, Campos.transform.rotation.eulerAngles.y + deltaPos.x * 5f, Time.deltaTime * 3f), 0);
     }

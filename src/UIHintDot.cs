@@ -31,7 +31,7 @@ public class UIHintDot : MonoBehaviour
         this.sprite.enabled = true;
         this.controlPos.x = (startPos.x + endPos.x) / 2f;
         float num = Mathf.Abs(endPos.y - startPos.y);
-        this.controlPos.y = (startPos.y + endPos.y) / 2f + Random.Range((float)(-num * 0.5f), (float)(num * 0.7f));
+        this.controlPos.y = (startPos.y + endPos.y) / 2f + Random.Range(-num * 0.5f, num * 0.7f);
         this.startTime = MonoInstance<TimeManager>.instance.realtime;
     }
 
