@@ -134,12 +134,11 @@ public class MenuDailyReward : NewUIBase
 
 	public void ResizeHorizontal(float factor)
 	{
-		UIWidget[] array = this.dailyRewardWidgets;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.dailyRewardWidgets.Length; i++)
 		{
-			UIWidget uIWidget = array[i];
-			uIWidget.leftAnchor.Resize(factor);
-			uIWidget.rightAnchor.Resize(factor);
+			UIWidget widget = this.dailyRewardWidgets[i];
+			widget.leftAnchor.Resize(factor);
+			widget.rightAnchor.Resize(factor);
 		}
 	}
 

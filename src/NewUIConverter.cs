@@ -298,10 +298,7 @@ public class NewUIConverter : NewUIBase
 		{
 			if (!this.isOven && this.allCompounds[j].needFurnance || (this.isOven && this.allCompounds[j].needOven))
 			{
-				Compound[] array = this.currentCompounds;
-				int num = this.currentCompoundsCount;
-				this.currentCompoundsCount = num + 1;
-				array[num] = this.allCompounds[j];
+				this.currentCompounds[this.currentCompoundsCount++] = this.allCompounds[j];
 			}
 		}
 		for (int k = 0; k < this.uiItemCraftEntrys.Length; k++)
@@ -312,9 +309,7 @@ public class NewUIConverter : NewUIBase
 				int itemTo = compound.itemTo;
 				this.itemIdList[k] = compound.id;
 				this.uiItemCraftEntrys[k].imgIcon.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[itemTo];
-				UILabel txtNum = this.uiItemCraftEntrys[k].txtNum;
-				int num = this.itemConverter.GetCanConvertCompoundCount(compound) * compound.itemToCount;
-				txtNum.text = num.ToString();
+				this.uiItemCraftEntrys[k].txtNum.text = (this.itemConverter.GetCanConvertCompoundCount(compound) * compound.itemToCount).ToString();
 				this.uiItemCraftEntrys[k].txtName.text = Item.itemPropertyList[itemTo].description.name;
 				this.uiItemCraftEntrys[k].Show();
 				this.SetItemBtViewByType(this.uiItemCraftEntrys[k], this.itemConverter.GetConvertType(compound, true));
