@@ -9,7 +9,7 @@ public class AutoPosition : MonoBehaviour
 
     void Start()
     {
-        float num = ((float)uiRoot.manualHeight) / 720;
-        base.transform.localPosition = new Vector3(115f, base.transform.localPosition.y * num, base.transform.localPosition.z);
+        float heightScale = ((float)uiRoot.manualHeight) / 720;
+        base.transform.localPosition = new Vector3(115f, base.transform.localPosition.y * heightScale, base.transform.localPosition.z);
     }
 }

@@ -21,8 +21,8 @@ public class DailyBonusController
             continousLoginDays = 0;
             return true;
         }
-        string b = PlayerPrefs.GetString(LAST_LOGIN_TAG);
-        TimeSpan timeSpan = DateTime.Now - DateTime.Parse(b, CultureInfo.InvariantCulture);
+        string lastLogin = PlayerPrefs.GetString(LAST_LOGIN_TAG);
+        TimeSpan timeSpan = DateTime.Now - DateTime.Parse(lastLogin, CultureInfo.InvariantCulture);
         if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
         {
             continousLoginDays = PlayerPrefs.GetInt(CONTINOUS_LOGIN_DAYS_TAG, 0);

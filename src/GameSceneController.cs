@@ -198,11 +198,11 @@ public class GameSceneController : MonoInstance<GameSceneController>
 		if (uiPlaying.gameObject.active == true) {
 			if (uiConverter.gameObject.active == false) {
 				
-				var epkg = world.itemConverterCtrl.GetItemConverterByAABB (aabb);
+				var itemConverter = world.itemConverterCtrl.GetItemConverterByAABB (aabb);
 				
-				if (epkg != null) {
+				if (itemConverter != null) {
 					uiPlaying.Hide ();
-					uiConverter.ShowItemConverter (epkg, isOven);
+					uiConverter.ShowItemConverter (itemConverter, isOven);
 				}
 				else
 				{

@@ -53,17 +53,17 @@ public class MapCon : MonoBehaviour
     }
     public void SetSensitivity(float factor)
     {
-        Vector2 vector;
+        Vector2 sensitivity;
         if (useInchSensitivity)
         {
-            vector = Vector2.Lerp(minSensitivityInch, maxSensitivityInch, factor);
+            sensitivity = Vector2.Lerp(minSensitivityInch, maxSensitivityInch, factor);
         }
         else
         {
-            vector = Vector2.Lerp(minSensitivity, maxSensitivity, factor);
+            sensitivity = Vector2.Lerp(minSensitivity, maxSensitivity, factor);
         }
-        rotateSensitivity_X = vector.x;
-        rotateSensitivity_Y = vector.y;
+        rotateSensitivity_X = sensitivity.x;
+        rotateSensitivity_Y = sensitivity.y;
     }
     void Start()
     {
@@ -84,21 +84,21 @@ public class MapCon : MonoBehaviour
 
     public void UpdateRotate(Vector2 deltaPos)
     {
-        Vector2 vector = new Vector2(deltaPos.x / (float)Screen.width, deltaPos.y / (float)Screen.height);
+        Vector2 screenDelta = new Vector2(deltaPos.x / (float)Screen.width, deltaPos.y / (float)Screen.height);
         float x, y;
 		x = cameraHolder.eulerAngles.x;
         y = cameraHolder.eulerAngles.y;
-        float num = -vector.y * this.rotateSensitivity_Y;
-        float num2 = vector.x * this.rotateSensitivity_X;
+        float pitchDelta = -screenDelta.y * this.rotateSensitivity_Y;
+        float yawDelta = screenDelta.x * this.rotateSensitivity_X;
 
         if (GlobalData.reverseYAxis)
         {
-            num = -num;
+            pitchDelta = -pitchDelta;
         }
-        num = Mathf.Clamp(num, -10f, 10f);
-        num2 = Mathf.Clamp(num2, -10f, 10f);
-        x += num;
-        y += num2;
+        pitchDelta = Mathf.Clamp(pitchDelta, -10f, 10f);
+        yawDelta = Mathf.Clamp(yawDelta, -10f, 10f);
+        x += pitchDelta;
+        y += yawDelta;
         while (x > 180f)
         {
             x -= 360f;

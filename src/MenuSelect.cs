@@ -127,16 +127,16 @@ public class MenuSelect : NewUIBase
 		List<WorldInfo> worldInfoList = WorldInfoManager.worldInfoList;
 		if (this.uiWorldEntrys.Count < worldInfoList.Count)
 		{
-			int count = this.uiWorldEntrys.Count;
-			int count2 = worldInfoList.Count;
-			for (int i = 0; i < count2 - count; i++)
+			int entryCount = this.uiWorldEntrys.Count;
+			int worldCount = worldInfoList.Count;
+			for (int i = 0; i < worldCount - entryCount; i++)
 			{
 				GameObject gameObject = NGUITools.AddChild(this.listWord_ts.gameObject, this.worldPre);
 				gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-				gameObject.transform.localPosition = this.firstPosition.localPosition + new Vector3(0f, -this.listOffset * (float)(i + count), 0f);
-				UISelectWorldEntry component = gameObject.GetComponent<UISelectWorldEntry>();
-				component.uiSelect = this;
-				this.uiWorldEntrys.Add(component);
+				gameObject.transform.localPosition = this.firstPosition.localPosition + new Vector3(0f, -this.listOffset * (float)(i + entryCount), 0f);
+				UISelectWorldEntry entry = gameObject.GetComponent<UISelectWorldEntry>();
+				entry.uiSelect = this;
+				this.uiWorldEntrys.Add(entry);
 			}
 		}
 	}

@@ -179,23 +179,23 @@ public class NewUIConverter : NewUIBase
 			this.itemIdList = new int[CompundTable.GetFurnanceCompoundCount()];
 			for (int i = 0; i < this.uiItemCraftEntrys.Length; i++)
 			{
-				GameObject gameObject = NGUITools.AddChild(this.itemList.gameObject, this.prefabItemList);
-				gameObject.transform.localPosition = this.itemFirstPos.localPosition + new Vector3(0f, this.itemListOffset * (float)i, 0f);
-				NewUIItemCraftEntry component = gameObject.GetComponent<NewUIItemCraftEntry>();
-				UIConverterCompoundSelectButtonEvent uIConverterCompoundSelectButtonEvent = component.imgBt.gameObject.AddComponent("UIConverterCompoundSelectButtonEvent") as UIConverterCompoundSelectButtonEvent;
+				GameObject craftObject = NGUITools.AddChild(this.itemList.gameObject, this.prefabItemList);
+				craftObject.transform.localPosition = this.itemFirstPos.localPosition + new Vector3(0f, this.itemListOffset * (float)i, 0f);
+				NewUIItemCraftEntry craftEntry = craftObject.GetComponent<NewUIItemCraftEntry>();
+				UIConverterCompoundSelectButtonEvent uIConverterCompoundSelectButtonEvent = craftEntry.imgBt.gameObject.AddComponent("UIConverterCompoundSelectButtonEvent") as UIConverterCompoundSelectButtonEvent;
 				uIConverterCompoundSelectButtonEvent.uiConverter = this;
-				this.uiItemCraftEntrys[i] = component;
-				this.btList.Add(component.bt);
+				this.uiItemCraftEntrys[i] = craftEntry;
+				this.btList.Add(craftEntry.bt);
 			}
 			this.uiQueueEntrys = new NewUIItemConverterEntry[this.itemConverter.GetMaxQueueCount()];
 			for (int j = 0; j < this.uiQueueEntrys.Length; j++)
 			{
-				GameObject gameObject2 = NGUITools.AddChild(this.queueList.gameObject, this.prefabQueueList);
-				gameObject2.transform.localPosition = this.queueListFirstPos.localPosition + new Vector3(this.queueListOffset * (float)j, 0f, 0f);
-				NewUIItemConverterEntry component2 = gameObject2.GetComponent<NewUIItemConverterEntry>();
-				component2.imgBt.GetComponent<UIConverterQueueSelectButtonEvent>().uiConverter = this;
-				this.uiQueueEntrys[j] = component2;
-				this.btList.Add(component2.imgBt.GetComponent<UIButton>());
+				GameObject queueObject = NGUITools.AddChild(this.queueList.gameObject, this.prefabQueueList);
+				queueObject.transform.localPosition = this.queueListFirstPos.localPosition + new Vector3(this.queueListOffset * (float)j, 0f, 0f);
+				NewUIItemConverterEntry queueEntry = queueObject.GetComponent<NewUIItemConverterEntry>();
+				queueEntry.imgBt.GetComponent<UIConverterQueueSelectButtonEvent>().uiConverter = this;
+				this.uiQueueEntrys[j] = queueEntry;
+				this.btList.Add(queueEntry.imgBt.GetComponent<UIButton>());
 			}
 			this.uiCenterOnPage.onPageSwitch = new UICenterOnPage.OnPageSwitch(this.OnQueuePageSwitch);
 			this.uiCenterOnPage.SetChildList(this.uiQueueEntrys);
@@ -203,13 +203,13 @@ public class NewUIConverter : NewUIBase
 			this.uiFuelEntrys = new NewUIItemPackageEntry[10];
 			for (int k = 0; k < this.uiFuelEntrys.Length; k++)
 			{
-				GameObject gameObject3 = NGUITools.AddChild(this.fuelList.gameObject, this.prefabFuelList);
-				gameObject3.transform.localPosition = this.fuelListFirstPos.localPosition + new Vector3(this.fuelListOffset * (float)k, 0f, 0f);
-				NewUIItemPackageEntry component3 = gameObject3.GetComponent<NewUIItemPackageEntry>();
-				UIConverterFuelSelectEvent uIConverterFuelSelectEvent = component3.imgBt.gameObject.AddComponent("UIConverterFuelSelectEvent") as UIConverterFuelSelectEvent;
+				GameObject fuelObject = NGUITools.AddChild(this.fuelList.gameObject, this.prefabFuelList);
+				fuelObject.transform.localPosition = this.fuelListFirstPos.localPosition + new Vector3(this.fuelListOffset * (float)k, 0f, 0f);
+				NewUIItemPackageEntry fuelEntry = fuelObject.GetComponent<NewUIItemPackageEntry>();
+				UIConverterFuelSelectEvent uIConverterFuelSelectEvent = fuelEntry.imgBt.gameObject.AddComponent("UIConverterFuelSelectEvent") as UIConverterFuelSelectEvent;
 				uIConverterFuelSelectEvent.uiConverter = this;
-				this.uiFuelEntrys[k] = component3;
-				gameObject3.SetActiveRecursively(false);
+				this.uiFuelEntrys[k] = fuelEntry;
+				fuelObject.SetActiveRecursively(false);
 			}
 		}
 	}
@@ -426,10 +426,10 @@ public class NewUIConverter : NewUIBase
 	{
 		if (this.itemConverter != null)
 		{
-			int num = this.itemConverter.GetActivedQueueCount() / 4 + 1;
+			int pageCount = this.itemConverter.GetActivedQueueCount() / 4 + 1;
 			for (int i = 0; i < this.imgFlags.Length; i++)
 			{
-				if (i < num)
+				if (i < pageCount)
 				{
 					this.imgFlags[i].enabled = true;
 				}
@@ -453,8 +453,8 @@ public class NewUIConverter : NewUIBase
 	{
 		if (this.itemConverter.energyItemId >= 0 && this.itemConverter.energyCount >= 1)
 		{
-			int num = this.itemPackage.AddItem(this.itemConverter.energyItemId, 1, -1);
-			if (num >= 1)
+			int addedCount = this.itemPackage.AddItem(this.itemConverter.energyItemId, 1, -1);
+			if (addedCount >= 1)
 			{
 				this.itemConverter.energyCount--;
 				this.RefreshFuelList(this.itemPackage.itemCountList[this.itemConverter.energyItemId] == 1);
@@ -489,16 +489,16 @@ public class NewUIConverter : NewUIBase
 				{
 					isUpdateIdList = true;
 				}
-				int num = this.itemPackage.AddItem(this.itemConverter.energyItemId, this.itemConverter.energyCount, -1);
-				if (num == this.itemConverter.energyCount)
+				int returnedCount = this.itemPackage.AddItem(this.itemConverter.energyItemId, this.itemConverter.energyCount, -1);
+				if (returnedCount == this.itemConverter.energyCount)
 				{
 					this.itemPackage.RemoveItem(itemId, 1);
 					this.itemConverter.energyItemId = itemId;
 					this.itemConverter.energyCount = 1;
 				}
-				else if (num > 0)
+				else if (returnedCount > 0)
 				{
-					this.itemConverter.energyCount -= num;
+					this.itemConverter.energyCount -= returnedCount;
 				}
 				else
 				{

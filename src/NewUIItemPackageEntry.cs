@@ -43,8 +43,8 @@ public class NewUIItemPackageEntry : MonoBehaviour
 		this.imgBt.depth -= 21;
 		this.txtNum.depth -= 21;
 		this.imgBack.depth -= 21;
-		UISprite component = this.durabilityBar.GetComponent<UISprite>();
-		component.depth -= 21;
+		UISprite durabilitySprite = this.durabilityBar.GetComponent<UISprite>();
+		durabilitySprite.depth -= 21;
 	}
 
 	public void SetDepthUp()
@@ -52,8 +52,8 @@ public class NewUIItemPackageEntry : MonoBehaviour
 		this.imgBt.depth += 21;
 		this.txtNum.depth += 21;
 		this.imgBack.depth += 21;
-		UISprite component = this.durabilityBar.GetComponent<UISprite>();
-		component.depth += 21;
+		UISprite durabilitySprite = this.durabilityBar.GetComponent<UISprite>();
+		durabilitySprite.depth += 21;
 	}
 
 	public void SetDurabilityBar(float ratio)

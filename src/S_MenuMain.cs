@@ -27,22 +27,22 @@ public class S_MenuMain : NewUIBase
 
     private void Awake()
     {
-        int num;
+        int defaultMapSize;
         if (((Screen.width < 800) || (Screen.height < 480)) ||
             (SystemInfo.systemMemorySize < 512))
         {
-            num = 0;
+            defaultMapSize = 0;
         }
         else if (((Screen.width < 1024) || (Screen.height < 600)) ||
                  (SystemInfo.systemMemorySize < 1280))
         {
-            num = 1;
+            defaultMapSize = 1;
         }
         else
         {
-            num = 2;
+            defaultMapSize = 2;
         }
-        GlobalData.mapSizeLevel = PlayerPrefs.GetInt("MapSize", num);
+        GlobalData.mapSizeLevel = PlayerPrefs.GetInt("MapSize", defaultMapSize);
         showedDailyBonus = false;
         showedLimitSales = false;
     }

@@ -76,8 +76,8 @@ public class S_ProduceWorld : MonoBehaviour
     {
         GlobalData.GameDifficulty = 1;
         int index = 0;
-        int num2 = levelDifficulty.Length;
-        while (index < num2)
+        int count = levelDifficulty.Length;
+        while (index < count)
         {
             GameObject gameObject = levelDifficulty[index];
             gameObject.transform.FindChild("one").transform.gameObject.SetActive(false);
@@ -92,8 +92,8 @@ public class S_ProduceWorld : MonoBehaviour
     {
         GlobalData.GameDifficulty = 3;
         int index = 0;
-        int num2 = levelDifficulty.Length;
-        while (index < num2)
+        int count = levelDifficulty.Length;
+        while (index < count)
         {
             GameObject gameObject = levelDifficulty[index];
             gameObject.transform.FindChild("one").transform.gameObject.SetActive(false);
@@ -154,8 +154,8 @@ public class S_ProduceWorld : MonoBehaviour
     {
         GlobalData.GameDifficulty = 2;
         int index = 0;
-        int num2 = levelDifficulty.Length;
-        while (index < num2)
+        int count = levelDifficulty.Length;
+        while (index < count)
         {
             GameObject gameObject = levelDifficulty[index];
             gameObject.transform.FindChild("one").transform.gameObject.SetActive(false);

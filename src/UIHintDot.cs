@@ -30,8 +30,8 @@ public class UIHintDot : MonoBehaviour
         this.tr.localScale = this.startScale;
         this.sprite.enabled = true;
         this.controlPos.x = (startPos.x + endPos.x) / 2f;
-        float num = Mathf.Abs(endPos.y - startPos.y);
-        this.controlPos.y = (startPos.y + endPos.y) / 2f + Random.Range(-num * 0.5f, num * 0.7f);
+        float height = Mathf.Abs(endPos.y - startPos.y);
+        this.controlPos.y = (startPos.y + endPos.y) / 2f + Random.Range(-height * 0.5f, height * 0.7f);
         this.startTime = MonoInstance<TimeManager>.instance.realtime;
     }
 
@@ -39,13 +39,13 @@ public class UIHintDot : MonoBehaviour
     {
         if (this.IsEnabled)
         {
-            float d = MonoInstance<TimeManager>.instance.realtime - this.startTime;
-            float num = d * d;
-            this.curvePos.x = (1f - num) * (1f - num) * this.startPos.x + 2f * num * (1f - num) * this.controlPos.x + num * num * this.endPos.x;
-            this.curvePos.y = (1f - num) * (1f - num) * this.startPos.y + 2f * num * (1f - num) * this.controlPos.y + num * num * this.endPos.y;
+            float elapsed = MonoInstance<TimeManager>.instance.realtime - this.startTime;
+            float progress = elapsed * elapsed;
+            this.curvePos.x = (1f - progress) * (1f - progress) * this.startPos.x + 2f * progress * (1f - progress) * this.controlPos.x + progress * progress * this.endPos.x;
+            this.curvePos.y = (1f - progress) * (1f - progress) * this.startPos.y + 2f * progress * (1f - progress) * this.controlPos.y + progress * progress * this.endPos.y;
             this.tr.localPosition = this.curvePos;
-            this.tr.localScale = Vector3.Lerp(this.startScale, this.endScale, num);
-            if (num > 1f)
+            this.tr.localScale = Vector3.Lerp(this.startScale, this.endScale, progress);
+            if (progress > 1f)
             {
                 this.IsEnabled = false;
                 this.sprite.enabled = false;

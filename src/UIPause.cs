@@ -35,15 +35,15 @@ public class UIPause : MonoBehaviour {
 	}
 	
 	void InstanceItems(){
-		List<TopologyNode> controllers = MonoInstance<MissionController>.instance.ActivedMission;
-		if(controllers != null) {
-			if(questEntrys == null || questEntrys.Length < controllers.Count) {
+		List<TopologyNode> missions = MonoInstance<MissionController>.instance.ActivedMission;
+		if(missions != null) {
+			if(questEntrys == null || questEntrys.Length < missions.Count) {
 				int originSize = 0;
 				if(questEntrys != null) {
 					originSize = questEntrys.Length;
 				}
 				
-				UIQuestEntry[] newEntrys = new UIQuestEntry[(controllers.Count / 3 + 1) * 3];
+				UIQuestEntry[] newEntrys = new UIQuestEntry[(missions.Count / 3 + 1) * 3];
 				for (int i = 0; i < newEntrys.Length; i++) {
 					if(i < originSize) {
 						newEntrys[i] = questEntrys[i];
@@ -63,21 +63,21 @@ public class UIPause : MonoBehaviour {
 	}
 	
 	public void RefreshQuests() {
-		List<TopologyNode> controllers = MonoInstance<MissionController>.instance.ActivedMission;
-		if(controllers != null) {
-			if(questEntrys == null || questEntrys.Length < controllers.Count) {
+		List<TopologyNode> missions = MonoInstance<MissionController>.instance.ActivedMission;
+		if(missions != null) {
+			if(questEntrys == null || questEntrys.Length < missions.Count) {
 				InstanceItems();
 			}
 			
 			for (int i = 0; i < questEntrys.Length; i++) {
-				if(i < controllers.Count) {
+				if(i < missions.Count) {
 					questEntrys[i].Show(
-						controllers[i].mission.GetDescription(), 
-						controllers[i].mission.BonusExperience.ToString(), 
-						controllers[i].mission.BonusType, 
-						controllers[i].mission.BonusAmount.ToString(), 
-						controllers[i].mission.GetProgress(),
-						controllers[i].mission.IsCompleted);
+						missions[i].mission.GetDescription(), 
+						missions[i].mission.BonusExperience.ToString(), 
+						missions[i].mission.BonusType, 
+						missions[i].mission.BonusAmount.ToString(), 
+						missions[i].mission.GetProgress(),
+						missions[i].mission.IsCompleted);
 				} else {
 					questEntrys[i].Hide();
 				}
@@ -91,16 +91,16 @@ public class UIPause : MonoBehaviour {
 		MonoInstance<AudioManager>.instance.PlayButtonSound();
 		
 		List<TopologyNode> missions = MonoInstance<MissionController>.instance.ActivedMission;
-		int controllerCount = 0;
+		int shownEntryCount = 0;
 		for (int i = 0; i < questEntrys.Length; i++) {
 			
 			if(questEntrys[i].gameObject.active) {
-				controllerCount++;
+				shownEntryCount++;
 			}
 		}
 		
 		if(missions != null && questEntrys != null && questEntrys.Length >= missions.Count
-			&& missions.Count == controllerCount)
+			&& missions.Count == shownEntryCount)
 		{
 			for (int i = 0; i < questEntrys.Length; i++) {
 				if (questEntrys[i] == questEntry) {

@@ -75,11 +75,11 @@ public class UIPortal : NewUIBase {
 	}
 
 	void InstanceItems() {
-		List<PortalInfo> portalInfos = portalController.GetPortalList(PortalType.Main);
-		List<PortalInfo> portalInfos2 = portalController.GetPortalList(PortalType.Dungeon);
-		int maxCount = portalInfos.Count;
-		if (maxCount < portalInfos2.Count) {
-			maxCount = portalInfos2.Count;
+		List<PortalInfo> mainPortalInfos = portalController.GetPortalList(PortalType.Main);
+		List<PortalInfo> dungeonPortalInfos = portalController.GetPortalList(PortalType.Dungeon);
+		int maxCount = mainPortalInfos.Count;
+		if (maxCount < dungeonPortalInfos.Count) {
+			maxCount = dungeonPortalInfos.Count;
 		}
 		
 		int instanceCount = 0;

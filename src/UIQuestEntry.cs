@@ -66,19 +66,19 @@ public class UIQuestEntry : MonoBehaviour {
 		if(isCompleted)
 		{
 			txtProgress.enabled = false;
-			foreach(UIButton temp in btComfirmArray)
+			foreach(UIButton button in btComfirmArray)
 			{
-				temp.isEnabled = true;
-				temp.transform.GetComponent<UISprite>().spriteName = "anniu1";
+				button.isEnabled = true;
+				button.transform.GetComponent<UISprite>().spriteName = "anniu1";
 			}
 		}
 		else
 		{
 			txtProgress.enabled = true;
-			foreach(UIButton temp in btComfirmArray)
+			foreach(UIButton button in btComfirmArray)
 			{
-				temp.isEnabled = false;
-				temp.transform.GetComponent<UISprite>().spriteName = "ui_bt_high";
+				button.isEnabled = false;
+				button.transform.GetComponent<UISprite>().spriteName = "ui_bt_high";
 			}
 		}
 		

@@ -66,9 +66,9 @@ public class UISelectWorldEntry : MonoBehaviour {
 		bool showDeleteImg = !(mode == MenuSelect.SelectMode.Normal);
 		imgDelete.transform.gameObject.SetActive(showDeleteImg);
 		
-		foreach(UIButton temp in buttonArray)
+		foreach(UIButton button in buttonArray)
 		{
-			temp.isEnabled = (mode == MenuSelect.SelectMode.Normal);
+			button.isEnabled = (mode == MenuSelect.SelectMode.Normal);
 		}
 		bool active = (mode == MenuSelect.SelectMode.Edit);
 		
@@ -83,7 +83,7 @@ public class UISelectWorldEntry : MonoBehaviour {
 		else
 		{
 			txtTime.text = date;
-			int mode1 = PlayerPrefs.GetInt("gamedifficulty" + worldInfo.id, 0);
+			int difficulty = PlayerPrefs.GetInt("gamedifficulty" + worldInfo.id, 0);
 			if(PlayerPrefs.GetInt("gamemode" + worldInfo.id, 0) == 0)
 			{
 				txtSize.text = "Creative";

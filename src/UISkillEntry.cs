@@ -27,12 +27,12 @@ public class UISkillEntry : MonoBehaviour
 	
 	public void SetSelectable()
 	{
-		foreach(UIButton temp in skillButtons)
+		foreach(UIButton button in skillButtons)
 		{
-			temp.defaultColor = Color.white;
-			temp.hover = Color.white;
-			temp.pressed = Color.grey;
-			temp.UpdateColor(true, true);
+			button.defaultColor = Color.white;
+			button.hover = Color.white;
+			button.pressed = Color.grey;
+			button.UpdateColor(true, true);
 		}
 	}
 	
@@ -44,12 +44,12 @@ public class UISkillEntry : MonoBehaviour
 	public void SetUnselectable()
 	{
 		
-		foreach(UIButton temp in skillButtons)
+		foreach(UIButton button in skillButtons)
 		{
-			temp.defaultColor = Color.grey;
-			temp.hover = Color.grey;
-			temp.pressed = new Color(0.25f, 0.25f, 0.25f, 1f);
-			temp.UpdateColor(true, true);
+			button.defaultColor = Color.grey;
+			button.hover = Color.grey;
+			button.pressed = new Color(0.25f, 0.25f, 0.25f, 1f);
+			button.UpdateColor(true, true);
 		}
 	}
 	
