@@ -277,13 +277,13 @@ public static class Scenes
     // Each item's tile in the item atlas (32 by 32 tiles), in the order of the item table.
     private static void ItemMaterials()
     {
-        cytarenClass_ItemMaterialHolder holder = new GameObject("ItemMaterials").AddComponent<cytarenClass_ItemMaterialHolder>();
+        ItemMaterialHolder holder = new GameObject("ItemMaterials").AddComponent<ItemMaterialHolder>();
         List<Rect> tiles = Grid(32);
         List<int> ids = ItemIds();
-        holder.obleTro_ItemUV_Array = new cytarenClass_ItemMaterialHolder.ItemUV[ids.Count];
+        holder.obleTro_ItemUV_Array = new ItemMaterialHolder.ItemUV[ids.Count];
         for (int i = 0; i < ids.Count; i++)
         {
-            holder.obleTro_ItemUV_Array[i] = new cytarenClass_ItemMaterialHolder.ItemUV { id = ids[i], uv = tiles[i] };
+            holder.obleTro_ItemUV_Array[i] = new ItemMaterialHolder.ItemUV { id = ids[i], uv = tiles[i] };
         }
     }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// of BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, obleTro_ItemUV_Index maps an item id to
 /// its entry (items without an entry use the first).
 /// </summary>
-public class cytarenClass_ItemMaterialHolder : MonoInstance<cytarenClass_ItemMaterialHolder>
+public class ItemMaterialHolder : MonoInstance<ItemMaterialHolder>
 {
     [Serializable]
     public class ItemUV
