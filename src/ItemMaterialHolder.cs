@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Where each item's picture lies in the item atlas, for the meshes of held and dropped items (the item-side sibling
-/// of BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, obleTro_ItemUV_Index maps an item id to
+/// of BlockMaterialHolder): obleTro_ItemUV_Array is set in the scene, itemUVIndex maps an item id to
 /// its entry (items without an entry use the first).
 /// </summary>
 public class ItemMaterialHolder : MonoInstance<ItemMaterialHolder>
@@ -17,15 +17,15 @@ public class ItemMaterialHolder : MonoInstance<ItemMaterialHolder>
 
     public ItemUV[] obleTro_ItemUV_Array;
 
-    public int[] obleTro_ItemUV_Index;
+    public int[] itemUVIndex;
 
     private void Awake()
     {
         base.Awake();
-        obleTro_ItemUV_Index = new int[ItemPackage.MAX_ITEM_COUNT];
+        itemUVIndex = new int[ItemPackage.MAX_ITEM_COUNT];
         for (int i = 0; i < obleTro_ItemUV_Array.Length; i++)
         {
-            obleTro_ItemUV_Index[obleTro_ItemUV_Array[i].id] = i;
+            itemUVIndex[obleTro_ItemUV_Array[i].id] = i;
         }
     }
 }

@@ -103,7 +103,7 @@ public class ItemMeshGenerator
         blockIndices.Add(1);
         blockIndices.Add(0);
 
-        Rect itemUv = MonoInstance<ItemMaterialHolder>.instance.obleTro_ItemUV_Array[MonoInstance<ItemMaterialHolder>.instance.obleTro_ItemUV_Index[itemID]].uv;
+        Rect itemUv = MonoInstance<ItemMaterialHolder>.instance.obleTro_ItemUV_Array[MonoInstance<ItemMaterialHolder>.instance.itemUVIndex[itemID]].uv;
 
         // 텍스쳐의 UV값 계산하기
 
