@@ -335,7 +335,7 @@ public class FoodPackage {
     public void SwitchItem(int index1, int index2) {
         if (index1 < currentCapacity && index1 < SHORT_BAR_COUNT && index2 < currentCapacity) {
             for (int i = 0; i < SHORT_BAR_COUNT; i++) {
-                if ((object)MonoInstance<World>.instance.itemPackage.itemEntrys[i] == (object)foodEntrys[index2]) {
+                if (MonoInstance<World>.instance.itemPackage.itemEntrys[i] == foodEntrys[index2]) {
                     MonoInstance<World>.instance.itemPackage.itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
                 }
             }

@@ -420,7 +420,7 @@ public class FurnaturePackage {
 		{
 			for (int i = 0; i < SHORT_BAR_COUNT; i++)
 			{
-				if ((object)MonoInstance<World>.instance.itemPackage.itemEntrys[i] == (object)furnatureEntrys[index2])
+				if (MonoInstance<World>.instance.itemPackage.itemEntrys[i] == furnatureEntrys[index2])
 				{
 					MonoInstance<World>.instance.itemPackage.itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
 				}

@@ -61,7 +61,7 @@ public class ItemFileReader
                     foodSaturation = int.Parse(csvRow[6]);
 
                 //ItemType에 기반하여 Item Property 붙이기
-                switch ((ItemType)itemType)
+                switch (itemType)
                 {
 
                     case ItemType.ToolWeapons:
