@@ -147,12 +147,12 @@ public class ItemFileReader
             for (int i = 1; i < csvText.Length; i++)
             {
                 string[] csvRow = csvText[i].Trim().Split(',');
-                bool isWorkbenchNeed, isMassProductable, isDrawingNeed;
+                bool isWorkbenchNeed, isFurnaceNeed, isOvenNeed;
                 int itemID, itemValue;
 
                 isWorkbenchNeed = !string.IsNullOrEmpty(csvRow[1]);
-                isMassProductable = !string.IsNullOrEmpty(csvRow[2]);
-                isDrawingNeed = !string.IsNullOrEmpty(csvRow[3]);
+                isFurnaceNeed = !string.IsNullOrEmpty(csvRow[2]);
+                isOvenNeed = !string.IsNullOrEmpty(csvRow[3]);
 
                 itemID = int.Parse(csvRow[4]);
                 itemValue = int.Parse(csvRow[5]);
@@ -176,8 +176,8 @@ public class ItemFileReader
                             int.Parse(csvResourceRow[0]),
                             int.Parse(csvResourceValuesRow[0]),
                             isWorkbenchNeed,
-                            isMassProductable,
-                            isDrawingNeed,
+                            isFurnaceNeed,
+                            isOvenNeed,
                             drawingID
                         ));
                 }
@@ -197,8 +197,8 @@ public class ItemFileReader
                             resource,
                             resourceValue,
                             isWorkbenchNeed,
-                            isMassProductable,
-                            isDrawingNeed,
+                            isFurnaceNeed,
+                            isOvenNeed,
                             drawingID
                         ));
                 }
