@@ -54,11 +54,11 @@ public class ItemFileReader
                 if (isItemFuel)
                     fuelEnergy = int.Parse(csvRow[4]);
 
-                int foodSupply = 0, foodSaturation = 0;
+                int favorIncrease = 0, digestSpeed = 0;
                 if (!string.IsNullOrEmpty(csvRow[5]))
-                    foodSupply = int.Parse(csvRow[5]);
+                    favorIncrease = int.Parse(csvRow[5]);
                 if (!string.IsNullOrEmpty(csvRow[6]))
-                    foodSaturation = int.Parse(csvRow[6]);
+                    digestSpeed = int.Parse(csvRow[6]);
 
                 //ItemType에 기반하여 Item Property 붙이기
                 switch (itemType)
@@ -112,7 +112,7 @@ public class ItemFileReader
                         throw new Exception("Wrong item type");
 
                 }
-                Item.itemPropertyList[itemID].SetFeedProperty(foodSupply, foodSaturation);
+                Item.itemPropertyList[itemID].SetFeedProperty(favorIncrease, digestSpeed);
 
                 Item.itemPropertyList[itemID].SetDescription(
                     new ItemCommonProperty.ItemDescription(
