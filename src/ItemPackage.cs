@@ -175,7 +175,7 @@ public class ItemPackage
         bool overlap = item == null || item.canOverlap;
         int itemIncrease = 0;
         int emptyIndex = -1;
-        for (int i = 6; i < currentCapacity; i++)
+        for (int i = SHORT_BAR_COUNT; i < currentCapacity; i++)
         {
             if (itemEntrys[i] == null || itemEntrys[i].id < 0)
             {
@@ -284,7 +284,7 @@ public class ItemPackage
 
     public int AddItemIndex(int id)
     {
-        for (int i = 6; i < itemEntrys.Length; i++)
+        for (int i = SHORT_BAR_COUNT; i < itemEntrys.Length; i++)
         {
             if (itemEntrys[i].id == id)
             {
