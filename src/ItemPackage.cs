@@ -804,7 +804,7 @@ public class ItemTimedConverter : ItemConverter
                 CompoundBundle entry = compoundBundleQueue[i];
                 if (entry.compound == c)
                 {
-                    if (entry.count < 16)
+                    if (entry.count < CompoundBundle.MAX_BUNDLE_COUNT)
                     {
                         entry.count++;
                         return true;
