@@ -6,7 +6,7 @@ public class Item
 	public const int ITEM_TYPE_COUNT = 5;			// length for enum ItemType
 	
 	public static Item[] itemList;								// all the items will put in here after initial
-	public static ItemCommonProperty[] itemPropertyList = new ItemCommonProperty[1024];
+	public static ItemCommonProperty[] itemPropertyList = new ItemCommonProperty[ItemPackage.MAX_ITEM_COUNT];
 
 	public static Item amethystOre = new Item(287);
 	public static Item arrow = new Item(281);
@@ -43,7 +43,7 @@ public class Item
 	public Item(int _id, bool canOverlap = true)
 	{
 		if(itemList == null) {		// for the first time of instance
-			itemList = new Item[1024];
+			itemList = new Item[ItemPackage.MAX_ITEM_COUNT];
 		}
 		this.id = _id;
 		itemList[id] = this;
@@ -52,7 +52,7 @@ public class Item
 
 	public static Item GetItem(int index)
 	{
-		if (index >= 0 && index < 1024) {
+		if (index >= 0 && index < ItemPackage.MAX_ITEM_COUNT) {
 			return itemList[index];
 		}
 		return null;
@@ -60,7 +60,7 @@ public class Item
 	
 	public static int GetItemPrice(int index)
 	{
-		if (index >= 0 && index < 1024)
+		if (index >= 0 && index < ItemPackage.MAX_ITEM_COUNT)
 		{
 			if (Item.itemList[index] != null)
 				return Item.itemList[index].price;
@@ -73,7 +73,7 @@ public class Item
 
 	public static ItemCommonProperty GetItemProperty(int index)
 	{
-		if (index >= 0 && index < 1024) {
+		if (index >= 0 && index < ItemPackage.MAX_ITEM_COUNT) {
 			return Item.itemPropertyList[index];
 		}
 		return null;
