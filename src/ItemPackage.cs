@@ -7,7 +7,7 @@ public class ItemPackage
     public const int MAX_CAPACITY = 77;
     public const int INIT_CAPACITY = 30;
     public const int SHORT_BAR_COUNT = 6;
-    const int MAX_OVERLAP_COUNT = 200;
+    const int PLAYER_CAPACITY = 200;
     public ItemPackageEntry[] itemEntrys;
     public int[] itemCountList;
     public int currentCapacity = MAX_CAPACITY;
@@ -17,8 +17,8 @@ public class ItemPackage
     public ItemPackage()
     {
         currentCapacity = MAX_CAPACITY;
-        currentCapacity = MAX_OVERLAP_COUNT;
-        itemEntrys = new ItemPackageEntry[MAX_OVERLAP_COUNT];
+        currentCapacity = PLAYER_CAPACITY;
+        itemEntrys = new ItemPackageEntry[PLAYER_CAPACITY];
         itemCountList = new int[MAX_ITEM_COUNT];
         for (int i = 0; i < currentCapacity; i++)
         {
