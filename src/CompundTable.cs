@@ -6,7 +6,7 @@ public class CompundTable
 
     public static List<Compound> availableCompounds = new List<Compound>();
 
-    public static List<Compound>[] typedCompoundList = new List<Compound>[5];
+    public static List<Compound>[] typedCompoundList = new List<Compound>[Item.ITEM_TYPE_COUNT];
 
     /// <summary>
     /// 当前的合成表的可用配方个数
