@@ -403,13 +403,13 @@ public class ItemPackage
         }
     }
 
-    public void ClearItemForId(int id)
+    public void ClearItemForId(int index)
     {
-        if (id >= 0 && id < currentCapacity)
+        if (index >= 0 && index < currentCapacity)
         {
-            if (itemEntrys[id] != null && itemEntrys[id].id >= 0)
+            if (itemEntrys[index] != null && itemEntrys[index].id >= 0)
             {
-                itemEntrys[id] = ItemPackageEntry.emptyPackageEntry;
+                itemEntrys[index] = ItemPackageEntry.emptyPackageEntry;
             }
         }
     }
