@@ -1219,7 +1219,7 @@ public class JoyStick : MonoBehaviour
 }
 public class KillCounter
 {
-    public int[] killCount = new int[19];
+    public int[] killCount = new int[AnimalCreator.ANIMAL_COUNT];
 
     public void AddKillCount(int id)
     {
