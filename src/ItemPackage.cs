@@ -1268,13 +1268,3 @@ public class LCG
         seed = newSeed;
     }
 }
-namespace LibNbt.Exceptions
-{
-    public class NbtQueryException : System.Exception
-    {
-        public NbtQueryException(string message)
-            : base(message)
-        {
-        }
-    }
-}

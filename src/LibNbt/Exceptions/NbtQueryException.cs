@@ -1,0 +1,10 @@
+namespace LibNbt.Exceptions
+{
+    public class NbtQueryException : System.Exception
+    {
+        public NbtQueryException(string message)
+            : base(message)
+        {
+        }
+    }
+}
