@@ -175,10 +175,10 @@ public class Entity : MonoBehaviour
         y += pushVelocity[1] * dt;
         z += pushVelocity[2] * dt;
 
-        float x1 = x;
-        float y1 = y;
-        float z1 = z;
-        AABB aabb1 = aabb.copy();
+        float wantedX = x;
+        float wantedY = y;
+        float wantedZ = z;
+        AABB startAabb = aabb.copy();
         List<PhysicsHelper.CollideInfo> list = PhysicsHelper.GetCollidingAABBs(this, aabb.AddCoord(x, y, z), false, true, CollideLayer.All);
         for (int i = 0; i < list.Count && y != 0f; i++)
         {
@@ -204,9 +204,9 @@ public class Entity : MonoBehaviour
         bool isJumping = false;
         if (StepHeight > 0.1f && canAutoSwing && (isGrounded || isInWater))
         {
-            if (!Mathf.Approximately(x, x1) || !Mathf.Approximately(z, z1))
+            if (!Mathf.Approximately(x, wantedX) || !Mathf.Approximately(z, wantedZ))
             {
-                AABB raised = aabb1.copy().Offset(!Mathf.Approximately(x, x1) ? x1 : 0f, StepHeight + 0.01f, !Mathf.Approximately(z, z1) ? z1 : 0f);
+                AABB raised = startAabb.copy().Offset(!Mathf.Approximately(x, wantedX) ? wantedX : 0f, StepHeight + 0.01f, !Mathf.Approximately(z, wantedZ) ? wantedZ : 0f);
                 if (PhysicsHelper.GetCollidingAABBs(this, raised, false, true, CollideLayer.All).Count == 0)
                 {
                     velocity[1] = jumpSpeed;
@@ -216,11 +216,11 @@ public class Entity : MonoBehaviour
         }
         nextPosition = aabb.getPos();
 
-        isCollidedHorizontally = !Mathf.Approximately(x1, x) || !Mathf.Approximately(z1, z);
-        isCollidedVertically = !Mathf.Approximately(y1, y);
-        isGrounded = !Mathf.Approximately(y1, y) && y1 < 0f;
+        isCollidedHorizontally = !Mathf.Approximately(wantedX, x) || !Mathf.Approximately(wantedZ, z);
+        isCollidedVertically = !Mathf.Approximately(wantedY, y);
+        isGrounded = !Mathf.Approximately(wantedY, y) && wantedY < 0f;
 
-        if (!Mathf.Approximately(y, y1) && !isJumping)
+        if (!Mathf.Approximately(y, wantedY) && !isJumping)
         {
             velocity[1] = 0f;
         }

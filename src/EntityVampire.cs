@@ -59,10 +59,10 @@ public class EntityVampire : EntityBoss {
         y += pushVelocity[1] * dt;
         z += pushVelocity[2] * dt;
         
-        float x1 = x;
-        float y1 = y;
-        float z1 = z;
-        AABB aabb1 = this.aabb.copy();
+        float wantedX = x;
+        float wantedY = y;
+        float wantedZ = z;
+        AABB startAabb = this.aabb.copy();
         List<PhysicsHelper.CollideInfo> list = PhysicsHelper.GetCollidingAABBIgnoreAirWall(this, this.aabb.AddCoord(x, y, z));
         bool collideHorizontally = false;
         for(int i = 0; i < list.Count && y != 0.0f; ++i) {
@@ -74,7 +74,7 @@ public class EntityVampire : EntityBoss {
         for(int j = 0; j < list.Count && z != 0.0f; ++j) {
             z = list[j].aabb.CalculateZOffset(aabb, z);
         }
-        collideHorizontally = !Mathf.Approximately(x1, x) || !Mathf.Approximately(z1, z);
+        collideHorizontally = !Mathf.Approximately(wantedX, x) || !Mathf.Approximately(wantedZ, z);
         list = PhysicsHelper.GetCollidingAABBs(this, this.aabb.AddCoord(x, y, z), false, true, Entity.CollideLayer.All);
         for(int i = 0; i < list.Count && y != 0.0f; ++i) {
             y = list[i].aabb.CalculateYOffset(aabb, y);
@@ -94,32 +94,32 @@ public class EntityVampire : EntityBoss {
         }
 
         bool canHopUp = canAutoSwing && (isGrounded || isInWater);
-        bool localIsJumping = false;
+        bool isJumping = false;
         if(StepHeight > 0.1f) {
             if(canHopUp) {
-                if(!Mathf.Approximately(x, x1) || !Mathf.Approximately(z, z1)) {
-                    if(PhysicsHelper.GetCollidingAABBs(this, aabb1.copy().Offset(!Mathf.Approximately(x, x1) ? x1 : 0.0f, StepHeight + 0.01f, !Mathf.Approximately(z, z1) ? z1 : 0.0f), false, true, Entity.CollideLayer.All).Count == 0)
+                if(!Mathf.Approximately(x, wantedX) || !Mathf.Approximately(z, wantedZ)) {
+                    if(PhysicsHelper.GetCollidingAABBs(this, startAabb.copy().Offset(!Mathf.Approximately(x, wantedX) ? wantedX : 0.0f, StepHeight + 0.01f, !Mathf.Approximately(z, wantedZ) ? wantedZ : 0.0f), false, true, Entity.CollideLayer.All).Count == 0)
                     {
                         velocity[1] = jumpSpeed;
-                        localIsJumping = true;
+                        isJumping = true;
                     }
                 }
             }
         }
         nextPosition = aabb.getPos();
 
-        isCollidedHorizontally = !Mathf.Approximately(x1, x) || !Mathf.Approximately(z1, z);
-        isCollidedVertically = !Mathf.Approximately(y1, y);
-        isGrounded = !Mathf.Approximately(y1, y) && y1 < 0.0f;
+        isCollidedHorizontally = !Mathf.Approximately(wantedX, x) || !Mathf.Approximately(wantedZ, z);
+        isCollidedVertically = !Mathf.Approximately(wantedY, y);
+        isGrounded = !Mathf.Approximately(wantedY, y) && wantedY < 0.0f;
 
-        if(!localIsJumping && isCollidedHorizontally) {
+        if(!isJumping && isCollidedHorizontally) {
             if(collideHorizontally) {
-                localIsJumping = true;
+                isJumping = true;
                 velocity[1] = crawlSpeed;
             }
         }
 
-        if(!Mathf.Approximately(y, y1) && !localIsJumping) {
+        if(!Mathf.Approximately(y, wantedY) && !isJumping) {
             velocity[1] = 0;
         }
         PushEntity(x, y, z);
