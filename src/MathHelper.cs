@@ -154,12 +154,12 @@ public class MathHelper
 		{
 			return null;
 		}
-		T[] array = new T[twoDArray.GetLength(1)];
-		for (int i = 0; i < array.Length; i++)
+		T[] line = new T[twoDArray.GetLength(1)];
+		for (int i = 0; i < line.Length; i++)
 		{
-			array[i] = twoDArray[lineNum, i];
+			line[i] = twoDArray[lineNum, i];
 		}
-		return array;
+		return line;
 	}
 
 	public static float GetFixedAngle(float angle)
@@ -265,21 +265,21 @@ public class MathHelper
 		return p.Length - 1;
 	}
 
-	public static int GetRandomIndexByTrue(bool[] l)
+	public static int GetRandomIndexByTrue(bool[] flags)
 	{
 		int trueCount = 0;
-		for (int i = 0; i < l.Length; i++)
+		for (int i = 0; i < flags.Length; i++)
 		{
-			if (l[i])
+			if (flags[i])
 			{
 				trueCount++;
 			}
 		}
 		int pick = UnityEngine.Random.Range(0, trueCount);
 		int trueIndex = 0;
-		for (int j = 0; j < l.Length; j++)
+		for (int j = 0; j < flags.Length; j++)
 		{
-			if (l[j])
+			if (flags[j])
 			{
 				if (trueIndex == pick)
 				{
@@ -297,22 +297,22 @@ public class MathHelper
 		{
 			return null;
 		}
-		int[] array = new int[n];
+		int[] nums = new int[n];
 		for (int i = 0; i < n; i++)
 		{
-			array[i] = i;
+			nums[i] = i;
 		}
 		for (int i = n - 1; i > 0; i--)
 		{
 			int j = UnityEngine.Random.Range(0, i + 1);
 			if (j != i)
 			{
-				int temp = array[i];
-				array[i] = array[j];
-				array[j] = temp;
+				int temp = nums[i];
+				nums[i] = nums[j];
+				nums[j] = temp;
 			}
 		}
-		return array;
+		return nums;
 	}
 
 	public static void GetRandomNoRepeatNums(int[] result)
@@ -440,12 +440,12 @@ public class MathHelper
 
 	public static float[] LerpProbabilityList(float[] p1, float[] p2, float t)
 	{
-		float[] array = new float[p1.Length];
+		float[] result = new float[p1.Length];
 		for (int i = 0; i < p1.Length; i++)
 		{
-			array[i] = Mathf.Lerp(p1[i], p2[i], t);
+			result[i] = Mathf.Lerp(p1[i], p2[i], t);
 		}
-		return array;
+		return result;
 	}
 
 	public static void NormalizeProbability(float[] p)
@@ -535,12 +535,12 @@ public class MathHelper
 	[Obsolete("Use Vector2[].ToVector3() instead")]
 	public static Vector3[] Vector2ArrayTo3(Vector2[] vec2s)
 	{
-		Vector3[] array = new Vector3[vec2s.Length];
+		Vector3[] vec3s = new Vector3[vec2s.Length];
 		for (int i = 0; i < vec2s.Length; i++)
 		{
-			array[i] = vec2s[i].ToVector3();
+			vec3s[i] = vec2s[i].ToVector3();
 		}
-		return array;
+		return vec3s;
 	}
 
 	[Obsolete("Use Vector2.ToVector3() instead")]
