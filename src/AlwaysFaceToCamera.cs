@@ -14,9 +14,9 @@ public class AlwaysFaceToCamera : MonoBehaviour
 		}
 		else
 		{
-			Vector3 vector = this.cameraTr.position - base.transform.position;
-			vector.y = 0f;
-			base.transform.rotation = Quaternion.LookRotation(vector);
+			Vector3 toCamera = this.cameraTr.position - base.transform.position;
+			toCamera.y = 0f;
+			base.transform.rotation = Quaternion.LookRotation(toCamera);
 		}
 	}
 }

@@ -63,8 +63,8 @@ public class AnimalBehavior_DragonAttackTarget : BevNodeTerminal
 		{
 			MonoInstance<AudioManager>.instance.PlayAttack(bevInputData.entity.attackAudio);
 			this.direction = bevInputData.entityPlayer.pos - trMagicSpawn.position;
-			Quaternion normal = Quaternion.LookRotation(this.direction);
-			MonoInstance<ProjectileFactory>.instance.Create(ProjectileType.DragonFireBall, trMagicSpawn.position + entity.velocity * bevInputData.deltaTime, normal, normal, 12f, entity.damage, Entity.CollideLayer.Player, entity.pos, 0);
+			Quaternion rotation = Quaternion.LookRotation(this.direction);
+			MonoInstance<ProjectileFactory>.instance.Create(ProjectileType.DragonFireBall, trMagicSpawn.position + entity.velocity * bevInputData.deltaTime, rotation, rotation, 12f, entity.damage, Entity.CollideLayer.Player, entity.pos, 0);
 			this.hited = true;
 		}
 		if(this.timeFlag > this.attackDuration)

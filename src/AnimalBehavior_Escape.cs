@@ -21,8 +21,8 @@ public class AnimalBehavior_Escape : BevNodeTerminal
         if(bevInputData != null)
         {
             this.timeFlag = 0f;
-            Vector2 vector = UnityEngine.Random.insideUnitCircle.normalized;
-            this.escapeDirection = new Vector3(vector.x, 0f, vector.y);
+            Vector2 randomDirection = UnityEngine.Random.insideUnitCircle.normalized;
+            this.escapeDirection = new Vector3(randomDirection.x, 0f, randomDirection.y);
             bevInputData.entity.animationController.PlayAnimRun();
             bevInputData.curState = "Escape";
         }

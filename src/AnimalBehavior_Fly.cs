@@ -40,21 +40,21 @@ public class AnimalBehavior_Fly : BevNodeTerminal
 			}
 			this.flyTime = UnityEngine.Random.Range(this.flyTimeRange.x, this.flyTimeRange.y);
 			this.timeFlag = 0f;
-			Vector3 vector = bevInputData.entityPlayer.pos - bevInputData.entity.pos;
-			if(Mathf.Max(Mathf.Abs(vector.x), Mathf.Abs(vector.z)) > MAX_XZ_DISTANCE)
+			Vector3 heading = bevInputData.entityPlayer.pos - bevInputData.entity.pos;
+			if(Mathf.Max(Mathf.Abs(heading.x), Mathf.Abs(heading.z)) > MAX_XZ_DISTANCE)
 			{
-				vector.y = 0f;
-				vector.Normalize();
-				Vector2 normalized = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
-				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
+				heading.y = 0f;
+				heading.Normalize();
+				Vector2 randomOffset = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
+				this.direction = heading + new Vector3(randomOffset.x, 0f, randomOffset.y);
 			}
 			else
 			{
-				vector = bevInputData.entity.transform.forward;
-				vector.y = 0f;
-				vector.Normalize();
-				Vector2 normalized = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
-				this.direction = vector + new Vector3(normalized.x, 0f, normalized.y);
+				heading = bevInputData.entity.transform.forward;
+				heading.y = 0f;
+				heading.Normalize();
+				Vector2 randomOffset = UnityEngine.Random.insideUnitCircle.normalized * 0.3f;
+				this.direction = heading + new Vector3(randomOffset.x, 0f, randomOffset.y);
 			}
 
 			float t = Mathf.Clamp01((bevInputData.entity.pos.y - this.heightRange.x) / (this.heightRange.y - this.heightRange.x));

@@ -32,10 +32,10 @@ public class DiggingProgress : MonoBehaviour
 
     public void ResetPosition(Vector3i blockPosition, Vector3 position)
     {
-        Vector3 vector = new Vector3(blockPosition.x + 0.5f, blockPosition.y + 0.5f, blockPosition.z + 0.5f);
-        vector = mainCamera.WorldToViewportPoint(vector);
-        vector = uiCamera.ViewportToWorldPoint(vector);
-        trProgress.localPosition = trParent.InverseTransformPoint(vector);
+        Vector3 point = new Vector3(blockPosition.x + 0.5f, blockPosition.y + 0.5f, blockPosition.z + 0.5f);
+        point = mainCamera.WorldToViewportPoint(point);
+        point = uiCamera.ViewportToWorldPoint(point);
+        trProgress.localPosition = trParent.InverseTransformPoint(point);
         trParticle.position = position;
     }
 
