@@ -109,25 +109,25 @@ public class EquipMaterialController : MonoBehaviour {
 		}
 	}
 
-	public void ChangeMaterial(int index, ItemMaterial equipMaterial) {
+	public void ChangeMaterial(int partIndex, ItemMaterial equipMaterial) {
 
-		int ind = Mathf.Max(0, (int) equipMaterial - 5);
+		int materialIndex = Mathf.Max(0, (int) equipMaterial - 5);
 
-		if(index == 0)
+		if(partIndex == 0)
 		{
-			ChangeHead(ind);
+			ChangeHead(materialIndex);
 		}
-		else if(index == 1)
+		else if(partIndex == 1)
 		{
-			ChangeBody(ind);
+			ChangeBody(materialIndex);
 		}
-		else if(index == 2)
+		else if(partIndex == 2)
 		{
-			ChangeLeg(ind);
+			ChangeLeg(materialIndex);
 		}
-		else if(index == 3)
+		else if(partIndex == 3)
 		{
-			 ChangeHand(ind);
+			 ChangeHand(materialIndex);
 		}
 	}
 }
