@@ -13,8 +13,8 @@ public class UIPlayingDownButtonEvent : MonoBehaviour
 
 	private void Start ()
 	{
-		UIEventListener component = base.GetComponent < UIEventListener > ();
-		component.onPress = new UIEventListener.BoolDelegate ( this.ButtonPress );
+		UIEventListener listener = base.GetComponent < UIEventListener > ();
+		listener.onPress = new UIEventListener.BoolDelegate ( this.ButtonPress );
 	}
 
 
