@@ -96,7 +96,7 @@ public class MathHelper
 	[Obsolete("Use Camera.CalculateClipPlaneSize() instead")]
 	public static void CalculateClipPlaneSize(Camera camera, float zPosInCameraSpace, out float clipPlaneHeight, out float clipPlaneWidth)
 	{
-		clipPlaneHeight = Mathf.Tan(camera.fov * 0.5f * 0.0174532924f) * zPosInCameraSpace * 2f;
+		clipPlaneHeight = Mathf.Tan(camera.fov * 0.5f * Mathf.Deg2Rad) * zPosInCameraSpace * 2f;
 		clipPlaneWidth = clipPlaneHeight * camera.aspect;
 	}
 
@@ -200,7 +200,7 @@ public class MathHelper
 		float distance = targetToMe.magnitude;
 		if (Mathf.Abs(targetSpeed - speed_me) < 0.01f)
 		{
-			float cos = Mathf.Cos(angle * 0.0174532924f);
+			float cos = Mathf.Cos(angle * Mathf.Deg2Rad);
 			if (cos > 0f)
 			{
 				float travel = distance / (2f * cos);
@@ -209,7 +209,7 @@ public class MathHelper
 			return result;
 		}
 		float a = 1f - Mathf.Pow(speed_me / targetSpeed, 2f);
-		float b = -(2f * distance * Mathf.Cos(angle * 0.0174532924f));
+		float b = -(2f * distance * Mathf.Cos(angle * Mathf.Deg2Rad));
 		float c = distance * distance;
 		float discriminant = b * b - 4f * a * c;
 		if (discriminant >= 0f)
@@ -469,7 +469,7 @@ public class MathHelper
 	[Obsolete("Use Vector2.Rotate() instead")]
 	public static Vector2 RotateDirection(Vector2 direction, float angle)
 	{
-		angle *= 0.0174532924f;
+		angle *= Mathf.Deg2Rad;
 		float cos = Mathf.Cos(-angle);
 		float sin = Mathf.Sin(-angle);
 		return new Vector2(direction.x * cos - direction.y * sin, direction.x * sin + direction.y * cos);
@@ -478,7 +478,7 @@ public class MathHelper
 	[Obsolete("Use Vector3.Rotate() instead")]
 	public static Vector3 RotateDirection(Vector3 direction, float angle)
 	{
-		angle *= 0.0174532924f;
+		angle *= Mathf.Deg2Rad;
 		float cos = Mathf.Cos(-angle);
 		float sin = Mathf.Sin(-angle);
 		return new Vector3(direction.x * cos - direction.z * sin, 0f, direction.x * sin + direction.z * cos);

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public struct Mathf
     {
-        internal const float Deg2Rad = (float)(Math.PI / 180.0);
+        public const float Deg2Rad = (float)(Math.PI / 180.0);
         internal const float Rad2Deg = (float)(180.0 / Math.PI);
 
         public static float Abs(float f) { return Math.Abs(f); }
