@@ -617,7 +617,7 @@ public class Block
     /// <returns></returns>
     public virtual bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
     {
-        return (this.IsSolid22() && attachBlock.CanDigging()) || attachBlock.IsSolid22();
+        return (this.IsSolid() && attachBlock.CanDigging()) || attachBlock.IsSolid();
     }
     /// <summary>
     /// If player can place another block on this block.
@@ -1155,7 +1155,7 @@ public class Block
     {
         return Block.blocks[(int)type] != null && Block.blocks[(int)type].RenderAsNormalBlock();
     }
-    public bool IsSolid22()
+    public bool IsSolid()
     {
         return Block.IsSolid(this.type);
     }

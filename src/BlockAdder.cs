@@ -304,12 +304,12 @@ public class BlockAdder
             this.world.lightProcessor.RecalculateBlockLightAround(worldX, worldY, worldZ, 11);
         }
         //*** Mod 是否是透明方块 ***
-        if (block.IsSolid22())
+        if (block.IsSolid())
         {
             this.world.lightProcessor.RecalculateBlockLightAround(worldX, worldY, worldZ, 0);
             chunkBlock.SetSkyLight(localX, blockY, localZ, 0);
         }
-        if (block.IsSolid22() || block.type == BlockType.Fence || block.type == BlockType.FenceGate)
+        if (block.IsSolid() || block.type == BlockType.Fence || block.type == BlockType.FenceGate)
         {
             //*** 2015.11.17 Mod : 添加围栏的方块失效问题 ***
             if (block.type == BlockType.Fence)
@@ -325,7 +325,7 @@ public class BlockAdder
                     Block block4 = map.GetBlock(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z);
                     if (block.type == BlockType.Fence)
                     {
-                        if (block4.IsSolid22() || block4.type == BlockType.Fence || block4.type == BlockType.FenceGate)
+                        if (block4.IsSolid() || block4.type == BlockType.Fence || block4.type == BlockType.FenceGate)
                         {
                             int metaData2 = map.GetBlockMetaData(worldX, worldY, worldZ) | 1 << directionIndex3;
                             map.SetBlockMetaData(worldX, worldY, worldZ, metaData2);

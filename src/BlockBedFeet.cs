@@ -23,7 +23,7 @@ public class BlockBedFeet : Block
 
 	public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
 	{
-		return direction == BlockFromDirection.Down && attachBlock.IsSolid22();
+		return direction == BlockFromDirection.Down && attachBlock.IsSolid();
 	}
 	public override DiggingConvertType ConvertAfterDiggingAround(BlockFromDirection direction, int metaData)
 	{

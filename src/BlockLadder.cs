@@ -61,7 +61,7 @@ public class BlockLadder : Block
 
     public override bool CanPlaceBlockAt(Block attachBlock, Block.BlockFromDirection direction)
     {
-        return (int)direction != 0 && direction != Block.BlockFromDirection.Down && attachBlock.IsSolid22();
+        return (int)direction != 0 && direction != Block.BlockFromDirection.Down && attachBlock.IsSolid();
     }
 
     public override Block.DiggingConvertType ConvertAfterDiggingAround(Block.BlockFromDirection direction, int metaData)

@@ -80,7 +80,7 @@ public class BlockLavaFlow : BlockLavaStill
 			return OccupyType.Forbid;
 		}
 		Block block = map.GetBlock(pos.x, pos.y, pos.z);
-		if (block.IsSolid22())
+		if (block.IsSolid())
 		{
 			return OccupyType.Forbid;
 		}

@@ -47,7 +47,7 @@ public class BlockLavaStill : Block
 			}
 			return OccupyType.Forbid;
 		}
-		if (block.IsSolid22())
+		if (block.IsSolid())
 		{
 			return OccupyType.Forbid;
 		}

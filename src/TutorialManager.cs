@@ -267,7 +267,7 @@ public class TutorialManager : MonoInstance<TutorialManager>
         {
             Vector3i p = center + grassOffsets[i];
             if (map.IsBlockExist(p.x, p.y, p.z) && map.GetBlockType(p.x, p.y, p.z) == BlockType.Air
-                && map.GetBlock(p.x, p.y - 1, p.z).IsSolid22())
+                && map.GetBlock(p.x, p.y - 1, p.z).IsSolid())
             {
                 SetBlock(map, p, BlockType.Grass);
                 grassPositions.Add(p);

@@ -75,7 +75,7 @@ public static class Play
                 int x = feet[0] + ahead[0] * forward + ahead[1] * side;
                 int z = feet[2] + ahead[1] * forward - ahead[0] * side;
                 dynamic ground = device.Get("Block.blocks")[BlockAt(device, x, feet[1] - 1, z)];
-                if ((int)ground.type == 3 || (int)ground.type == 46 || !ground.IsSolid22() || ground.GetAABBOffset(0)[4] < 1f
+                if ((int)ground.type == 3 || (int)ground.type == 46 || !ground.IsSolid() || ground.GetAABBOffset(0)[4] < 1f
                     || BlockAt(device, x, feet[1], z) != 0 || BlockAt(device, x, feet[1] + 1, z) != 0 || BlockAt(device, x, feet[1] + 2, z) != 0)
                 {
                     return false;
