@@ -341,7 +341,7 @@ public class AnimalCreator : MonoInstance<AnimalCreator>
                             isEnd = true;
                             break;
                         }
-                        if (!block.IsLiquid22() && !block.IsCollideWithEntity())
+                        if (!block.IsLiquidType() && !block.IsCollideWithEntity())
                         {
                             break;
                         }

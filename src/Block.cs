@@ -1083,7 +1083,7 @@ public class Block
     {
         return type.Equals(BlockType.Water);
     }
-    public bool IsLiquid22()
+    public bool IsLiquidType()
     {
         return this.type == BlockType.Water;
     }
