@@ -100,7 +100,7 @@ public class BlockDoorBottom : Block
 		int localY = worldPos.y;
 		int localZ = worldPos.z & 15;
 		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
-		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
+		int blockMetaData = chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockDoorBottom.indexTransform[blockMetaData]);
 		chunk.SetBlockMetaData(localX, localY + 1, localZ, (byte)BlockDoorBottom.indexTransform[blockMetaData]);
 		chunk.markedUpdate = true;

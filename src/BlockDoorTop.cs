@@ -100,7 +100,7 @@ public class BlockDoorTop : Block
 		int localY = worldPos.y;
 		int localZ = worldPos.z & 15;
 		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
-		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
+		int blockMetaData = chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockDoorTop.indexTransform[blockMetaData]);
 		chunk.SetBlockMetaData(localX, localY - 1, localZ, (byte)BlockDoorTop.indexTransform[blockMetaData]);
 		chunk.markedUpdate = true;
