@@ -17,13 +17,13 @@ public class BlockDirt : Block
 		int worldZ = (chunk.chunkZ << 4) + z;
 		if (y < 127 && (byte)chunk.GetBlockType(x, y + 1, z) == 0)
 		{
-			Vector3i vector3i = new Vector3i(worldX, worldY, worldZ);
+			Vector3i pos = new Vector3i(worldX, worldY, worldZ);
 			for (int i = 0; i < Block.directions.Length; i++)
 			{
-				Vector3i vector3i2 = vector3i + Block.directions[i];
-				if (world.map.IsBlockExist(vector3i2.x, vector3i2.y, vector3i2.z))
+				Vector3i neighbor = pos + Block.directions[i];
+				if (world.map.IsBlockExist(neighbor.x, neighbor.y, neighbor.z))
 				{
-					if (world.map.GetBlockType(vector3i2.x, vector3i2.y, vector3i2.z) == BlockType.GrassLand)
+					if (world.map.GetBlockType(neighbor.x, neighbor.y, neighbor.z) == BlockType.GrassLand)
 					{
 						chunk.SetBlockType(x, y, z, BlockType.GrassLand);
 						chunk.markedUpdate = true;

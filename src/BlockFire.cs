@@ -48,8 +48,8 @@ public class BlockFire : Block
 	{
 		for (int i = 0; i < this.neighborsOffsetList.Length; i++)
 		{
-			Vector3i vector3i = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
-			if (this.CanBlockCatchFire(world.map, vector3i.x, vector3i.y, vector3i.z))
+			Vector3i neighbor = new Vector3i(x, y, z) + this.neighborsOffsetList[i];
+			if (this.CanBlockCatchFire(world.map, neighbor.x, neighbor.y, neighbor.z))
 			{
 				return true;
 			}

@@ -91,17 +91,17 @@ public class BlockLavaStill : Block
 		{
 			for (int i = 0; i < directions.Length; i++)
 			{
-				Vector3i vector3i = pos + directions[i];
-				switch (IsBlockLavaCanOccupy(world.map, vector3i, maxDecay - 1))
+				Vector3i side = pos + directions[i];
+				switch (IsBlockLavaCanOccupy(world.map, side, maxDecay - 1))
 				{
 				case OccupyType.Stone:
-					world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.Stone);
-					world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					world.map.SetBlockType(side.x, side.y, side.z, BlockType.Stone);
+					world.map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
 					break;
 				case OccupyType.Override:
-					world.map.SetBlockType(vector3i.x, vector3i.y, vector3i.z, BlockType.LavaFlow);
-					world.map.SetBlockMetaData(vector3i.x, vector3i.y, vector3i.z, maxDecay - 1);
-					world.map.GetChunk(vector3i.x >> 4, vector3i.z >> 4).markedUpdate = true;
+					world.map.SetBlockType(side.x, side.y, side.z, BlockType.LavaFlow);
+					world.map.SetBlockMetaData(side.x, side.y, side.z, maxDecay - 1);
+					world.map.GetChunk(side.x >> 4, side.z >> 4).markedUpdate = true;
 					break;
 				}
 			}
