@@ -41,18 +41,18 @@ public class BlockAdder
         if (!map.IsBlockExist(worldX, worldY, worldZ))
             return false;
         int faceIndex = 0;
-        Block block0 = map.GetBlock(worldX, worldY, worldZ);
+        Block targetBlock = map.GetBlock(worldX, worldY, worldZ);
         int metaData = 0;
         Block block = Block.blocks[(int)addBlockType];
         if (block == null)
             return false;
         //*** 2015.11.17 fix bug : 方块类型相同 ***
-        if (block0.IsReplaceable() && block.type == block0.type)
+        if (targetBlock.IsReplaceable() && block.type == targetBlock.type)
             return false;
         //*** 2015.11.17 fix bug : 当选取的方块非液体或薄片方块时 方向判定 ***
-        if (!block0.IsReplaceable() || block.type == BlockType.Fire || block.type == BlockType.WaterLily || block.type == BlockType.WaterLilyPad)
+        if (!targetBlock.IsReplaceable() || block.type == BlockType.Fire || block.type == BlockType.WaterLily || block.type == BlockType.WaterLilyPad)
         {
-            float[] aabbOffset = block0.GetAABBOffset(map.GetBlockMetaData(worldX, worldY, worldZ));
+            float[] aabbOffset = targetBlock.GetAABBOffset(map.GetBlockMetaData(worldX, worldY, worldZ));
             hitOffsetX = (hitOffsetX - aabbOffset[0]) / (aabbOffset[3] - aabbOffset[0]) - 0.5f;
             hitOffsetY = (hitOffsetY - aabbOffset[1]) / (aabbOffset[4] - aabbOffset[1]) - 0.5f;
             hitOffsetZ = (hitOffsetZ - aabbOffset[2]) / (aabbOffset[5] - aabbOffset[2]) - 0.5f;
@@ -98,14 +98,14 @@ public class BlockAdder
         }
         if (!map.IsBlockExist(worldX, worldY, worldZ))
             return false;
-        AABB block2AABB = PhysicsHelper.GetBlockAABB(worldX, worldY, worldZ, false);
-        if (MonoInstance<World>.instance.obleTro_Man.aabb.intersectWith(block2AABB))
+        AABB newBlockAABB = PhysicsHelper.GetBlockAABB(worldX, worldY, worldZ, false);
+        if (MonoInstance<World>.instance.obleTro_Man.aabb.intersectWith(newBlockAABB))
             return false;
         for (int i = 0; i < MonoInstance<AnimalCreator>.instance.usingEntityTable.Length; i++)
         {
             for (int j = 0; j < MonoInstance<AnimalCreator>.instance.usingEntityTable[i].Count; j++)
             {
-                if (MonoInstance<AnimalCreator>.instance.usingEntityTable[i][j].aabb.intersectWith(block2AABB))
+                if (MonoInstance<AnimalCreator>.instance.usingEntityTable[i][j].aabb.intersectWith(newBlockAABB))
                     return false;
             }
         }
@@ -132,8 +132,8 @@ public class BlockAdder
             }
             else
             {
-                Block block3 = map.GetBlock(worldX + blockAdjacentOffset[directionIndex].x, worldY + blockAdjacentOffset[directionIndex].y, worldZ + blockAdjacentOffset[directionIndex].z);
-                if (block.CanPlaceBlockAt(block3, (BlockFromDirection)directionIndex))
+                Block attachBlock = map.GetBlock(worldX + blockAdjacentOffset[directionIndex].x, worldY + blockAdjacentOffset[directionIndex].y, worldZ + blockAdjacentOffset[directionIndex].z);
+                if (block.CanPlaceBlockAt(attachBlock, (BlockFromDirection)directionIndex))
                 {
                     if (block.IsDirectional())
                     {
@@ -173,12 +173,12 @@ public class BlockAdder
         int blockY = worldY;
         int localZ = worldZ & 15;
         Chunk chunkBlock = map.GetChunk(chunkX, chunkZ);
-        block0 = chunkBlock.GetBlock(localX, blockY, localZ);
+        targetBlock = chunkBlock.GetBlock(localX, blockY, localZ);
         //*** 2015.11.17 fix bug : 方块类型相同 ***
-        if (!block0.IsReplaceable() || block.type == block0.type)
+        if (!targetBlock.IsReplaceable() || block.type == targetBlock.type)
             return false;
         //*** 2015.12.18 fix bug : 添加床是要判断是否可放置 ***
-        int directionIndex2 = 0;
+        int headDirectionIndex = 0;
         //*** 2015.01.25 添加家具8和家具10 ***
         if (block.type == BlockType.BedFeet || block.type == BlockType.Furinature6 ||
             block.type == BlockType.Furinature8 || block.type == BlockType.NEW_BED_01_FEET || block.type == BlockType.NEW_BED_02_FEET)
@@ -186,28 +186,28 @@ public class BlockAdder
             switch (metaData)
             {
                 case 1://BedFeet北
-                    directionIndex2 = 5;//南
+                    headDirectionIndex = 5;//南
                     break;
                 case 2://BedFeet南
-                    directionIndex2 = 3;//北
+                    headDirectionIndex = 3;//北
                     break;
                 case 3://BedFeet东
-                    directionIndex2 = 2;//西
+                    headDirectionIndex = 2;//西
                     break;
                 case 4://BedFeet西
-                    directionIndex2 = 4;//东
+                    headDirectionIndex = 4;//东
                     break;
             }
-            if (!map.IsBlockExist(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, worldZ + blockAdjacentOffset[directionIndex2].z))
+            if (!map.IsBlockExist(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, worldZ + blockAdjacentOffset[headDirectionIndex].z))
                 return false;
-            if ((byte)map.GetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, worldZ + blockAdjacentOffset[directionIndex2].z) != 0)
+            if ((byte)map.GetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, worldZ + blockAdjacentOffset[headDirectionIndex].z) != 0)
                 return false;
         }
 
         Debug.Log("num ==="+worldX+",num 8=="+worldY+",num9 =="+worldZ);
         if (world.isTutorial && !MonoInstance<TutorialManager>.instance.CheckBuildingComplete(addBlockType, new Vector3i(worldX, worldY, worldZ)))
             return false;
-        if(block0.type == BlockType.Water)
+        if(targetBlock.type == BlockType.Water)
             MonoInstance<World>.instance.blockRemover.RemoveBlockAt(worldX, worldY, worldZ, true);
         if (block.IsDirectional() || block.type == BlockType.Vine || block.HasFrontFace())
         {
@@ -236,39 +236,39 @@ public class BlockAdder
             chunkBlock.SetBlockType(localX, blockY + 1, localZ, BlockType.IronDoorTop);
         if (addBlockType == BlockType.BedFeet)
         {
-            map.SetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                            worldZ + blockAdjacentOffset[directionIndex2].z, BlockType.BedHead);
-            map.SetBlockMetaData(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                                worldZ + blockAdjacentOffset[directionIndex2].z, metaData);
+            map.SetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                            worldZ + blockAdjacentOffset[headDirectionIndex].z, BlockType.BedHead);
+            map.SetBlockMetaData(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                                worldZ + blockAdjacentOffset[headDirectionIndex].z, metaData);
         }
         //*** 2015.01.25 添加家具8和家具10 ***
         if (addBlockType == BlockType.Furinature6)
         {
-            map.SetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                            worldZ + blockAdjacentOffset[directionIndex2].z, BlockType.Furinature7);
-            map.SetBlockMetaData(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                                worldZ + blockAdjacentOffset[directionIndex2].z, metaData);
+            map.SetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                            worldZ + blockAdjacentOffset[headDirectionIndex].z, BlockType.Furinature7);
+            map.SetBlockMetaData(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                                worldZ + blockAdjacentOffset[headDirectionIndex].z, metaData);
         }
         if (addBlockType == BlockType.Furinature8)
         {
-            map.SetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                            worldZ + blockAdjacentOffset[directionIndex2].z, BlockType.Furinature9);
-            map.SetBlockMetaData(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                                worldZ + blockAdjacentOffset[directionIndex2].z, metaData);
+            map.SetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                            worldZ + blockAdjacentOffset[headDirectionIndex].z, BlockType.Furinature9);
+            map.SetBlockMetaData(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                                worldZ + blockAdjacentOffset[headDirectionIndex].z, metaData);
         }
         if (addBlockType == BlockType.NEW_BED_01_FEET)
         {
-            map.SetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                            worldZ + blockAdjacentOffset[directionIndex2].z, BlockType.NEW_BED_01_HEAD);
-            map.SetBlockMetaData(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y, 
-                                worldZ + blockAdjacentOffset[directionIndex2].z, metaData);
+            map.SetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                            worldZ + blockAdjacentOffset[headDirectionIndex].z, BlockType.NEW_BED_01_HEAD);
+            map.SetBlockMetaData(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y, 
+                                worldZ + blockAdjacentOffset[headDirectionIndex].z, metaData);
         }
         if (addBlockType == BlockType.NEW_BED_02_FEET)
         {
-            map.SetBlockType(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y,
-                            worldZ + blockAdjacentOffset[directionIndex2].z, BlockType.NEW_BED_02_HEAD);
-            map.SetBlockMetaData(worldX + blockAdjacentOffset[directionIndex2].x, worldY + blockAdjacentOffset[directionIndex2].y,
-                                worldZ + blockAdjacentOffset[directionIndex2].z, metaData);
+            map.SetBlockType(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y,
+                            worldZ + blockAdjacentOffset[headDirectionIndex].z, BlockType.NEW_BED_02_HEAD);
+            map.SetBlockMetaData(worldX + blockAdjacentOffset[headDirectionIndex].x, worldY + blockAdjacentOffset[headDirectionIndex].y,
+                                worldZ + blockAdjacentOffset[headDirectionIndex].z, metaData);
         }
 
         //*** 2015.11.17 逻辑Mod : 添加小白教学逻辑 ***
@@ -317,24 +317,24 @@ public class BlockAdder
                 map.SetBlockMetaData(worldX, worldY, worldZ, 0);
             }
 
-            for (int directionIndex3 = 0; directionIndex3 < 4; directionIndex3++)
+            for (int horizontalIndex = 0; horizontalIndex < 4; horizontalIndex++)
             {
-                int sideIndex = 2 + directionIndex3;
+                int sideIndex = 2 + horizontalIndex;
                 if (map.IsBlockExist(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z))
                 {
-                    Block block4 = map.GetBlock(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z);
+                    Block sideBlock = map.GetBlock(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z);
                     if (block.type == BlockType.Fence)
                     {
-                        if (block4.IsSolid() || block4.type == BlockType.Fence || block4.type == BlockType.FenceGate)
+                        if (sideBlock.IsSolid() || sideBlock.type == BlockType.Fence || sideBlock.type == BlockType.FenceGate)
                         {
-                            int metaData2 = map.GetBlockMetaData(worldX, worldY, worldZ) | 1 << directionIndex3;
-                            map.SetBlockMetaData(worldX, worldY, worldZ, metaData2);
+                            int connectedMetaData = map.GetBlockMetaData(worldX, worldY, worldZ) | 1 << horizontalIndex;
+                            map.SetBlockMetaData(worldX, worldY, worldZ, connectedMetaData);
                         }
                     }
-                    if (block4.type == BlockType.Fence)
+                    if (sideBlock.type == BlockType.Fence)
                     {
-                        int metaData3 = map.GetBlockMetaData(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z) | 1 << (directionIndex3 + 2) % 4;
-                        map.SetBlockMetaData(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z, metaData3);
+                        int neighborMetaData = map.GetBlockMetaData(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z) | 1 << (horizontalIndex + 2) % 4;
+                        map.SetBlockMetaData(worldX + blockAdjacentOffset[sideIndex].x, worldY + blockAdjacentOffset[sideIndex].y, worldZ + blockAdjacentOffset[sideIndex].z, neighborMetaData);
                     }
                 }
             }
