@@ -203,10 +203,10 @@ public class Chunk
                     continue;
                 }
                 int index = x << SIZE_YZ_BITS | height << SIZE_Z_BITS | z;
-                Block block1 = Block.blocks[(int)blockIds[index]];
-                if (block1.NeedRandomUpdate())
+                Block block = Block.blocks[(int)blockIds[index]];
+                if (block.NeedRandomUpdate())
                 {
-                    block1.UpdateTick(world, this, x, height, z);
+                    block.UpdateTick(world, this, x, height, z);
                 }
             }
         }
