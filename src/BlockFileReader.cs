@@ -12,16 +12,16 @@ public class BlockFileReader
 			char[] lineSeparators;
 			lineSeparators = new char [1];
 			lineSeparators [0] = '\n';
-			string[] text = (Resources.Load(BLOCK_FILE_NAME) as TextAsset).text.Trim().Split(lineSeparators);
-			for (int i = 1; i < text.Length; i++)
+			string[] lines = (Resources.Load(BLOCK_FILE_NAME) as TextAsset).text.Trim().Split(lineSeparators);
+			for (int i = 1; i < lines.Length; i++)
 			{
 				char[] fieldSeparators;
 				fieldSeparators = new char [1];
 				fieldSeparators [0] = ',';
-				string[] text2 = text[i].Trim().Split(fieldSeparators);
-				int num = int.Parse(text2[0]);
-				Block.blocks[num].blockProperty.SetHardness(float.Parse(text2[2], CultureInfo.InvariantCulture));
-				Block.blocks[num].blockProperty.SetExperience(int.Parse(text2[3]));
+				string[] values = lines[i].Trim().Split(fieldSeparators);
+				int blockId = int.Parse(values[0]);
+				Block.blocks[blockId].blockProperty.SetHardness(float.Parse(values[2], CultureInfo.InvariantCulture));
+				Block.blocks[blockId].blockProperty.SetExperience(int.Parse(values[3]));
 			}
 		}
 		catch (Exception ex)
