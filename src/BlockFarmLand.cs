@@ -20,7 +20,7 @@ public class BlockFarmLand : Block
 		int worldY = y;
 		int worldZ = (chunk.chunkZ << 4) + z;
 		int blockMetaData = (int)chunk.GetBlockMetaData(x, y, z);
-		bool flag = false;
+		bool changed = false;
 		for (int i = -3; i <= 3; i++)
 		{
 			for (int j = -3; j <= 3; j++)
@@ -30,30 +30,30 @@ public class BlockFarmLand : Block
 				if (world.map.IsBlockExist(nearX, y, nearZ) && world.map.GetBlock(nearX, worldY, nearZ).IsWater())
 				{
 					world.map.SetBlockMetaData(worldX, worldY, worldZ, 1);
-					flag = true;
+					changed = true;
 					break;
 				}
 			}
-			if (flag)
+			if (changed)
 			{
 				break;
 			}
 		}
-		if (!flag && blockMetaData == 1)
+		if (!changed && blockMetaData == 1)
 		{
-			flag = true;
+			changed = true;
 			chunk.SetBlockMetaData(x, y, z, 0);
 		}
-		else if (!flag && blockMetaData == 0 && y < 127)
+		else if (!changed && blockMetaData == 0 && y < 127)
 		{
 			BlockType blockType = chunk.GetBlockType(x, y + 1, z);
 			if (blockType != BlockType.Wheat && blockType != BlockType.Sugarbeet)
 			{
-				flag = true;
+				changed = true;
 				chunk.SetBlockType(x, y, z, BlockType.Dirt);
 			}
 		}
-		if (flag)
+		if (changed)
 		{
 			chunk.markedUpdate = true;
 		}
