@@ -19,28 +19,28 @@ public class SaveChunkDataRes : MonoBehaviour
             {
                 File.Delete(path);
             }
-            using (FileStream stream2 = File.OpenWrite(path))
+            using (FileStream fileStream = File.OpenWrite(path))
             {
-                stream2.Write(_data, 0, _data.Length);
+                fileStream.Write(_data, 0, _data.Length);
             }
         }
     }
 
     private byte[] GetArrayBytes(float[] noiseArray)
     {
-        List<byte> list = new List<byte>();
+        List<byte> bytes = new List<byte>();
         for (int i = 0; i < noiseArray.Length; i++)
         {
-            double num = noiseArray[i];
-            byte[] buffer = BitConverter.GetBytes(num);
-            byte num3 = (byte) buffer.Length;
-            list.Add(num3);
+            double value = noiseArray[i];
+            byte[] buffer = BitConverter.GetBytes(value);
+            byte length = (byte) buffer.Length;
+            bytes.Add(length);
             for (int j = 0; j < buffer.Length; j++)
             {
-                list.Add(buffer[j]);
+                bytes.Add(buffer[j]);
             }
         }
-        return list.ToArray();
+        return bytes.ToArray();
     }
 
     public static string GetStr(float[] _array)
