@@ -33,8 +33,7 @@ public class SaveChunkDataRes : MonoBehaviour
         {
             double value = noiseArray[i];
             byte[] buffer = BitConverter.GetBytes(value);
-            byte length = (byte) buffer.Length;
-            bytes.Add(length);
+            bytes.Add((byte) buffer.Length);
             for (int j = 0; j < buffer.Length; j++)
             {
                 bytes.Add(buffer[j]);
