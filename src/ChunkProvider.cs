@@ -397,8 +397,7 @@ public class ChunkProvider : MonoInstance<ChunkProvider> {
         using (var ms = new MemoryStream()) {
             chunkNbt.WriteTag(ms);
             ms.Seek(0, SeekOrigin.Begin);
-            var array = ms.ToArray();
-            data = compressor.Compress(array);
+            data = compressor.Compress(ms.ToArray());
         }
         var chunkX_inRegion = (chunk.chunkX & (REGION_SIZE_X - 1));
         var chunkZ_inRegion = (chunk.chunkZ & (REGION_SIZE_Z - 1));
