@@ -23,12 +23,12 @@ public static class ExtensionMethods
 
     public static Vector3[] ToVector3(this Vector2[] self)
     {
-        Vector3[] array = new Vector3[self.Length];
+        Vector3[] result = new Vector3[self.Length];
         for (int i = 0; i < self.Length; i++)
         {
-            array[i] = self[i].ToVector3();
+            result[i] = self[i].ToVector3();
         }
-        return array;
+        return result;
     }
 
     /// <summary>
