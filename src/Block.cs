@@ -279,8 +279,7 @@ public class Block
         }
         this.type = type;
         this.material = DiggingType.None;
-        int num = (int)type;
-        if (Block.blocks[num] != null)
+        if (Block.blocks[(int)type] != null)
         {
             Debug.LogWarning("already exsit this id block:" + type);
         }
@@ -298,8 +297,7 @@ public class Block
     {
         this.type = type;
         this.material = material;
-        int num = (int)type;
-        if (Block.blocks[num] != null)
+        if (Block.blocks[(int)type] != null)
         {
             Debug.LogWarning("already exsit this id block:" + type);
         }
