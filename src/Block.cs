@@ -552,11 +552,11 @@ public class Block
         Block.boli07 = new BlockGlass(BlockType.BOLI07, DiggingType.Wood);
         Block.boli08 = new BlockGlass(BlockType.BOLI08, DiggingType.Wood);
         Block.boli09 = new BlockGlass(BlockType.BOLI09, DiggingType.Wood);
-        float[] array = new float[6];
-        array[3] = 1f;
-        array[4] = 1f;
-        array[5] = 1f;
-        Block.commonAABBOffset = array;
+        float[] aabbOffset = new float[6];
+        aabbOffset[3] = 1f;
+        aabbOffset[4] = 1f;
+        aabbOffset[5] = 1f;
+        Block.commonAABBOffset = aabbOffset;
     }
     /// <summary>
     /// If player can attach fire on this block.

@@ -4,20 +4,20 @@ public class BlockBedFeet : Block
     private float[] bedAABBOffset;
     public BlockBedFeet(BlockType type):base(type)
 	{
-		float[] array = new float[6];
-		array[3] = 1f;
-		array[4] = 0.6f;
-		array[5] = 1f;
-        this.bedAABBOffset = array;
+		float[] aabbOffset = new float[6];
+		aabbOffset[3] = 1f;
+		aabbOffset[4] = 0.6f;
+		aabbOffset[5] = 1f;
+        this.bedAABBOffset = aabbOffset;
 	}
 
 	public BlockBedFeet(BlockType type,DiggingType material):base(type,material)
 	{
-		float[] array = new float[6];
-		array[3] = 1f;
-		array[4] = 0.6f;
-		array[5] = 1f;
-        this.bedAABBOffset = array;
+		float[] aabbOffset = new float[6];
+		aabbOffset[3] = 1f;
+		aabbOffset[4] = 0.6f;
+		aabbOffset[5] = 1f;
+        this.bedAABBOffset = aabbOffset;
 	}
 
 
