@@ -187,13 +187,13 @@ public class BlockFenceGate : Block
 	public override bool OnHit(AABB hitAABB)
 	{
 		MonoInstance<AudioManager>.instance.PlayBlockInterface();
-		Vector3i vector3i = (Vector3i)hitAABB.getPos();
-		vector3i += MonoInstance<World>.instance.centerAxis;
-		int chunkX = vector3i.x >> 4;
-		int chunkZ = vector3i.z >> 4;
-		int localX = vector3i.x & 15;
-		int localY = vector3i.y;
-		int localZ = vector3i.z & 15;
+		Vector3i worldPos = (Vector3i)hitAABB.getPos();
+		worldPos += MonoInstance<World>.instance.centerAxis;
+		int chunkX = worldPos.x >> 4;
+		int chunkZ = worldPos.z >> 4;
+		int localX = worldPos.x & 15;
+		int localY = worldPos.y;
+		int localZ = worldPos.z & 15;
 		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
 		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockFenceGate.indexTransform[blockMetaData]);
