@@ -1,7 +1,7 @@
 using UnityEngine;
 public class BlockClock : Block
 {
-	private float[][] fenceGateAABBOffset;
+	private float[][] clockAABBOffset;
 	public static int[] indexTransform = new int[]
 	{
 		0,
@@ -91,7 +91,7 @@ public class BlockClock : Block
 		offset8 [4] = 1;
 		offset8 [5] = 1;
 		offsets[8] = offset8;
-		this.fenceGateAABBOffset = offsets;
+		this.clockAABBOffset = offsets;
 	}
 	public BlockClock(BlockType type, DiggingType material) : base(type, material)
 	{
@@ -170,7 +170,7 @@ public class BlockClock : Block
 		offset8 [4] = 1;
 		offset8 [5] = 1;
 		offsets[8] = offset8;
-		this.fenceGateAABBOffset = offsets;
+		this.clockAABBOffset = offsets;
 	}
 	public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
 	{
@@ -182,7 +182,7 @@ public class BlockClock : Block
 	}
 	public override float[] GetAABBOffset(int metaData)
 	{
-		return this.fenceGateAABBOffset[metaData];
+		return this.clockAABBOffset[metaData];
 	}
 	public override bool OnHit(AABB hitAABB)
 	{
