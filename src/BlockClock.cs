@@ -195,7 +195,7 @@ public class BlockClock : Block
 		int localY = worldPos.y;
 		int localZ = worldPos.z & 15;
 		Chunk chunk = MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ);
-		int blockMetaData = (int)chunk.GetBlockMetaData(localX, localY, localZ);
+		int blockMetaData = chunk.GetBlockMetaData(localX, localY, localZ);
 		chunk.SetBlockMetaData(localX, localY, localZ, (byte)BlockClock.indexTransform[blockMetaData]);
 		chunk.markedUpdate = true;
 		return true;

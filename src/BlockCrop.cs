@@ -40,7 +40,7 @@ public class BlockCrop : Block
 	{
 		if (y >= 1)
 		{
-			int metaData = (int)chunk.GetBlockMetaData(x, y, z);
+			int metaData = chunk.GetBlockMetaData(x, y, z);
 			if (metaData < this.maxMetaData)
 			{
 				int probability = (chunk.GetBlockMetaData(x, y - 1, z) != 0) ? this.growthWetProbability : this.growthProbability;
@@ -57,7 +57,7 @@ public class BlockCrop : Block
 	{
 		if (y >= 1)
 		{
-			int metaData = (int)chunk.GetBlockMetaData(x, y, z);
+			int metaData = chunk.GetBlockMetaData(x, y, z);
 			if (metaData < this.maxMetaData)
 			{
 				int probability = (chunk.GetBlockMetaData(x, y - 1, z) != 0) ? this.growthWetProbability : this.growthProbability;

@@ -19,7 +19,7 @@ public class BlockFarmLand : Block
 		int worldX = (chunk.chunkX << 4) + x;
 		int worldY = y;
 		int worldZ = (chunk.chunkZ << 4) + z;
-		int blockMetaData = (int)chunk.GetBlockMetaData(x, y, z);
+		int blockMetaData = chunk.GetBlockMetaData(x, y, z);
 		bool changed = false;
 		for (int i = -3; i <= 3; i++)
 		{

@@ -142,7 +142,7 @@ public class BlockFire : Block
 		}
 		else
 		{
-			int metaData = (int)chunk.GetBlockMetaData(x, y, z);
+			int metaData = chunk.GetBlockMetaData(x, y, z);
 			if (metaData < 15 && UnityEngine.Random.Range(0, 3) / 2 == 1)
 			{
 				chunk.SetBlockMetaData(x, y, z, (byte)(metaData + 1));
