@@ -101,10 +101,10 @@ public class BlockFurnance : Block
 					int neighborChunkZ = chunk.chunkZ + Vector2i.AllDirections[k].z;
 					if (world.map.IsChunkExist(neighborChunkX, neighborChunkZ))
 					{
-						Chunk chunk2 = world.map.GetChunk(neighborChunkX, neighborChunkZ);
-						if (chunk2.isLightDirt)
+						Chunk neighborChunk = world.map.GetChunk(neighborChunkX, neighborChunkZ);
+						if (neighborChunk.isLightDirt)
 						{
-							chunk2.markedUpdate = true;
+							neighborChunk.markedUpdate = true;
 						}
 					}
 				}
@@ -126,10 +126,10 @@ public class BlockFurnance : Block
 					int neighborChunkZ = chunk.chunkZ + Vector2i.AllDirections[l].z;
 					if (world.map.IsChunkExist(neighborChunkX, neighborChunkZ))
 					{
-						Chunk chunk3 = world.map.GetChunk(neighborChunkX, neighborChunkZ);
-						if (chunk3.isLightDirt)
+						Chunk neighborChunk = world.map.GetChunk(neighborChunkX, neighborChunkZ);
+						if (neighborChunk.isLightDirt)
 						{
-							chunk3.markedUpdate = true;
+							neighborChunk.markedUpdate = true;
 						}
 					}
 				}
