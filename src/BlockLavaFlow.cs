@@ -22,7 +22,7 @@ public class BlockLavaFlow : BlockLavaStill
 
 	public Vector3 GetFlowDirection(Map map, int worldX, int worldY, int worldZ)
 	{
-		Vector3 b = Vector3.zero;
+		Vector3 flowDirection = Vector3.zero;
 		int blockMetaData = map.GetBlockMetaData(worldX, worldY, worldZ);
 		if (map.IsBlockExist(worldX, worldY + 1, worldZ))
 		{
@@ -61,16 +61,16 @@ public class BlockLavaFlow : BlockLavaStill
 			case BlockType.LavaStill:
 			case BlockType.LavaFlow:
 			{
-				int blockMetaData2 = map.GetBlockMetaData(neighborX, worldY, neighborZ);
+				int neighborMetaData = map.GetBlockMetaData(neighborX, worldY, neighborZ);
 				int decayDifference = 0;
-				decayDifference = blockMetaData2 - blockMetaData;
-				b += new Vector3((neighborX - worldX) * decayDifference, 0f, (neighborZ - worldZ) * decayDifference);
+				decayDifference = neighborMetaData - blockMetaData;
+				flowDirection += new Vector3((neighborX - worldX) * decayDifference, 0f, (neighborZ - worldZ) * decayDifference);
 				break;
 			}
 			}
 		}
-		b.Normalize();
-		return b;
+		flowDirection.Normalize();
+		return flowDirection;
 	}
 
 	protected OccupyType IsBlockLavaCanFlowTo(Map map, Vector3i pos)
