@@ -51,71 +51,71 @@ public class Map
     }
     public List<Chunk> GetAllChunks()
     {
-        List<Chunk> list = new List<Chunk>();
+        List<Chunk> chunks = new List<Chunk>();
         for (int i = 0; i < this.chunkRectWidthX; i++)
         {
             for (int j = 0; j < this.chunkRectWidthZ; j++)
             {
-                list.Add(this.GetRectLocalChunk(i, j));
+                chunks.Add(this.GetRectLocalChunk(i, j));
             }
         }
-        return list;
+        return chunks;
     }
     public List<Chunk> GetAllChunksInBossStage()
     {
         int stageMargin = GlobalData.mapSizeLevel << 1;
-        List<Chunk> list = new List<Chunk>();
+        List<Chunk> chunks = new List<Chunk>();
         for (int i = stageMargin; i < this.chunkRectWidthX - stageMargin; i++)
         {
             for (int j = stageMargin; j < this.chunkRectWidthZ - stageMargin; j++)
             {
-                list.Add(this.GetRectLocalChunk(i, j));
+                chunks.Add(this.GetRectLocalChunk(i, j));
             }
         }
-        return list;
+        return chunks;
     }
     public List<Chunk> GetAllUnusedChunksInBossStage()
     {
         int stageMargin = GlobalData.mapSizeLevel << 1;
-        List<Chunk> list = new List<Chunk>();
+        List<Chunk> chunks = new List<Chunk>();
         for (int i = 0; i < stageMargin; i++)
         {
             for (int j = 0; j < stageMargin; j++)
             {
-                list.Add(this.GetRectLocalChunk(i, j));
+                chunks.Add(this.GetRectLocalChunk(i, j));
             }
         }
         for (int k = this.chunkRectWidthX - stageMargin; k < this.chunkRectWidthX; k++)
         {
             for (int l = this.chunkRectWidthZ - stageMargin; l < this.chunkRectWidthZ; l++)
             {
-                list.Add(this.GetRectLocalChunk(k, l));
+                chunks.Add(this.GetRectLocalChunk(k, l));
             }
         }
-        return list;
+        return chunks;
     }
 
     public List<Chunk> GetAllVisibleChunks()
     {
-        List<Chunk> list = new List<Chunk>();
+        List<Chunk> chunks = new List<Chunk>();
         for (int i = 1; i < this.chunkRectWidthX - 1; i++)
         {
             for (int j = 1; j < this.chunkRectWidthZ - 1; j++)
             {
-                list.Add(this.GetRectLocalChunk(i, j));
+                chunks.Add(this.GetRectLocalChunk(i, j));
             }
         }
-        return list;
+        return chunks;
     }
     public List<Chunk> GetAllVisibleChunksInBossStage()
     {
         int stageMargin = GlobalData.mapSizeLevel << 1;
-        List<Chunk> list = new List<Chunk>();
+        List<Chunk> chunks = new List<Chunk>();
         for (int i = stageMargin + 1; i < this.chunkRectWidthX - stageMargin - 1; i++)
         {
             for (int j = stageMargin + 1; j < this.chunkRectWidthZ - stageMargin - 1; j++)
             {
-                list.Add(this.GetRectLocalChunk(i, j));
+                chunks.Add(this.GetRectLocalChunk(i, j));
             }
         }
         for (int k = stageMargin + 2; k < this.chunkRectWidthX - stageMargin - 2; k++)
@@ -125,7 +125,7 @@ public class Map
                 this.saveChunksInBossStage.Add(this.GetRectLocalChunk(k, l));
             }
         }
-        return list;
+        return chunks;
     }
     public int GetBiomeAt(int x, int z)
     {
