@@ -10,7 +10,7 @@ public class BiomeFileReader {
 	private const string BIOME_ORE_DISTRIBUTION_FILE_NAME = "Biome_OreDistribution";
 
 	private static List<EntityGroupEntry> ReadAnimalGroup(string[] biomeAnimalGroupLines) {
-		List<EntityGroupEntry> list = new List<EntityGroupEntry> ();
+		List<EntityGroupEntry> entityGroups = new List<EntityGroupEntry> ();
 		EntityGroupEntry entityGroup = null;
 
 		for (int i = 1; i < biomeAnimalGroupLines.Length; i++) {
@@ -24,14 +24,14 @@ public class BiomeFileReader {
 				Debug.LogError (e.Message + "\n" + e.StackTrace);
 				return null;
 			}
-			list.Add (entityGroup);
+			entityGroups.Add (entityGroup);
 		}
 
-		return list;
+		return entityGroups;
 	}
 
 	private static List<OreGenerator> ReadOreDistribution(string[] biomeOreDistributionLines) {
-		List<OreGenerator> list = new List<OreGenerator> ();
+		List<OreGenerator> oreGenerators = new List<OreGenerator> ();
 		OreGenerator oreGenerator = null;
 
 		for (int i = 1; i < biomeOreDistributionLines.Length; i++) {
@@ -46,10 +46,10 @@ public class BiomeFileReader {
 				Debug.LogError (e.Message + "\n" + e.StackTrace);
 				return null;
 			}
-			list.Add (oreGenerator);
+			oreGenerators.Add (oreGenerator);
 		}
 
-		return list;
+		return oreGenerators;
 	}
 
 	private static bool SetBiome(string[] biomeBasicLines, string[] biomeAnimalGroupLines, string[] biomeOreDistributionLines) {
