@@ -189,12 +189,12 @@ public class ChunkProvider : MonoInstance<ChunkProvider> {
                     xWithOffset += 1;
                     for (var y = 0; y < 128; y++) {
                         var index = iWithOffset | (y << REGION_BITS_X);
-                        var index1 = xWithOffset | (y << REGION_BITS_Y);
+                        var savedIndex = xWithOffset | (y << REGION_BITS_Y);
 
                         // 方块ID和元数据
-                        var blockID = blockTypes.Value[index1];
+                        var blockID = blockTypes.Value[savedIndex];
                         chunk.blockIds[index] = blockID;
-                        chunk.blockMetaDatas[index] = blockMetaDatas.Value[index1];
+                        chunk.blockMetaDatas[index] = blockMetaDatas.Value[savedIndex];
                         if (Block.blocks[blockID].NeedUpdate()) {
                             chunk.updateBlockList.Add(index);
                         }
@@ -325,9 +325,9 @@ public class ChunkProvider : MonoInstance<ChunkProvider> {
                 xWithOffset += 1;
                 for (var y = 0; y < 128; y++) {
                     var index = iWithOffset | (y << REGION_BITS_X);
-                    var index1 = xWithOffset | (y << REGION_BITS_Y);
-                    blockTypeData[index1] = chunk.blockIds[index];
-                    blockMetaData[index1] = chunk.blockMetaDatas[index];
+                    var savedIndex = xWithOffset | (y << REGION_BITS_Y);
+                    blockTypeData[savedIndex] = chunk.blockIds[index];
+                    blockMetaData[savedIndex] = chunk.blockMetaDatas[index];
                 }
             }
         }
