@@ -382,10 +382,10 @@ public class ChunkTerrainGenerator {
                             continue;
                         }
                     }
-                    var temp1 = (chunkX * Chunk.SIZE_X + x - 64) / 8.0f;
-                    var temp2 = (chunkZ * Chunk.SIZE_Z + z - 64) / 8.0f;
-                    var temp3 = Mathf.Max(Mathf.Abs(temp1), Mathf.Abs(temp2));
-                    var height = 15 + (int) (temp3 * temp3);
+                    var distanceX = (chunkX * Chunk.SIZE_X + x - 64) / 8.0f;
+                    var distanceZ = (chunkZ * Chunk.SIZE_Z + z - 64) / 8.0f;
+                    var distance = Mathf.Max(Mathf.Abs(distanceX), Mathf.Abs(distanceZ));
+                    var height = 15 + (int) (distance * distance);
                     for (var y = 0; y < 128; y++) {
                         var xzyWithOffset = (x << 11) | (y << 4) | (z << 0);
                         if (y > 128 - 8) {
@@ -422,8 +422,8 @@ public class ChunkTerrainGenerator {
             for (var x = 0; x < 16; x++) {
                 for (var z = 0; z < 16; z++) {
                     var y = chunk.UpdateAndGetPrecipitationHeight(x, z);
-                    var biome2 = Biome.biomeList[chunk.GetBiomeAt(x, z)];
-                    if (biome2.id == Biome.snow.id || biome2.id == Biome.taiga.id || biome2.id == Biome.snowMountain.id) {
+                    var columnBiome = Biome.biomeList[chunk.GetBiomeAt(x, z)];
+                    if (columnBiome.id == Biome.snow.id || columnBiome.id == Biome.taiga.id || columnBiome.id == Biome.snowMountain.id) {
                         var typeUnder = chunk.GetBlockType(x, y - 1, z);
                         if (chunk.GetBlockType(x, y, z) == BlockType.Air && Block.IsSolid(typeUnder) && typeUnder != BlockType.SolidSnow) {
                             chunk.SetBlockType(x, y, z, BlockType.Snow);
