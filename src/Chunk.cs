@@ -103,10 +103,10 @@ public class Chunk
     public byte GetLightValue(int x, int y, int z)
     {
         int index = x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z;
-        byte @byte = this.lights[index];
-        int skyLight = @byte & 0x0F;
+        byte packedLight = this.lights[index];
+        int skyLight = packedLight & 0x0F;
         skyLight = Mathf.Max(0, skyLight - MonoInstance<DayNightCycleController>.instance.SkyLightReduce);
-        int blockLight = (@byte & 0xF0) >> 4;
+        int blockLight = (packedLight & 0xF0) >> 4;
         return (skyLight <= blockLight) ? ((byte)blockLight) : ((byte)skyLight);
     }
 
@@ -259,10 +259,10 @@ public class Chunk
     public void SetBlockLight(int x, int y, int z, byte light)
     {
         int index = x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z;
-        byte @byte = this.lights[index];
-        @byte = (byte)(@byte & 0x0F);
+        byte packedLight = this.lights[index];
+        packedLight = (byte)(packedLight & 0x0F);
         light = (byte)(light << 4);
-        this.lights[index] = (byte)(@byte | light);
+        this.lights[index] = (byte)(packedLight | light);
     }
 
     public void SetBlockList(byte[] blockIDList)
@@ -304,9 +304,9 @@ public class Chunk
     public void SetSkyLight(int x, int y, int z, byte light)
     {
         int index = x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z;
-        byte @byte = this.lights[index];
-        @byte = (byte)(@byte & 0xF0);
-        this.lights[index] = (byte)(@byte | light);
+        byte packedLight = this.lights[index];
+        packedLight = (byte)(packedLight & 0xF0);
+        this.lights[index] = (byte)(packedLight | light);
     }
 
     public void SetX(int x)
