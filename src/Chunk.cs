@@ -77,7 +77,7 @@ public class Chunk
 
     public Block GetBlock(int x, int y, int z)
     {
-        return Block.blocks[(int)this.blockIds[x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z]];
+        return Block.blocks[this.blockIds[x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z]];
     }
 
     public byte GetBlockLight(int x, int y, int z)
@@ -203,7 +203,7 @@ public class Chunk
                     continue;
                 }
                 int index = x << SIZE_YZ_BITS | height << SIZE_Z_BITS | z;
-                Block block = Block.blocks[(int)blockIds[index]];
+                Block block = Block.blocks[blockIds[index]];
                 if (block.NeedRandomUpdate())
                 {
                     block.UpdateTick(world, this, x, height, z);
@@ -278,7 +278,7 @@ public class Chunk
     public void SetBlockType(int x, int y, int z, BlockType type)
     {
         int index = x << SIZE_YZ_BITS | y << SIZE_Z_BITS | z;
-        if (Block.blocks[(int)blockIds[index]].NeedUpdate())
+        if (Block.blocks[blockIds[index]].NeedUpdate())
         {
             updateBlockList.Remove(index);
         }
@@ -472,7 +472,7 @@ public class Chunk
         for (int i = 0; i < updateBlockList.size; i++)
         {
             int index = updateBlockList[i];
-            Block.blocks[(int)blockIds[index]].UpdateTick(world, this, index >> SIZE_YZ_BITS & SIZE_X_MASK, index >> SIZE_Z_BITS & SIZE_Y_MASK, index & SIZE_Z_MASK);
+            Block.blocks[blockIds[index]].UpdateTick(world, this, index >> SIZE_YZ_BITS & SIZE_X_MASK, index >> SIZE_Z_BITS & SIZE_Y_MASK, index & SIZE_Z_MASK);
         }
     }
 
@@ -484,7 +484,7 @@ public class Chunk
         for (int i = 0; i < updateBlockList.size; i++)
         {
             int index = updateBlockList[i];
-            Block.blocks[(int)blockIds[index]].UpdateTick(world, this, index >> SIZE_YZ_BITS & SIZE_X_MASK, index >> SIZE_Z_BITS & SIZE_Y_MASK, index & SIZE_Z_MASK, tickOffset);
+            Block.blocks[blockIds[index]].UpdateTick(world, this, index >> SIZE_YZ_BITS & SIZE_X_MASK, index >> SIZE_Z_BITS & SIZE_Y_MASK, index & SIZE_Z_MASK, tickOffset);
         }
     }
 
