@@ -14,7 +14,7 @@ public class BlockCorrodedLeaves : Block
     [System.Obsolete("To avoid data race, directly get color from biome")]
     public override Color ColorMultiplier(Map map, int worldX, int worldY, int worldZ)
 	{
-		return Biome.biomeList[(int)map.GetBiomeAt(worldX, worldZ)].GetCorrodedLeavesColor();
+		return Biome.biomeList[map.GetBiomeAt(worldX, worldZ)].GetCorrodedLeavesColor();
 	}
 	public override int GetDropItem(int metaData)
 	{

@@ -45,7 +45,7 @@ public class BlockGrass : Block
 	[System.Obsolete("To avoid data race, directly get color from biome")]
 	public override UnityEngine.Color ColorMultiplier(Map map, int worldX, int worldY, int worldZ)
 	{
-		return Biome.biomeList[(int)map.GetBiomeAt(worldX, worldZ)].GetGrassColor();
+		return Biome.biomeList[map.GetBiomeAt(worldX, worldZ)].GetGrassColor();
 	}
 
 	public override Block.DiggingConvertType ConvertAfterDiggingAround(Block.BlockFromDirection direction, int metaData)

@@ -18,7 +18,7 @@ public class BlockGrassLand : Block
 	[System.Obsolete("To avoid data race, directly get color from biome")]
 	public override UnityEngine.Color ColorMultiplier(Map map, int worldX, int worldY, int worldZ)
 	{
-		return Biome.biomeList[(int)map.GetBiomeAt(worldX, worldZ)].GetGrassLandColor();
+		return Biome.biomeList[map.GetBiomeAt(worldX, worldZ)].GetGrassLandColor();
 	}
 
 	public override int GetDropItem(int metaData)

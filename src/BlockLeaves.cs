@@ -22,7 +22,7 @@ public class BlockLeaves : Block
 	[System.Obsolete("To avoid data race, directly get color from biome")]
 	public override UnityEngine.Color ColorMultiplier(Map map, int worldX, int worldY, int worldZ)
 	{
-		return Biome.biomeList[(int)map.GetBiomeAt(worldX, worldZ)].GetLeavesColor();
+		return Biome.biomeList[map.GetBiomeAt(worldX, worldZ)].GetLeavesColor();
 	}
 
 	public override int GetExtraDropItem(int metaData)
