@@ -780,13 +780,13 @@ public class Block
     /// </summary>
     public static void InitBlockPropertys()
     {
-        new BlockProperty((int)Block.air.blockID, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.air.blockID, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(255, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
 
-        new BlockProperty((int)Block.grassland.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
-        new BlockProperty((int)Block.farmland.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
-        new BlockProperty((int)Block.dirt.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
-        new BlockProperty((int)Block.water.blockID, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.grassland.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.farmland.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.dirt.blockID, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.water.blockID, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(3, 0.2f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: true, canBurn: true, 0, true);
         new BlockProperty(46, 0.2f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: true, canBurn: true, 0, true);
         new BlockProperty(4, 1.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: true, canBurn: false, 0, false);
@@ -810,7 +810,7 @@ public class Block
         new BlockProperty(16, 0.3f, renderAsNormalBlock: false, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(17, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(18, 100f, renderAsNormalBlock: false, canRayCheck: false, isCollideWithEntity: false, isReplaceable: true, needSpecifiedTool: false, canBurn: false, 0, false);
-        new BlockProperty((int)Block.bedrock.blockID, -1f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
+        new BlockProperty(Block.bedrock.blockID, -1f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(21, 0.5f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(20, 0.8f, renderAsNormalBlock: true, canRayCheck: true, isCollideWithEntity: true, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);
         new BlockProperty(23, 0f, renderAsNormalBlock: false, canRayCheck: true, isCollideWithEntity: false, isReplaceable: false, needSpecifiedTool: false, canBurn: false, 0, false);

@@ -231,7 +231,7 @@ public class MeshGenerator
 
     private void AddCube(Chunk chunk, Map map, Block block, int blockX, int blockY, int blockZ, int x, int y, int z, bool isGlass)
     {
-        BlockMaterial material = BlockMaterialHolder.blockMaterials[(int)block.blockID];
+        BlockMaterial material = BlockMaterialHolder.blockMaterials[block.blockID];
         if (material == null)
         {
             return;
@@ -394,7 +394,7 @@ public class MeshGenerator
     /// </summary>
     private int GetUVIndex(Chunk chunk, Block block, int x, int y, int z, int face, int frontFace)
     {
-        int uvCount = BlockMaterialHolder.blockMaterials[(int)block.blockID].uvs.Length;
+        int uvCount = BlockMaterialHolder.blockMaterials[block.blockID].uvs.Length;
         int uvIndex = (int)BlockFace.Side;
         if (face == UP)
         {
