@@ -182,10 +182,8 @@ public class PlayerTests : GameTest
             world.itemPackage.AddItem(PICKAXE, 1, 1);
             int[] gold = { feet[0] + ahead[0], feet[1], feet[2] + ahead[1] };
             int[] dirt = { feet[0] + 2 * ahead[0], feet[1], feet[2] + 2 * ahead[1] };
-            Play.PutInHand(device, DIRT);
-            Play.TouchTop(device, dirt[0], dirt[1] - 1, dirt[2]);
-            Play.PutInHand(device, GOLD);
-            Play.TouchTop(device, gold[0], gold[1] - 1, gold[2]);
+            Play.Place(device, DIRT, dirt);
+            Play.Place(device, GOLD, gold);
             Assert.Equal(GOLD, Play.BlockAt(device, gold[0], gold[1], gold[2]));
 
             // With a free hand: held on dirt, the progress shows and stops short when the finger lifts; gold needs a
